@@ -1,0 +1,9 @@
+/// <summary>
+/// No payload; it carries neither a cause nor a position.
+/// </summary>
+public class EventPlayerDie : WorldEvents
+{
+    public EventPlayerDie()
+    {
+    }
+}

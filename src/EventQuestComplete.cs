@@ -1,0 +1,11 @@
+/// <summary>
+/// Derives from WorldEvents and carries an id, unlike the payload-free EventCompleteQuest.
+/// </summary>
+public class EventQuestComplete : WorldEvents
+{
+    public int id;
+    public EventQuestComplete(int id)
+    {
+        this.id = id;
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// No payload; the oxygen value is not carried.
+/// </summary>
+public class EventUpdateOxygen : WorldEvents
+{
+    public EventUpdateOxygen()
+    {
+
+    }
+}

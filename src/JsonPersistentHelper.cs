@@ -1,0 +1,187 @@
+using System;
+using System.IO;
+using System.Threading;
+using Newtonsoft.Json;
+using Survival;
+using UnityEngine;
+
+public class JsonPersistentHelper
+{
+	private static JsonSerializerSettings jsonSerializerSettings = new JsonSerializerSettings
+	{
+		TypeNameHandling = TypeNameHandling.Auto
+	};
+
+	private static object _lock  = new object();
+
+	public static void Save<T>(string path, T data, bool encrypt)
+	{
+		string contents = string.Empty;
+		if (encrypt)
+		{
+			contents = LoadSaveHelper.EncryptData(JsonConvert.SerializeObject(data, jsonSerializerSettings));
+		}
+		else
+		{
+			contents = JsonConvert.SerializeObject(data, jsonSerializerSettings);
+		}
+		File.WriteAllText(path, contents);
+	}
+
+	public static void Save<T>(string path, string name, T data, bool encrypt)
+	{
+		string text = path + name + ".json";
+		DirectoryInfo directoryInfo = new DirectoryInfo(path);
+		if (!directoryInfo.Exists)
+		{
+			directoryInfo.Create();
+		}
+		JsonPersistentHelper.Save(text, data, encrypt);
+	}
+
+	public static T Load<T>(string path, bool encrypt = true)
+	{
+		FileInfo fileInfo = new FileInfo(path);
+		if (!fileInfo.Exists)
+		{
+			T val = Activator.CreateInstance<T>();
+			JsonPersistentHelper.Save<T>(path, val, encrypt);
+			return val;
+		}
+		string contents = string.Empty;
+		if (encrypt)
+		{
+			contents = LoadSaveHelper.DecryptData(File.ReadAllText(path));
+		}
+		else
+		{
+			contents = File.ReadAllText(path);
+		}
+		return JsonConvert.DeserializeObject<T>(contents, jsonSerializerSettings);
+	}
+
+	public static T Load<T>(string path, string name, bool encrypt = true)
+	{
+		string str = path + "/" + name + ".json";
+		DirectoryInfo directoryInfo = new DirectoryInfo(path);
+		if (!directoryInfo.Exists)
+		{
+			directoryInfo.Create();
+		}
+		FileInfo fileInfo = new FileInfo(str);
+		if (!fileInfo.Exists)
+		{
+			T val = Activator.CreateInstance<T>();
+			JsonPersistentHelper.Save<T>(str, val, encrypt);
+			return val;
+		}
+		string contents = string.Empty;
+		if (encrypt)
+		{
+			contents = LoadSaveHelper.DecryptData(File.ReadAllText(str));
+		}
+		else
+		{
+			contents = File.ReadAllText(str);
+		}
+		return JsonConvert.DeserializeObject<T>(contents, jsonSerializerSettings);
+	}
+
+	public static void Delete(string path)
+	{
+		FileInfo fileInfo = new FileInfo(path);
+		if (fileInfo.Exists)
+		{
+			fileInfo.Delete();
+		}
+	}
+
+	public static void SaveWithBackup<T>(T dataObj, string path, bool encrypt = true) where T : class, new()
+	{
+		string tempSavePath = $"{Application.persistentDataPath}/{path}Temp.json";
+		string pathOldData = $"{Application.persistentDataPath}/{path}Old.json";
+		path = $"{Application.persistentDataPath}/{path}.json";
+		ThreadStart start = delegate
+		{
+			JsonPersistentHelper.Save<T>(tempSavePath, dataObj, encrypt);
+		};
+		start = (ThreadStart)Delegate.Combine(start, (ThreadStart)delegate
+		{
+			JsonPersistentHelper.MoveTempSave(tempSavePath, path, pathOldData, encrypt);
+		});
+		Thread thread = new Thread(start);
+		thread.IsBackground = true;
+		thread.Start();
+	}
+
+	private static void MoveTempSave(string tempSavePath, string pathData, string pathOldData, bool encrypt)
+	{
+		object thislock = _lock;
+		lock (thislock)
+		{
+			if (JsonPersistentHelper.CheckData(tempSavePath, encrypt))
+			{
+				if (File.Exists(pathData))
+				{
+					File.Delete(pathOldData);
+					File.Move(pathData, pathOldData);
+				}
+				File.Delete(pathData);
+				File.Move(tempSavePath, pathData);
+			}
+			else
+			{
+				File.Delete(tempSavePath);
+			}
+		}
+	}
+
+	public static bool CheckData(string path, bool encrypt)
+	{
+		bool flag = false;
+		try
+		{
+			if (encrypt)
+			{
+				string text = null;
+				text = LoadSaveHelper.DecryptData(File.ReadAllText(path));
+				object obj = null;
+				if (text != null && text != string.Empty)
+				{
+					obj = JsonConvert.DeserializeObject(text, jsonSerializerSettings);
+				}
+				return obj != null;
+			}
+			string text2 = null;
+			text2 = File.ReadAllText(path);
+			object obj2 = null;
+			if (text2 != null && text2 != string.Empty)
+			{
+				obj2 = JsonConvert.DeserializeObject(text2, jsonSerializerSettings);
+			}
+			return obj2 != null;
+		}
+		catch
+		{
+			return flag;
+		}
+	}
+
+	public static bool CheckCurrentAndOld(string path, out string actualPath, bool encrypt = true)
+	{
+		string text = $"{Application.persistentDataPath}/{path}Old.json";
+		path = string.Format("{0}/{1}.json", Application.persistentDataPath, path, SaveController.CurrentSlot);
+		FileInfo fileInfo = new FileInfo(path);
+		actualPath = path;
+		if (!fileInfo.Exists || !JsonPersistentHelper.CheckData(path, encrypt))
+		{
+			fileInfo = new FileInfo(text);
+			if (!fileInfo.Exists || !JsonPersistentHelper.CheckData(text, encrypt))
+			{
+				return false;
+			}
+			actualPath = text;
+		}
+		return true;
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class loading : MonoBehaviour
+{
+    void Start()
+    {
+        int result_consent = PlayerPrefs.GetInt("result_gdpr", 0);
+        // Any nonzero result_gdpr counts as consent. A missing key reads 0, so the GDPR scene
+        // opens.
+        bool consent = result_consent != 0;
+
+        Debug.Log("Appodeal loading...");
+        if (consent)
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene("AppodealDemo");
+        }
+        else
+        {
+            UnityEngine.SceneManagement.SceneManager.LoadScene("GDPR");
+        }
+    }
+}
