@@ -4,6 +4,7 @@ using Survival.Interface.Sound;
 using Survival.Interface.Touchpad;
 using UniRx;
 using UnityEngine;
+using Action = System.Action;
 
 public class CanvasSwitcher
 {

@@ -164,7 +164,7 @@ public class ItemTemplate
                         if (i != 0)
                             modify_types += ", ";
                         string templateName = ParseObjects.instance.items.GetTemplate(names[i]).GetNameLocalization();
-                        modify_types += Localization.GetText("#ItemType_" + templateName);
+                        modify_types += templateName;
                     }
                 }
 

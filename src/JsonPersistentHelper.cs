@@ -14,7 +14,7 @@ public class JsonPersistentHelper
 
 	private static object _lock  = new object();
 
-	public static void Save<T>(string path, T data, bool encrypt)
+	public static void Save<T>(string path, T data, bool encrypt = true)
 	{
 		string contents = string.Empty;
 		if (encrypt)

@@ -17,9 +17,9 @@ public class PetUIModel
 
 	}
 
-	public void Show( RawImage image )
+	public void Show( RawImage rawImage )
 	{
-		image.texture = Texture;
+		rawImage.texture = Texture;
 		PetCamera.gameObject.SetActive( true );
 		PetGameObject.gameObject.SetActive( true );
 	}

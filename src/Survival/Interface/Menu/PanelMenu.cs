@@ -8,6 +8,7 @@ using Survival.Timer;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using Action = System.Action;
 
 namespace Survival.Interface.Menu
 {

@@ -1,0 +1,84 @@
+// The host's scene and prefab tables: what each scene file and prefab of the game would hold.
+// Serialized references that a table does not set are filled by the engine stand-in while a
+// builder runs (see ARCHITECTURE.md).
+using System;
+using System.Collections.Generic;
+using Survival.Interface.RewardedChest;
+using UnityEngine;
+
+public static class Scenes {
+    public static readonly Dictionary<string, Action> Table = new Dictionary<string, Action> {
+        ["Logo"] = () => Add<Logo>("Logo"),
+        ["SceneLoader"] = () => {
+            Add<SceneLoading>("SceneLoading");
+            Add<SceneLoader>("SceneLoader");
+        },
+        ["GDPR"] = () => { },
+        ["AppodealDemo"] = () => { },
+        ["Menu"] = () => {
+            Island("Island_1");
+            var menu = Add<SceneMenu>("SceneMenu");
+            Engine.Wire(menu);
+            Engine.Wire(menu.panelMenu);
+            // The pixel-mode offer opens only when chosen without the purchase.
+            menu.panelMenu.transform.Find("PixelOffer").gameObject.SetActive(false);
+        },
+        ["Island_1"] = () => Island("Island_1"),
+        ["Island_1-Low"] = () => Island("Island_1-Low"),
+        ["UI_Controller"] = () => Add<SceneController>("SceneController"),
+        ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
+        ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
+        ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
+        ["UI_Other"] = () => {
+            Add<SceneOther>("SceneOther");
+            Add<SceneNews>("SceneNews");
+        },
+        ["UI_Roulette"] = () => Add<SceneRoulette>("SceneRoulette"),
+        ["UI_RewardedChest"] = () => Add<RewardedVideoChecker>("RewardedVideoChecker"),
+    };
+
+    public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>> {
+        ["prefab/Player/PersonCharacter"] = () => {
+            var person = new GameObject("PersonCharacter");
+            person.AddComponent<UserControlPerson>();
+            return person;
+        },
+    };
+
+    /// <summary>
+    /// Registers every scene and prefab with the engine stand-in.
+    /// </summary>
+    public static void Register () {
+        foreach (var scene in Table) {
+            var build = scene.Value;
+            Engine.RegisterScene(scene.Key, s => build());
+        }
+        Engine.PrefabBuilder = path => Prefabs.TryGetValue(path, out var build) ? build() : null;
+    }
+
+    // The island: the objects a region scene holds. The referenced objects come first, so that
+    // the scene's roots find them live when their fields are filled.
+    private static void Island (string region) {
+        var camera = Add<Camera>("Main Camera");
+        camera.tag = "MainCamera";
+        Add<MyPlayer>("MyPlayer");
+        Add<TameManager>("TameManager");
+        Add<SpawnBuildingController>("SpawnBuildingController");
+        Add<SpawnResourceController>("SpawnResourceController");
+        Add<SpawnAnimalController>("SpawnAnimalController");
+        var save = Add<SaveManager>("SaveManager");
+        save.gameObject.AddComponent<AutoSave>();
+        Add<SceneLoadManager>("SceneLoadManager").SceneList = new List<string>();
+        Add<TOD_Sky>("TOD_Sky");
+        Add<TOD_Weather>("TOD_Weather");
+        var spawn = new GameObject("SpawnPoint");
+        spawn.transform.position = new Vector3(0, 1, 0);
+        var island = Add<SceneIsland>("SceneIsland");
+        island.Region = region;
+        island.SpawnPoint = spawn.transform;
+    }
+
+    private static T Add<T> (string name) where T : Component {
+        return new GameObject(name).AddComponent<T>();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Places buildings in build mode.
+/// </summary>
+public class BuildScript : MonoBehaviour
+{
+}

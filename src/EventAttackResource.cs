@@ -1,0 +1,6 @@
+public class EventAttackResource : WorldEvents
+{
+    public EventAttackResource()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+public class EventBuyItemEnd : WorldEvents
+{
+    public EventBuyItemEnd()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of every event sent through Events.
+/// </summary>
+public class GameEvent
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Colour variants of a tamed creature.
+/// </summary>
+public enum NPCColorEnum
+{
+    NORMAL
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Other properties of a creature template (no member is read by the code).
+/// </summary>
+public class NPCSProperties
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Behaviour of the player's pet.
+/// </summary>
+public enum PlayerPetType
+{
+    GUARD
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// How a resource's hits are counted.
+/// </summary>
+public enum ResourcesTypeHP
+{
+    hp
+}

@@ -1,0 +1,16 @@
+using Survival.Interface.Game.Offer;
+using UnityEngine;
+
+/// <summary>
+/// Root of the UI_Offer scene: static access to its offer panel.
+/// </summary>
+public class SceneOffer : MonoBehaviour
+{
+    public static SceneOffer Instance;
+    public PanelOfferBuy PanelOffer;
+
+    private void Awake()
+    {
+        Instance = this;
+    }
+}

@@ -1,0 +1,21 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace Survival.Interface.Game.Offer
+{
+    /// <summary>
+    /// The offer catalogue, read from the text asset "data/offer". A Version above the player's
+    /// saved one means the catalogue changed.
+    /// </summary>
+    public class OffersCollections
+    {
+        [JsonProperty("version")]
+        public int Version;
+
+        public static OffersCollections LoadFromTextAsset(string path)
+        {
+            TextAsset file = Resources.Load<TextAsset>(path);
+            return JsonConvert.DeserializeObject<OffersCollections>(file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace Survival.Interface.Game
+{
+    /// <summary>
+    /// Pages of the options screen, by their toggle index.
+    /// </summary>
+    public enum OptionTabs
+    {
+        Map = 3,
+        Shop = 4
+    }
+}

@@ -1,0 +1,9 @@
+namespace Survival.Interface.Game.Sales
+{
+    /// <summary>
+    /// One good of a GroupBonusGoodSale: extra quantity on that good.
+    /// </summary>
+    public class SoleBonusGoodSale : SoleGoodSale
+    {
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Store the build targets.
+/// </summary>
+public enum TargetMarket
+{
+    Android,
+    IOS
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker over the current target.
+/// </summary>
+public class TargetUI : MonoBehaviour
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Tutorial objects of the controller scene.
+/// </summary>
+[System.Serializable]
+public struct TutorialObjectStruct
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a shop slot shows the template's icon or a rendered model.
+/// </summary>
+public enum TypeView
+{
+    ICON,
+    MODEL
+}

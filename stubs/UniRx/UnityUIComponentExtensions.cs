@@ -1,0 +1,19 @@
+// Stand-in for UniRx (not here): SubscribeToText, writing each value of a stream into a UI Text.
+using System;
+using UnityEngine.UI;
+
+namespace UniRx
+{
+    public static class UnityUIComponentExtensions
+    {
+        public static IDisposable SubscribeToText(this IObservable<string> source, Text text)
+        {
+            return source.Subscribe(x => text.text = x);
+        }
+
+        public static IDisposable SubscribeToText<T>(this IObservable<T> source, Text text)
+        {
+            return source.Subscribe(x => text.text = x == null ? "" : x.ToString());
+        }
+    }
+}

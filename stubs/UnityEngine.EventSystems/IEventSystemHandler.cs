@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.EventSystems' IEventSystemHandler (Unity is not here).
+namespace UnityEngine.EventSystems
+{
+    public interface IEventSystemHandler
+    {
+    }
+}

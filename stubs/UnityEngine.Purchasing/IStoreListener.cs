@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.Purchasing's IStoreListener (Unity IAP is not here).
+namespace UnityEngine.Purchasing
+{
+    public interface IStoreListener
+    {
+        void OnInitializeFailed(InitializationFailureReason error);
+        PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
+        void OnPurchaseFailed(Product i, PurchaseFailureReason p);
+        void OnInitialized(IStoreController controller, IExtensionProvider extensions);
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for UnityEngine.Purchasing's Product (Unity IAP is not here).
+namespace UnityEngine.Purchasing
+{
+    // Nothing is ever bought here: a product has no receipt and no transaction.
+    public class Product
+    {
+        public Product(ProductDefinition definition, ProductMetadata metadata)
+        {
+            this.definition = definition;
+            this.metadata = metadata;
+        }
+
+        public ProductDefinition definition { get; private set; }
+        public ProductMetadata metadata { get; private set; }
+        public bool availableToPurchase { get { return false; } }
+        public string transactionID { get { return null; } }
+        public string receipt { get { return null; } }
+        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
+    }
+}

@@ -1,0 +1,39 @@
+// Stand-in for UnityEngine.UI's ToggleGroup (Unity is not here).
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class ToggleGroup : UIBehaviour
+    {
+        private bool m_AllowSwitchOff;
+        private readonly List<Toggle> m_Toggles = new List<Toggle>();
+
+        public bool allowSwitchOff { get { return m_AllowSwitchOff; } set { m_AllowSwitchOff = value; } }
+
+        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+        public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
+
+        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+        {
+            foreach (var t in m_Toggles.ToArray())
+            {
+                if (t == toggle) continue;
+                if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
+            }
+        }
+
+        public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
+        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
+
+        public void SetAllTogglesOff(bool sendCallback = true)
+        {
+            bool old = m_AllowSwitchOff;
+            m_AllowSwitchOff = true;
+            foreach (var t in m_Toggles.ToArray())
+                if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
+            m_AllowSwitchOff = old;
+        }
+    }
+}

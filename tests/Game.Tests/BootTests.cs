@@ -1,0 +1,30 @@
+using Survival.Interface.Menu;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BootTests {
+    [Fact]
+    public void BootEndsOnTheModeSelectionWithNoContinue () {
+        Game.Boot();
+        Assert.Contains("UiLoaded", Game.Output.ToString());
+        var menu = Object.FindObjectOfType<PanelMenu>();
+        Assert.True(menu.gameObject.activeInHierarchy);
+        Assert.True(Game.Field<GameObject>(menu, "SelectType").activeSelf);
+        Assert.False(Game.Field<Button>(menu, "btnNormalContinue").interactable);
+        Assert.Equal(0.5f, Game.Field<Text>(menu, "textNormalContinue").color.a);
+        Assert.False(Game.Field<GameObject>(SceneLoading.instance, "sceneLoading").activeSelf);
+    }
+
+    [Fact]
+    public void ModeChoiceShowsThePanelOrThePixelOffer () {
+        Game.Boot();
+        Assert.Equal("ok", Program.Execute("call PanelMenu.ChooseNormalType"));
+        var menu = Object.FindObjectOfType<PanelMenu>();
+        Assert.False(Game.Field<GameObject>(menu, "SelectType").activeSelf);
+        Assert.True(Game.Field<GameObject>(menu, "NormalType").activeSelf);
+        Program.Execute("call PanelMenu.ChoosePixelType");
+        Assert.False(Balance.pixelMod);
+        Assert.True(Game.Field<GameObject>(menu, "PixelOffer").activeSelf);
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Boots the program as `dotnet run --project host` does, in a fresh data folder, and keeps
+/// what the game printed.
+/// </summary>
+public static class Game {
+    public static StringWriter Output;
+
+    public static void Boot () {
+        Engine.Reset();
+        Output = new StringWriter();
+        Console.SetOut(Output);
+        var data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Program.Start(data);
+    }
+
+    public static T Field<T> (object owner, string name) {
+        var field = owner.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        return (T)field.GetValue(owner);
+    }
+}
