@@ -25,7 +25,13 @@ public static class Scenes {
         },
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),
-        ["UI_Controller"] = () => Add<SceneController>("SceneController"),
+        ["UI_Controller"] = () => {
+            var controller = Add<SceneController>("SceneController");
+            Engine.Wire(controller);
+            // Shown only while taming or riding.
+            controller.panelInteractionTame.gameObject.SetActive(false);
+            controller.panelInteractionRide.gameObject.SetActive(false);
+        },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
         ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
@@ -69,8 +75,11 @@ public static class Scenes {
         var save = Add<SaveManager>("SaveManager");
         save.gameObject.AddComponent<AutoSave>();
         Add<SceneLoadManager>("SceneLoadManager").SceneList = new List<string>();
-        Add<TOD_Sky>("TOD_Sky");
-        Add<TOD_Weather>("TOD_Weather");
+        Add<TOD_Sky>("TOD_Sky").gameObject.AddComponent<TOD_Time>();
+        // The rain emitter: its first child holds the particle system.
+        var rain = Add<RainController>("Rain");
+        new GameObject("RainParticles", typeof(ParticleSystem)).transform.SetParent(rain.transform);
+        Add<TOD_Weather>("TOD_Weather").rainController = rain;
         var spawn = new GameObject("SpawnPoint");
         spawn.transform.position = new Vector3(0, 1, 0);
         var island = Add<SceneIsland>("SceneIsland");

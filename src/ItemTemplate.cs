@@ -161,7 +161,7 @@ public class ItemTemplate
                 {
                     for (int i = 0; i < names.Count; i++)
                     {
-                        if (i != 0)
+                        if (modify_types.Length > 0)
                             modify_types += ", ";
                         string templateName = ParseObjects.instance.items.GetTemplate(names[i]).GetNameLocalization();
                         modify_types += templateName;
