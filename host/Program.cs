@@ -19,7 +19,7 @@ public static class Program {
             if (args[i] == "--data") data = args[i + 1];
         Start(data);
         string line;
-        while ((line = Console.ReadLine()) != null) {
+        while (!Engine.QuitRequested && (line = Console.ReadLine()) != null) {
             if (line.Trim() == "quit") break;
             Console.WriteLine(Execute(line));
         }

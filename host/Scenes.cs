@@ -21,7 +21,9 @@ public static class Scenes {
             Engine.Wire(menu);
             Engine.Wire(menu.panelMenu);
             // The pixel-mode offer opens only when chosen without the purchase.
-            menu.panelMenu.transform.Find("PixelOffer").gameObject.SetActive(false);
+            var pixelOffer = menu.panelMenu.transform.Find("PixelOffer").gameObject;
+            pixelOffer.AddComponent<Survival.Interface.Menu.MenuOffer>();
+            pixelOffer.SetActive(false);
         },
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),

@@ -1,18 +1,40 @@
 using System.Collections.Generic;
+using Survival.Save;
 
 /// <summary>
-/// The player's money and bought unlocks. A change of a money balance raises EventUpdateBalance
-/// with the change.
+/// The player's money and bought unlocks, kept in ParseObjects.CurrentBalance (data/balance). A
+/// change of a money balance raises EventUpdateBalance with the change.
 /// </summary>
 public static class Balance
 {
-    private static int _golds;
-    private static int _crystalEgg;
-    private static int _ancillary;
+    private static BalanceDataCollection Data
+    {
+        get { return ParseObjects.instance.CurrentBalance; }
+    }
 
-    public static bool noAds;
-    public static bool pixelMod;
-    public static bool eggMap;
+    // Setting the collection back saves it.
+    private static void Save()
+    {
+        ParseObjects.instance.CurrentBalance = Data;
+    }
+
+    public static bool noAds
+    {
+        get { return Data.NoAds; }
+        set { Data.NoAds = value; Save(); }
+    }
+
+    public static bool pixelMod
+    {
+        get { return Data.PixelMod; }
+        set { Data.PixelMod = value; Save(); }
+    }
+
+    public static bool eggMap
+    {
+        get { return Data.EggMap; }
+        set { Data.EggMap = value; Save(); }
+    }
 
     public static bool showAds
     {
@@ -21,13 +43,13 @@ public static class Balance
 
     public static int golds
     {
-        get { return _golds; }
+        get { return Get(Currency.GOLD); }
         set { Set(Currency.GOLD, value); }
     }
 
     public static int crystalEgg
     {
-        get { return _crystalEgg; }
+        get { return Get(Currency.SAPPHIRE); }
         set { Set(Currency.SAPPHIRE, value); }
     }
 
@@ -36,11 +58,11 @@ public static class Balance
         switch (currency)
         {
             case Currency.GOLD:
-                return _golds;
+                return (int)Data.Golds;
             case Currency.SAPPHIRE:
-                return _crystalEgg;
+                return (int)Data.CrystalEggs;
             case Currency.ANCILLARY:
-                return _ancillary;
+                return (int)Data.Ancillary;
             default:
                 return 0;
         }
@@ -71,17 +93,18 @@ public static class Balance
         switch (currency)
         {
             case Currency.GOLD:
-                _golds = value;
+                Data.Golds = value;
                 break;
             case Currency.SAPPHIRE:
-                _crystalEgg = value;
+                Data.CrystalEggs = value;
                 break;
             case Currency.ANCILLARY:
-                _ancillary = value;
+                Data.Ancillary = value;
                 break;
             default:
                 return;
         }
+        Save();
         if (delta != 0)
             Events.instance.Raise(new EventUpdateBalance(currency, delta));
     }

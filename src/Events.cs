@@ -9,60 +9,37 @@ public class Events
 {
     public static readonly Events instance = new Events();
 
-    private readonly Dictionary<Type, List<Delegate>> _listeners = new Dictionary<Type, List<Delegate>>();
+    private readonly Dictionary<Type, Action<GameEvent>> _delegates = new Dictionary<Type, Action<GameEvent>>();
+    private readonly Dictionary<Delegate, Action<GameEvent>> _lookup = new Dictionary<Delegate, Action<GameEvent>>();
 
     public void AddListener<T>(Action<T> listener) where T : GameEvent
     {
-        if (listener == null)
+        if (_lookup.ContainsKey(listener))
             return;
-        List<Delegate> list;
-        if (!_listeners.TryGetValue(typeof(T), out list))
-        {
-            list = new List<Delegate>();
-            _listeners.Add(typeof(T), list);
-        }
-        if (!list.Contains(listener))
-            list.Add(listener);
+        Action<GameEvent> internalDelegate = e => listener((T)e);
+        _lookup[listener] = internalDelegate;
+        Action<GameEvent> current;
+        _delegates.TryGetValue(typeof(T), out current);
+        _delegates[typeof(T)] = current + internalDelegate;
     }
 
     public void RemoveListener<T>(Action<T> listener) where T : GameEvent
     {
-        if (listener == null)
+        Action<GameEvent> internalDelegate;
+        if (!_lookup.TryGetValue(listener, out internalDelegate))
             return;
-        List<Delegate> list;
-        if (_listeners.TryGetValue(typeof(T), out list))
-            list.Remove(listener);
+        _lookup.Remove(listener);
+        Action<GameEvent> current = _delegates[typeof(T)] - internalDelegate;
+        if (current == null)
+            _delegates.Remove(typeof(T));
+        else
+            _delegates[typeof(T)] = current;
     }
 
     public void Raise(GameEvent e)
     {
-        if (e == null)
-            return;
-        List<Delegate> list;
-        if (!_listeners.TryGetValue(e.GetType(), out list))
-            return;
-        // A copy, so listeners may add or remove listeners while the event is delivered.
-        foreach (Delegate listener in list.ToArray())
-        {
-            // Removed by an earlier listener of this delivery.
-            if (!list.Contains(listener))
-                continue;
-            // A listener whose object has been destroyed is dropped instead of called.
-            UnityEngine.Object target = listener.Target as UnityEngine.Object;
-            if (listener.Target is UnityEngine.Object && target == null)
-            {
-                list.Remove(listener);
-                continue;
-            }
-            try
-            {
-                listener.DynamicInvoke(e);
-            }
-            catch (System.Reflection.TargetInvocationException ex)
-            {
-                // Logged as the engine logs a failing message; the other listeners still run.
-                UnityEngine.Debug.LogException(ex.InnerException);
-            }
-        }
+        Action<GameEvent> handlers;
+        if (_delegates.TryGetValue(e.GetType(), out handlers))
+            handlers(e);
     }
 }

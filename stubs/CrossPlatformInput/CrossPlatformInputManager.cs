@@ -11,7 +11,6 @@ namespace UnityStandardAssets.CrossPlatformInput
         private static readonly Dictionary<string, VirtualButton> _buttons = new Dictionary<string, VirtualButton>();
 
         public static bool AxisExists(string name) { return _axes.ContainsKey(name); }
-        public static bool ButtonExists(string name) { return _buttons.ContainsKey(name); }
 
         public static void RegisterVirtualAxis(VirtualAxis axis)
         {
@@ -24,13 +23,6 @@ namespace UnityStandardAssets.CrossPlatformInput
         {
             if (name == null) throw new ArgumentNullException("name");
             _axes.Remove(name);
-        }
-
-        public static void RegisterVirtualButton(VirtualButton button)
-        {
-            if (_buttons.ContainsKey(button.name))
-                throw new InvalidOperationException("There is already a virtual button named " + button.name + " registered.");
-            _buttons.Add(button.name, button);
         }
 
         public static void UnRegisterVirtualButton(string name)
@@ -46,8 +38,6 @@ namespace UnityStandardAssets.CrossPlatformInput
 
         /// <summary>The axis value (0 for an axis nobody registered).</summary>
         public static float GetAxis(string name) { return GetAxis(name, false); }
-
-        public static float GetAxisRaw(string name) { return GetAxis(name, true); }
 
         private static float GetAxis(string name, bool raw)
         {
@@ -68,8 +58,6 @@ namespace UnityStandardAssets.CrossPlatformInput
             a.Update(value);
         }
 
-        public static void SetAxisZero(string name) { SetAxis(name, 0f); }
-
         public static bool GetButton(string name)
         {
             VirtualButton b;
@@ -86,27 +74,6 @@ namespace UnityStandardAssets.CrossPlatformInput
         {
             VirtualButton b;
             return _buttons.TryGetValue(name, out b) && b.GetButtonUp;
-        }
-
-        public static void SetButtonDown(string name)
-        {
-            GetOrAddButton(name).Pressed();
-        }
-
-        public static void SetButtonUp(string name)
-        {
-            GetOrAddButton(name).Released();
-        }
-
-        private static VirtualButton GetOrAddButton(string name)
-        {
-            VirtualButton b;
-            if (!_buttons.TryGetValue(name, out b))
-            {
-                b = new VirtualButton(name);
-                _buttons.Add(name, b);
-            }
-            return b;
         }
 
         public class VirtualAxis
@@ -149,19 +116,6 @@ namespace UnityStandardAssets.CrossPlatformInput
             public VirtualButton(string name)
             {
                 this.name = name;
-            }
-
-            public void Pressed()
-            {
-                if (m_Pressed) return;
-                m_Pressed = true;
-                m_LastPressedFrame = UnityEngine.Time.frameCount;
-            }
-
-            public void Released()
-            {
-                m_Pressed = false;
-                m_ReleasedFrame = UnityEngine.Time.frameCount;
             }
 
             public void Remove()

@@ -8,9 +8,8 @@ namespace DG.Tweening
 {
     public abstract class Tween
     {
-        public object id;
         public object target;
-        public TweenCallback onComplete, onKill, onStart, onUpdate, onPlay;
+        public TweenCallback onComplete, onUpdate;
 
         internal float delay;
         internal float duration;
@@ -20,7 +19,6 @@ namespace DG.Tweening
         internal float overshootOrAmplitude = 1.70158f;
         internal float period;
         internal bool unscaled;
-        internal bool autoKill = true;
         internal bool playing = true;
         internal bool active = true;
         internal bool started;
@@ -36,7 +34,6 @@ namespace DG.Tweening
         internal float SpanInSequence { get { return delay + duration * Math.Max(loops, 1); } }
 
         public bool IsActive() { return active; }
-        public bool IsPlaying() { return active && playing; }
         public bool IsComplete() { return isComplete; }
 
         /// <summary>Captures the start values (called once, when the delay has passed).</summary>
@@ -50,7 +47,6 @@ namespace DG.Tweening
             if (started) return;
             started = true;
             Startup();
-            Fire(onStart);
         }
 
         /// <summary>Splits a time into the loop it falls in and the eased progress within it.</summary>
@@ -96,8 +92,7 @@ namespace DG.Tweening
             {
                 isComplete = true;
                 Fire(onComplete);
-                if (autoKill) TweenManager.Kill(this);
-                else playing = false;
+                TweenManager.Kill(this);
             }
         }
 
@@ -113,7 +108,6 @@ namespace DG.Tweening
                 Fire(onComplete);
             }
             active = false;
-            Fire(onKill);
         }
 
         internal static void Fire(TweenCallback callback)
@@ -201,13 +195,10 @@ namespace DG.Tweening
         {
             public float start;
             public Tween tween;
-            public TweenCallback callback;
         }
 
         private readonly List<Entry> _entries = new List<Entry>();
         private float _lastAppendStart;
-        private float _lastLocal;
-        private bool _applied;
 
         internal Sequence()
         {
@@ -240,13 +231,7 @@ namespace DG.Tweening
             return this;
         }
 
-        public Sequence AppendCallback(TweenCallback callback)
-        {
-            _entries.Add(new Entry { start = duration, callback = callback });
-            return this;
-        }
-
-        internal override void Startup() { _lastLocal = 0f; _applied = false; }
+        internal override void Startup() { }
 
         internal override void ApplyAt(float time)
         {
@@ -254,13 +239,6 @@ namespace DG.Tweening
             float local = EasedAt(time, out loopIndex) * duration;
             foreach (var e in _entries)
             {
-                if (e.callback != null)
-                {
-                    bool crossed = !_applied ? local >= e.start
-                        : (_lastLocal < e.start && local >= e.start) || (_lastLocal > e.start && local <= e.start);
-                    if (crossed) Fire(e.callback);
-                    continue;
-                }
                 var t = e.tween;
                 float childTime = local - e.start;
                 if (childTime < 0f && !t.started) continue;
@@ -278,8 +256,6 @@ namespace DG.Tweening
                     Fire(t.onComplete);
                 }
             }
-            _lastLocal = local;
-            _applied = true;
         }
     }
 }

@@ -30,14 +30,14 @@ namespace DG.Tweening
             t.KillNow(complete);
         }
 
-        /// <summary>Kills the running tweens whose target or id is the given object; returns how many.</summary>
+        /// <summary>Kills the running tweens whose target is the given object; returns how many.</summary>
         public static int KillBy(object targetOrId, bool complete)
         {
             int n = 0;
             foreach (var t in _tweens.ToArray())
             {
                 if (!t.active) continue;
-                if (ReferenceEquals(t.target, targetOrId) || (t.id != null && t.id.Equals(targetOrId)))
+                if (ReferenceEquals(t.target, targetOrId))
                 {
                     Kill(t, complete);
                     n++;

@@ -17,8 +17,6 @@ namespace frame8.Logic.Misc.Visual.UI.ScrollRectItemsAdapter
         private Action _scrollStep;
 
         public TParams Parameters { get { return _Params; } }
-        public int VisibleItemsCount { get { return _VisibleItems.Count; } }
-        public int ItemsCount { get { return _sizes.Count; } }
 
         protected abstract float GetItemHeight(int index);
         protected abstract float GetItemWidth(int index);

@@ -17,9 +17,6 @@ namespace NORBENIA.GDPR
 
         public bool IsInitialized { get; private set; }
 
-        /// <summary>The player's consent (always given here).</summary>
-        public bool Consent { get { return true; } }
-
         public void Init()
         {
             IsInitialized = true;

@@ -1,6 +1,5 @@
 // Stand-in for the TOD sky asset (not here): TOD_Sky, the day/night state from its cycle's hour
 // (day between sunrise and sunset), its Components, and LoadParameters (the asset's XML settings).
-using System;
 using System.IO;
 using System.Xml.Serialization;
 using UnityEngine;
@@ -42,9 +41,6 @@ public class TOD_Sky : MonoBehaviour
 
     public bool IsDay { get { return Cycle.Hour >= SunriseTime && Cycle.Hour < SunsetTime; } }
     public bool IsNight { get { return !IsDay; } }
-
-    /// <summary>0 at midnight, 1 at noon.</summary>
-    public float LerpValue { get { return 1f - Math.Abs(Cycle.Hour - 12f) / 12f; } }
 
     private void OnEnable()
     {

@@ -17,7 +17,6 @@ namespace UniRx
     {
         public static readonly IScheduler MainThread = new FrameScheduler(false);
         public static readonly IScheduler MainThreadIgnoreTimeScale = new FrameScheduler(true);
-        public static IScheduler DefaultSchedulers_TimeBasedOperations { get { return MainThread; } }
     }
 
     /// <summary>

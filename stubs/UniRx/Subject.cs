@@ -9,8 +9,6 @@ namespace UniRx
         private List<IObserver<T>> _observers = new List<IObserver<T>>();
         private bool _stopped;
 
-        public bool HasObservers { get { return _observers != null && _observers.Count > 0; } }
-
         public void OnNext(T value)
         {
             if (_stopped) return;

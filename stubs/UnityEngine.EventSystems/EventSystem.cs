@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.EventSystems' EventSystem (Unity is not here).
 namespace UnityEngine.EventSystems
 {
-    // No input module runs here: taps are delivered by the host (see ExecuteEvents).
+    // No input module runs here: taps are delivered by the host.
     public class EventSystem : UIBehaviour
     {
         private static EventSystem s_Current;
         private GameObject m_CurrentSelected;
-        private GameObject m_FirstSelected;
 
         public static EventSystem current
         {
@@ -18,9 +17,6 @@ namespace UnityEngine.EventSystems
             set { s_Current = value; }
         }
 
-        public bool sendNavigationEvents { get; set; } = true;
-        public int pixelDragThreshold { get; set; } = 10;
-        public GameObject firstSelectedGameObject { get { return m_FirstSelected; } set { m_FirstSelected = value; } }
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
         public bool alreadySelecting { get; private set; }
 
@@ -33,9 +29,5 @@ namespace UnityEngine.EventSystems
             m_CurrentSelected = selected;
             alreadySelecting = false;
         }
-
-        // No pointer is ever over the UI here: there is no screen.
-        public bool IsPointerOverGameObject() { return false; }
-        public bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 }

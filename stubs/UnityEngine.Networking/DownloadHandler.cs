@@ -11,8 +11,6 @@ namespace UnityEngine.Networking
         public byte[] data { get { return m_Data; } }
         public string text { get { return m_Data == null ? string.Empty : System.Text.Encoding.UTF8.GetString(m_Data); } }
 
-        internal void Receive(byte[] data) { m_Data = data; }
-
         public virtual void Dispose() { }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Networking's UnityWebRequest (Unity is not here).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine.Networking
 {
@@ -11,12 +10,7 @@ namespace UnityEngine.Networking
         public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
 
         public const string kHttpVerbGET = "GET";
-        public const string kHttpVerbHEAD = "HEAD";
-        public const string kHttpVerbPOST = "POST";
-        public const string kHttpVerbPUT = "PUT";
-        public const string kHttpVerbDELETE = "DELETE";
 
-        private readonly Dictionary<string, string> m_RequestHeaders = new Dictionary<string, string>();
         private bool m_Sent;
 
         public UnityWebRequest() { method = kHttpVerbGET; }
@@ -34,23 +28,14 @@ namespace UnityEngine.Networking
 
         public string url { get; set; }
         public string method { get; set; }
-        public int timeout { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public UploadHandler uploadHandler { get; set; }
         public Result result { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public bool isNetworkError { get { return result == Result.ConnectionError; } }
-        public bool isHttpError { get { return result == Result.ProtocolError; } }
-        public long responseCode { get { return 0; } }
-        public float downloadProgress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return isDone ? 1f : 0f; } }
-        public ulong downloadedBytes { get { return 0; } }
 
-        public void SetRequestHeader(string name, string value) { m_RequestHeaders[name] = value; }
-        public string GetRequestHeader(string name) { string v; return m_RequestHeaders.TryGetValue(name, out v) ? v : null; }
         public string GetResponseHeader(string name) { return null; }
-        public Dictionary<string, string> GetResponseHeaders() { return null; }
 
         public UnityWebRequestAsyncOperation SendWebRequest()
         {
@@ -64,14 +49,6 @@ namespace UnityEngine.Networking
         }
 
         public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
-
-        public void Abort()
-        {
-            if (isDone) return;
-            result = Result.ConnectionError;
-            error = "Request aborted";
-            isDone = true;
-        }
 
         public void Dispose()
         {

@@ -5,7 +5,6 @@ namespace UnityEngine.Networking
 {
     public class UploadHandler : IDisposable
     {
-        public string contentType { get; set; }
         public virtual void Dispose() { }
     }
 }

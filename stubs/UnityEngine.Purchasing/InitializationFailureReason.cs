@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Purchasing's InitializationFailureReason (Unity IAP is not here).
 namespace UnityEngine.Purchasing
 {
-    public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+    public enum InitializationFailureReason { }
 }

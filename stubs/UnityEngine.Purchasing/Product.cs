@@ -12,9 +12,6 @@ namespace UnityEngine.Purchasing
 
         public ProductDefinition definition { get; private set; }
         public ProductMetadata metadata { get; private set; }
-        public bool availableToPurchase { get { return false; } }
-        public string transactionID { get { return null; } }
         public string receipt { get { return null; } }
-        public bool hasReceipt { get { return !string.IsNullOrEmpty(receipt); } }
     }
 }

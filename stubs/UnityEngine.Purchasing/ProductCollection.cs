@@ -11,7 +11,5 @@ namespace UnityEngine.Purchasing
         public ProductCollection(IEnumerable<Product> products) { m_Products = products.ToArray(); }
 
         public Product[] all { get { return (Product[])m_Products.Clone(); } }
-        public Product WithID(string id) { return m_Products.FirstOrDefault(p => p.definition.id == id); }
-        public Product WithStoreSpecificID(string id) { return m_Products.FirstOrDefault(p => p.definition.storeSpecificId == id); }
     }
 }

@@ -6,10 +6,8 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         private bool m_Interactable = true;
-        private Graphic m_TargetGraphic;
 
         public bool interactable { get { return m_Interactable; } set { m_Interactable = value; } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
 
         public virtual bool IsInteractable() { return m_Interactable; }
     }

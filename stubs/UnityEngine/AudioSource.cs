@@ -8,9 +8,6 @@ namespace UnityEngine
         private float m_Volume = 1f;
         private float m_Pitch = 1f;
         private bool m_Loop;
-        private bool m_Mute;
-        private bool m_PlayOnAwake = true;
-        private float m_SpatialBlend;
         private bool m_Playing;
         private bool m_Paused;
         private float m_StartTime;
@@ -18,11 +15,6 @@ namespace UnityEngine
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public float spatialBlend { get { return m_SpatialBlend; } set { m_SpatialBlend = Mathf.Clamp01(value); } }
 
         // Playing lasts the clip's length (scaled by pitch) unless looping; audio time ignores timeScale.
         public bool isPlaying
@@ -65,19 +57,5 @@ namespace UnityEngine
             m_Paused = true;
             m_PausedAt = Time.unscaledTime;
         }
-
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_Paused = false;
-            m_StartTime += Time.unscaledTime - m_PausedAt;
-        }
-
-        // A one-shot does not touch the source's own clip or play state.
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 }

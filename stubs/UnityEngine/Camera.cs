@@ -13,8 +13,6 @@ namespace UnityEngine
         private float m_OrthographicSize = 5f;
         private float m_Depth;
         private int m_CullingMask = -1;
-        private CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
-        private Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
         private RenderTexture m_TargetTexture;
         private Rect m_Rect = new Rect(0f, 0f, 1f, 1f);
 
@@ -29,22 +27,14 @@ namespace UnityEngine
             }
         }
 
-        public static Camera[] allCameras { get { return allCamerasIncludingDisabled.Where(c => c.enabled).ToArray(); } }
-        public static int allCamerasCount { get { return allCameras.Length; } }
         private static Camera[] allCamerasIncludingDisabled
         {
             get { return FindObjectsOfType(typeof(Camera)).Cast<Camera>().ToArray(); }
         }
 
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-        public bool orthographic { get { return m_Orthographic; } set { m_Orthographic = value; } }
-        public float orthographicSize { get { return m_OrthographicSize; } set { m_OrthographicSize = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
-        public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
-        public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
         public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
         public Rect rect { get { return m_Rect; } set { m_Rect = value; } }
 
@@ -60,25 +50,6 @@ namespace UnityEngine
         {
             float h = m_Orthographic ? m_OrthographicSize : Mathf.Tan(m_FieldOfView * 0.5f * Mathf.Deg2Rad) * distance;
             return new Vector2(h * aspect, h);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 local = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-            Vector2 half = HalfExtent(local.z);
-            if (half.x == 0f || half.y == 0f) return new Vector3(0f, 0f, local.z);
-            float x = (local.x / half.x + 1f) * 0.5f * pixelWidth;
-            float y = (local.y / half.y + 1f) * 0.5f * pixelHeight;
-            return new Vector3(x, y, local.z);
-        }
-
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            Vector2 half = HalfExtent(position.z);
-            float nx = position.x / pixelWidth * 2f - 1f;
-            float ny = position.y / pixelHeight * 2f - 1f;
-            var local = new Vector3(nx * half.x, ny * half.y, position.z);
-            return transform.position + transform.rotation * local;
         }
 
         public Ray ScreenPointToRay(Vector3 position)

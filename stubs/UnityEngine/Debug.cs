@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-
         static void Write(string tag, object message)
         {
             var s = message == null ? "Null" : message.ToString();
@@ -17,16 +15,10 @@ namespace UnityEngine
 
         public static void Log(object message) => Write(null, message);
         public static void Log(object message, Object context) => Write(null, message);
-        public static void LogFormat(string format, params object[] args) => Write(null, string.Format(format, args));
-        public static void LogFormat(Object context, string format, params object[] args) => Write(null, string.Format(format, args));
         public static void LogWarning(object message) => Write("[Warning]", message);
         public static void LogWarning(object message, Object context) => Write("[Warning]", message);
-        public static void LogWarningFormat(string format, params object[] args) => Write("[Warning]", string.Format(format, args));
-        public static void LogWarningFormat(Object context, string format, params object[] args) => Write("[Warning]", string.Format(format, args));
         public static void LogError(object message) => Write("[Error]", message);
         public static void LogError(object message, Object context) => Write("[Error]", message);
-        public static void LogErrorFormat(string format, params object[] args) => Write("[Error]", string.Format(format, args));
-        public static void LogErrorFormat(Object context, string format, params object[] args) => Write("[Error]", string.Format(format, args));
         public static void LogException(Exception exception) => LogException(exception, null);
         public static void LogException(Exception exception, Object context)
         {
@@ -38,10 +30,5 @@ namespace UnityEngine
         public static void Assert(bool condition) { if (!condition) Write("[Assert]", "Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Write("[Assert]", message); }
         public static void Assert(bool condition, string message) { if (!condition) Write("[Assert]", message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration = 0f, bool depthTest = true) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
-        public static void Break() { }
     }
 }

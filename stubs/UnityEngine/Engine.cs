@@ -17,7 +17,6 @@ namespace UnityEngine
 
         public static bool Building => Lifecycle.s_Ctx.Count > 0;
         public static bool InFrame { get; private set; }
-        public static int CurrentFrame => Time.frameCount;
         public static bool QuitRequested { get; internal set; }
 
         public static void RegisterScene(string name, Action<Scene> builder)
@@ -36,7 +35,6 @@ namespace UnityEngine
             try
             {
                 Time.BeginFrame();
-                Input.BeginFrame();
                 SceneManager.ApplyPending();
                 foreach (var mb in Lifecycle.s_Behaviours.ToArray())
                     if (mb.m_Live && !mb.m_Started && !mb.m_Destroyed)
@@ -59,7 +57,6 @@ namespace UnityEngine
             }
             finally
             {
-                Input.EndFrame();
                 Time.EndFrame();
                 InFrame = false;
             }

@@ -271,18 +271,6 @@ namespace UnityEngine
             foreach (var ch in go.m_Transform.m_Children) SetSceneRecursive(ch.m_GameObject, scene, assetCtx);
         }
 
-        public static int RootSiblingIndex(Transform t)
-        {
-            int i = 0;
-            foreach (var go in s_Objects)
-            {
-                if (go.m_Destroyed || go.m_Scene != t.m_GameObject.m_Scene || go.m_Transform.m_Parent != null) continue;
-                if (go.m_Transform == t) return i;
-                i++;
-            }
-            return 0;
-        }
-
         public static void Clear()
         {
             s_Objects.Clear();

@@ -9,8 +9,6 @@ namespace UnityEngine
         internal bool m_Live;     // OnEnable ran and OnDisable did not follow yet
         internal bool m_Started;  // Start ran
 
-        public bool useGUILayout { get; set; } = true;
-
         public void Invoke(string methodName, float time) => Invoker.Add(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
@@ -35,11 +33,6 @@ namespace UnityEngine
             var routine = m.Invoke(this, value == null ? null : new[] { value }) as IEnumerator;
             return routine == null ? null : Coroutine.Start(this, routine, methodName);
         }
-        public void StopCoroutine(IEnumerator routine) => Coroutine.Stop(this, routine, null, null);
-        public void StopCoroutine(Coroutine routine) => Coroutine.Stop(this, null, routine, null);
-        public void StopCoroutine(string methodName) => Coroutine.Stop(this, null, null, methodName);
         public void StopAllCoroutines() => Coroutine.StopAll(this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
         internal void FreshIdentity() { m_InstanceID = ++s_NextId; m_Destroyed = false; }
 
         public virtual string name { get { return m_Name ?? ""; } set { m_Name = value; } }
-        public HideFlags hideFlags { get; set; }
         public int GetInstanceID() => m_InstanceID;
 
         internal static bool IsNull(Object o) => ReferenceEquals(o, null) || o.m_Destroyed;
@@ -70,7 +69,4 @@ namespace UnityEngine
         public static Object[] FindObjectsOfType(Type type) => FindObjectsOfType(type, false);
         public static Object[] FindObjectsOfType(Type type, bool includeInactive) => new List<Object>(Lifecycle.FindAll(type, includeInactive)).ToArray();
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSaveInBuild = 16, DontUnloadUnusedAsset = 32, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -25,14 +25,6 @@ namespace UnityEngine
             internal MainModule(ParticleSystem system) { m_System = system; }
 
             public float duration { get { return m_System.m_Duration; } set { m_System.m_Duration = value; } }
-            public bool loop { get { return m_System.m_Loop; } set { m_System.m_Loop = value; } }
-            public bool playOnAwake { get { return m_System.m_PlayOnAwake; } set { m_System.m_PlayOnAwake = value; } }
-            public MinMaxCurve startLifetime { get { return m_System.m_StartLifetime; } set { m_System.m_StartLifetime = value; } }
-            public MinMaxCurve startSpeed { get { return m_System.m_StartSpeed; } set { m_System.m_StartSpeed = value; } }
-            public MinMaxCurve startSize { get { return m_System.m_StartSize; } set { m_System.m_StartSize = value; } }
-            public MinMaxGradient startColor { get { return m_System.m_StartColor; } set { m_System.m_StartColor = value; } }
-            public float simulationSpeed { get { return m_System.m_SimulationSpeed; } set { m_System.m_SimulationSpeed = value; } }
-            public int maxParticles { get { return m_System.m_MaxParticles; } set { m_System.m_MaxParticles = value; } }
         }
 
         public struct EmissionModule
@@ -41,22 +33,13 @@ namespace UnityEngine
             internal EmissionModule(ParticleSystem system) { m_System = system; }
 
             public bool enabled { get { return m_System.m_EmissionEnabled; } set { m_System.m_EmissionEnabled = value; } }
-            public MinMaxCurve rateOverTime { get { return m_System.m_RateOverTime; } set { m_System.m_RateOverTime = value; } }
             public MinMaxCurve rate { get { return m_System.m_RateOverTime; } set { m_System.m_RateOverTime = value; } }
-            public float rateOverTimeMultiplier { get { return m_System.m_RateOverTime.constant; } set { m_System.m_RateOverTime.constant = value; } }
         }
 
         private enum State { Stopped, Playing, Paused }
 
         private float m_Duration = 5f;
-        private bool m_Loop = true;
         private bool m_PlayOnAwake = true;
-        private MinMaxCurve m_StartLifetime = 5f;
-        private MinMaxCurve m_StartSpeed = 5f;
-        private MinMaxCurve m_StartSize = 1f;
-        private MinMaxGradient m_StartColor = Color.white;
-        private float m_SimulationSpeed = 1f;
-        private int m_MaxParticles = 1000;
         private bool m_EmissionEnabled = true;
         private MinMaxCurve m_RateOverTime = 10f;
         private State m_State;
@@ -67,9 +50,6 @@ namespace UnityEngine
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
         public float emissionRate { get { return m_RateOverTime.constant; } set { m_RateOverTime.constant = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public int particleCount { get { return m_ParticleCount; } }
 
         // Until Play/Stop/Pause is called, a playOnAwake system plays while its object is active, as in Unity.
         private State CurrentState
@@ -82,9 +62,7 @@ namespace UnityEngine
         }
 
         public bool isPlaying { get { return CurrentState == State.Playing; } }
-        public bool isPaused { get { return CurrentState == State.Paused; } }
         public bool isStopped { get { return CurrentState == State.Stopped; } }
-        public bool isEmitting { get { return isPlaying && m_EmissionEnabled; } }
 
         public void Play() { Play(true); }
         public void Play(bool withChildren) { ForEach(withChildren, ps => ps.SetState(State.Playing)); }
@@ -100,11 +78,6 @@ namespace UnityEngine
             bool alive = false;
             ForEach(withChildren, ps => alive |= !ps.isStopped || ps.m_ParticleCount > 0);
             return alive;
-        }
-
-        public void Emit(int count)
-        {
-            m_ParticleCount = Mathf.Min(m_MaxParticles, m_ParticleCount + Mathf.Max(0, count));
         }
 
         private void SetState(State state)

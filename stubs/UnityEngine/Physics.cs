@@ -1,15 +1,11 @@
 // Stand-in for UnityEngine's Physics queries (rays and sphere casts against the live Colliders' simple shapes; Unity is not here).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 4;
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
 
         public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -20,10 +16,6 @@ namespace UnityEngine
             => Raycast(ray.origin, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Cast(ray.origin, ray.direction, 0f, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-            => Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction).ToArray();
 
         public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => First(Cast(origin, direction, radius, maxDistance, layerMask, queryTriggerInteraction), out hitInfo);
@@ -35,17 +27,6 @@ namespace UnityEngine
             => Cast(ray.origin, ray.direction, radius, maxDistance, layerMask, queryTriggerInteraction).ToArray();
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
             => Cast(origin, direction, radius, maxDistance, layerMask, queryTriggerInteraction).ToArray();
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var l = new List<Collider>();
-            foreach (var c in Live(layerMask, queryTriggerInteraction))
-            {
-                var p = c.ClosestPoint(position);
-                if ((p - position).sqrMagnitude <= radius * radius) l.Add(c);
-            }
-            return l.ToArray();
-        }
 
         static bool First(List<RaycastHit> hits, out RaycastHit hit)
         {
@@ -73,16 +54,9 @@ namespace UnityEngine
             foreach (var c in Live(layerMask, q))
             {
                 float t; Vector3 normal;
-                if (c.IsBox(out var bc, out var half))
-                {
-                    if (!RayBox(origin, dir, bc - half - Vector3.one * radius, bc + half + Vector3.one * radius, out t, out normal)) continue;
-                }
-                else
-                {
-                    c.Sphere(out var sc, out var sr);
-                    if (!RaySphere(origin, dir, sc, sr + radius, out t)) continue;
-                    normal = (origin + dir * t - sc).normalized;
-                }
+                c.Sphere(out var sc, out var sr);
+                if (!RaySphere(origin, dir, sc, sr + radius, out t)) continue;
+                normal = (origin + dir * t - sc).normalized;
                 if (t > maxDistance) continue;
                 hits.Add(new RaycastHit { collider = c, distance = t, normal = normal, point = origin + dir * t - normal * radius });
             }
@@ -100,26 +74,6 @@ namespace UnityEngine
             if (b > 0f || disc < 0f) return false;
             t = -b - Mathf.Sqrt(disc);
             return t >= 0f;
-        }
-
-        static bool RayBox(Vector3 o, Vector3 d, Vector3 min, Vector3 max, out float t, out Vector3 normal)
-        {
-            t = 0f; normal = Vector3.zero;
-            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity; int axis = -1;
-            for (int i = 0; i < 3; i++)
-            {
-                if (Math.Abs(d[i]) < 1e-9f) { if (o[i] < min[i] || o[i] > max[i]) return false; continue; }
-                float t1 = (min[i] - o[i]) / d[i], t2 = (max[i] - o[i]) / d[i];
-                if (t1 > t2) { var x = t1; t1 = t2; t2 = x; }
-                if (t1 > tmin) { tmin = t1; axis = i; }
-                if (t2 < tmax) tmax = t2;
-                if (tmin > tmax) return false;
-            }
-            if (tmin < 0f || axis < 0) return false;  // starts inside or behind
-            t = tmin;
-            var n = Vector3.zero; n[axis] = d[axis] > 0f ? -1f : 1f;
-            normal = n;
-            return true;
         }
     }
 }

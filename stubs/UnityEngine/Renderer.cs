@@ -9,7 +9,6 @@ namespace UnityEngine
         private bool[] m_Instanced = new bool[0];
 
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
-        public bool isVisible { get { return m_Enabled && gameObject.activeInHierarchy; } }
 
         public Material sharedMaterial
         {

@@ -3,27 +3,17 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double s_Time, s_Unscaled, s_LevelLoad;
+        internal static double s_Time, s_Unscaled;
         static int s_Frame;
         static float s_TimeScale = 1f;
 
         public static float time => (float)s_Time;
-        public static double timeAsDouble => s_Time;
         public static float deltaTime { get; private set; } = 0.02f;
         public static float unscaledTime => (float)s_Unscaled;
-        public static double unscaledTimeAsDouble => s_Unscaled;
         public static float unscaledDeltaTime { get; private set; } = 0.02f;
-        public static float smoothDeltaTime => deltaTime;
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = value < 0f ? 0f : value; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime => (float)s_Time;
-        public static float fixedUnscaledTime => (float)s_Unscaled;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static int frameCount => s_Frame;
-        public static float realtimeSinceStartup => (float)s_Unscaled;
-        public static double realtimeSinceStartupAsDouble => s_Unscaled;
-        public static float timeSinceLevelLoad => (float)(s_Time - s_LevelLoad);
-        public static bool inFixedTimeStep => false;
 
         internal static void BeginFrame()
         {
@@ -40,7 +30,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            s_Time = s_Unscaled = s_LevelLoad = 0;
+            s_Time = s_Unscaled = 0;
             s_Frame = 0;
             s_TimeScale = 1f;
             deltaTime = unscaledDeltaTime = Engine.FrameTime;

@@ -43,16 +43,8 @@ namespace UnityEngine
 
         static bool Overlap(Collider a, Collider b)
         {
-            bool ab = a.IsBox(out var ac, out var ah), bb = b.IsBox(out var bc, out var bh);
-            if (ab && bb) return new Bounds(ac, ah * 2f).Intersects(new Bounds(bc, bh * 2f));
-            if (ab || bb)
-            {
-                var box = ab ? new Bounds(ac, ah * 2f) : new Bounds(bc, bh * 2f);
-                (ab ? b : a).Sphere(out var sc, out var sr);
-                return box.SqrDistance(sc) <= sr * sr;
-            }
-            a.Sphere(out ac, out var ar);
-            b.Sphere(out bc, out var br);
+            a.Sphere(out var ac, out var ar);
+            b.Sphere(out var bc, out var br);
             return (ac - bc).sqrMagnitude <= (ar + br) * (ar + br);
         }
 

@@ -19,11 +19,7 @@ namespace UnityEngine
         public string error { get { return NoNetworkError; } }
         public string text { get { return string.Empty; } }
         public byte[] bytes { get { return new byte[0]; } }
-        public Dictionary<string, string> responseHeaders { get { return new Dictionary<string, string>(); } }
         public override bool keepWaiting { get { return false; } }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? string.Empty); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s ?? string.Empty); }
 
         public void Dispose() { }
     }

@@ -34,8 +34,6 @@ namespace Zenject
             _bindings[contract] = provider;
         }
 
-        public bool HasBinding<T>() { return _bindings.ContainsKey(typeof(T)); }
-
         public T Resolve<T>() { return (T)Resolve(typeof(T)); }
 
         public object Resolve(Type type)
@@ -92,7 +90,7 @@ namespace Zenject
         }
     }
 
-    /// <summary>Bind&lt;T&gt;() followed by FromInstance / To&lt;TConcrete&gt; / AsSingle / AsTransient.</summary>
+    /// <summary>Bind&lt;T&gt;() (a single instance), optionally followed by FromInstance.</summary>
     public class ConcreteBinder<T>
     {
         private readonly DiContainer _container;
@@ -107,13 +105,6 @@ namespace Zenject
             Apply();
         }
 
-        public ConcreteBinder<T> To<TConcrete>() where TConcrete : T
-        {
-            _concrete = typeof(TConcrete);
-            Apply();
-            return this;
-        }
-
         public ConcreteBinder<T> FromInstance(T instance)
         {
             _instance = instance;
@@ -121,11 +112,6 @@ namespace Zenject
             Apply();
             return this;
         }
-
-        public ConcreteBinder<T> AsSingle() { _single = true; Apply(); return this; }
-        public ConcreteBinder<T> AsCached() { _single = true; Apply(); return this; }
-        public ConcreteBinder<T> AsTransient() { _single = false; Apply(); return this; }
-        public void NonLazy() { _container.Resolve(typeof(T)); }
 
         private void Apply()
         {

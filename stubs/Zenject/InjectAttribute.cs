@@ -7,7 +7,6 @@ namespace Zenject
     public class InjectAttribute : Attribute
     {
         public bool Optional { get; set; }
-        public object Id { get; set; }
     }
 
     public class ZenjectException : Exception

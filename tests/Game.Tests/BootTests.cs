@@ -1,3 +1,6 @@
+using System;
+using Object = UnityEngine.Object;
+using System.IO;
 using Survival.Interface.Menu;
 using UnityEngine;
 using UnityEngine.UI;
@@ -6,8 +9,13 @@ using Xunit;
 public class BootTests {
     [Fact]
     public void BootEndsOnTheModeSelectionWithNoContinue () {
-        Game.Boot();
-        Assert.Contains("UiLoaded", Game.Output.ToString());
+        Engine.Reset();
+        var output = new StringWriter();
+        Console.SetOut(output);
+        Console.SetIn(new StringReader(""));
+        Assert.Equal(0, Program.Main(new[] { "--data", Game.NewDataFolder() }));
+        Assert.Contains("UiLoaded", output.ToString());
+        Assert.DoesNotContain("[Exception]", output.ToString());
         var menu = Object.FindObjectOfType<PanelMenu>();
         Assert.True(menu.gameObject.activeInHierarchy);
         Assert.True(Game.Field<GameObject>(menu, "SelectType").activeSelf);

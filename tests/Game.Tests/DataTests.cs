@@ -62,14 +62,23 @@ public class DataTests {
     [Fact]
     public void ResourceRollsFillAndMergeAwards () {
         var rock = Data.resources.GetResource("Rock");
-        var award = rock.GetReward();
-        Assert.Equal(1, award.items.Single().amount);
-        for (int i = 0; i < 50; i++) award.AddAward(rock.list[0].GetReward());
-        Assert.Single(award.items);
-        Assert.True(award.items[0].amount < 0 || award.moneys.Count == 1);
-        award.AddMoney(Currency.GOLD, 5);
-        award.AddMoney(Currency.GOLD, 5);
-        Assert.Single(award.moneys);
+        bool sawGold = false, sawStone = false;
+        for (int i = 0; i < 100; i++) {
+            // The weighted list gives Stone (its count from the attack) or 5 gold; the fixed
+            // Stone 1 merges into the same entry.
+            var award = ResourceManager.AddItem(rock, 50);
+            var stone = award.items.Single();
+            Assert.Equal("Stone", stone.name);
+            if (award.moneys.Count == 1) {
+                sawGold = true;
+                Assert.Equal(5, award.moneys[0].amount);
+                Assert.Equal(1, stone.amount);
+            } else {
+                sawStone = true;
+                Assert.True(stone.amount > 2);
+            }
+        }
+        Assert.True(sawGold && sawStone);
     }
 
     [Fact]

@@ -17,8 +17,11 @@ public static class Game {
         Engine.Reset();
         Output = new StringWriter();
         Console.SetOut(Output);
-        var data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
-        Program.Start(data);
+        Program.Start(NewDataFolder());
+    }
+
+    public static string NewDataFolder () {
+        return Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
     }
 
     public static T Field<T> (object owner, string name) {

@@ -26,7 +26,6 @@ namespace UnityEngine.SceneManagement
         public int buildIndex => m_Data != null ? m_Data.buildIndex : -1;
         public bool isLoaded => m_Data != null && m_Data.valid && m_Data.loaded;
         public bool IsValid() => m_Data != null && m_Data.valid;
-        public int rootCount => GetRootGameObjects().Length;
 
         public GameObject[] GetRootGameObjects()
         {

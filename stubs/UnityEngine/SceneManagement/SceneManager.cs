@@ -20,10 +20,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene> sceneUnloaded;
         public static event UnityAction<Scene, Scene> activeSceneChanged;
 
-        public static int sceneCount => s_Loaded.Count;
-        public static int sceneCountInBuildSettings => s_BuildOrder.Count;
-        public static Scene GetSceneAt(int index) => new Scene(s_Loaded[index]);
-        public static Scene GetActiveScene() => new Scene(ActiveOrDefault());
         public static Scene GetSceneByName(string name)
         {
             foreach (var sd in s_Loaded) if (sd.name == name) return new Scene(sd);
@@ -100,7 +96,6 @@ namespace UnityEngine.SceneManagement
             s_Builders.TryGetValue(name, out var builder);
             Lifecycle.RunBuilder(new BuildCtx { Scene = data }, () => builder?.Invoke(new Scene(data)));
             data.loaded = true;
-            if (mode == LoadSceneMode.Single) Time.s_LevelLoad = Time.s_Time;
             Raise(sceneLoaded, h => h(new Scene(data), mode));
         }
 
