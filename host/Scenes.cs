@@ -3,6 +3,7 @@
 // builder runs (see ARCHITECTURE.md).
 using System;
 using System.Collections.Generic;
+using Survival.Interface.Menu;
 using Survival.Interface.RewardedChest;
 using UnityEngine;
 
@@ -24,6 +25,11 @@ public static class Scenes {
             var pixelOffer = menu.panelMenu.transform.Find("PixelOffer").gameObject;
             pixelOffer.AddComponent<Survival.Interface.Menu.MenuOffer>();
             pixelOffer.SetActive(false);
+            // The new-game and load panels, two slots each (0: normal, 1: pixel mode).
+            var newGame = Add<PanelNewGame>("PanelNewGame");
+            newGame.slots = new PanelMenuSlot[] { Slot<PanelNewGameSlot>(newGame.transform, 0), Slot<PanelNewGameSlot>(newGame.transform, 1) };
+            var load = Add<PanelLoad>("PanelLoad");
+            load.slots = new PanelMenuSlot[] { Slot<PanelLoadSlot>(load.transform, 0), Slot<PanelLoadSlot>(load.transform, 1) };
         },
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),
@@ -33,6 +39,7 @@ public static class Scenes {
             // Shown only while taming or riding.
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
+            controller.panelAfterResurrect.gameObject.SetActive(false);
         },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
@@ -87,6 +94,16 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+    }
+
+    private static T Slot<T> (Transform panel, int id) where T : PanelMenuSlot {
+        var slot = new GameObject("Slot" + id, typeof(UnityEngine.UI.Button));
+        slot.transform.SetParent(panel);
+        slot.SetActive(false);
+        var view = slot.AddComponent<T>();
+        view.id = id;
+        slot.SetActive(true);
+        return view;
     }
 
     private static T Add<T> (string name) where T : Component {

@@ -112,6 +112,10 @@ public class JsonPersistentHelper
 		Thread thread = new Thread(start);
 		thread.IsBackground = true;
 		thread.Start();
+		// Frames here take no real time, so the game would go on (and read the file back, or quit)
+		// before the write is done: the save completes before the game goes on, as it does in
+		// Unity's real-time frames.
+		thread.Join();
 	}
 
 	private static void MoveTempSave(string tempSavePath, string pathData, string pathOldData, bool encrypt)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Survival.Save;
 using UnityEngine;
 
@@ -28,6 +29,13 @@ public class MyPlayer : MonoBehaviour {
     public string bedRegion = string.Empty;
     public Vector3 diePosition;
     public string dieRegion = string.Empty;
+
+    // The tutorial's gift to a new game: the tools, and berries enough to tame the first pet.
+    private static readonly ShopTemplateActionsItems[] StartItems = {
+        new ShopTemplateActionsItems("Primal_Axe"),
+        new ShopTemplateActionsItems("Primal_Pickaxe"),
+        new ShopTemplateActionsItems("Berries") { amount = 5 }
+    };
 
     private void Awake () {
         instance = this;
@@ -86,23 +94,63 @@ public class MyPlayer : MonoBehaviour {
     }
 
     public void SaveInventory () {
-        ParseObjects.instance.ItemsSave = new SaveItems { bagSize = bag.size, Items = items.Items };
+        ParseObjects.instance.ItemsSave = new SaveItems { bagSize = bag.size, Items = new List<PlayerItemsTemplate>(items.Items) };
     }
 
     public void SaveBuildings () {
         ParseObjects.instance.Buildings = ParseObjects.instance.Buildings;
     }
 
+    /// <summary>
+    /// Reads the current slot's save: inventory with its equipment, stats, pets, bed and grave,
+    /// position, statistics and difficulty.
+    /// </summary>
     public void Load () {
-        throw new System.NotImplementedException();
+        SaveItems saveItems = ParseObjects.instance.ItemsSave;
+        bag.size = saveItems.bagSize;
+        items.Items = new List<PlayerItemsTemplate>(saveItems.Items);
+        stats = new PlayerStats(ParseObjects.instance.Stats.playerStats);
+        petCollection = ParseObjects.instance.Pets.PetCollection.GetCollection();
+
+        SaveTemp temp = ParseObjects.instance.Temp;
+        bedPosition = temp.bedPosition;
+        bedRegion = temp.bedRegion ?? string.Empty;
+        diePosition = temp.diePosition;
+        dieRegion = temp.dieRegion ?? string.Empty;
+        pet = temp.PlayerPet.GetPet();
+
+        SavePlayerPosition position = ParseObjects.instance.PlayerPosition;
+        savePosition = position.playerPosition;
+        saveRotation = position.playerRotation;
+
+        SavePlayerStatistic savedStatistic = ParseObjects.instance.PlayerStatistic;
+        statistic = savedStatistic.GetStatistic();
+        difficult = savedStatistic.Difficult ?? new GameDifficult();
+        UpdateStats();
     }
 
+    /// <summary>
+    /// Empties the inventory, stats, tamed pets, statistics, bed and grave.
+    /// </summary>
     public void Clear () {
-        throw new System.NotImplementedException();
+        items = new PlayerItems();
+        bag = new PlayerBag();
+        stats = new PlayerStats();
+        statistic = new PlayerStatistic();
+        petCollection = new PlayerPetCollection();
+        bedPosition = Vector3.zero;
+        bedRegion = string.Empty;
+        diePosition = Vector3.zero;
+        dieRegion = string.Empty;
     }
 
+    /// <summary>
+    /// Starts the slot afresh: a new temp record, and the difficulty chosen in the menu, which
+    /// the menu saved with the slot's statistics.
+    /// </summary>
     public void NewGame () {
-        throw new System.NotImplementedException();
+        difficult = ParseObjects.instance.PlayerStatistic.Difficult ?? new GameDifficult();
+        ParseObjects.instance.Temp = new SaveTemp();
     }
 
     #endregion
@@ -122,9 +170,14 @@ public class MyPlayer : MonoBehaviour {
     /// Adds HP (negative: takes it), kept within 0..MAX_HP.
     /// </summary>
     public void AddHP (string reason, float value, bool showEffect) {
+        bool alive = stats.GetStatValue(StatEnum.HP) > 0f;
         float hp = Mathf.Clamp(stats.GetStatValue(StatEnum.HP) + value, 0f, stats.GetStatValue(StatEnum.MAX_HP));
         stats.SetStatValue(StatEnum.HP, hp);
         Events.instance.Raise(new EventUpdateHP());
+        if (alive && hp <= 0f) {
+            statistic.AddDeads();
+            Events.instance.Raise(new EventPlayerDie());
+        }
     }
 
     /// <summary>
@@ -136,8 +189,14 @@ public class MyPlayer : MonoBehaviour {
         Events.instance.Raise(new EventUpdateFood());
     }
 
+    /// <summary>
+    /// Back to life with full HP and food.
+    /// </summary>
     public void Resurrect () {
-        throw new System.NotImplementedException();
+        stats.SetStatValue(StatEnum.HP, stats.GetStatValue(StatEnum.MAX_HP));
+        stats.SetStatValue(StatEnum.FOOD, stats.GetStatValue(StatEnum.MAX_FOOD));
+        Events.instance.Raise(new EventUpdateHP());
+        Events.instance.Raise(new EventUpdateFood());
     }
 
     #endregion
@@ -149,7 +208,40 @@ public class MyPlayer : MonoBehaviour {
     }
 
     public void AddItem (ShopTemplateActionsItems[] addItems, string source, bool showNew) {
-        throw new System.NotImplementedException();
+        foreach (ShopTemplateActionsItems addItem in addItems) {
+            AddItem(addItem.name, addItem.amount);
+        }
+    }
+
+    /// <summary>
+    /// Tops up the item's stacks to max_stack, then opens new stacks while the bag has room.
+    /// Returns the count that did not fit.
+    /// </summary>
+    private int AddItem (string name, int count) {
+        ItemTemplate template = ParseObjects.instance.items.GetTemplate(name);
+        if (template == null) {
+            Debug.LogError("Unknown item " + name);
+            return count;
+        }
+        foreach (PlayerItemsTemplate item in items.Items) {
+            if (count > 0 && item.itemTemplateId == template.itemId && item.itemCount < template.max_stack) {
+                int add = Mathf.Min(count, template.max_stack - item.itemCount);
+                item.itemCount += add;
+                count -= add;
+                Events.instance.Raise(new EventItemUpdateCount(item, add));
+            }
+        }
+        while (count > 0 && items.Items.Count < bag.size) {
+            PlayerItemsTemplate item = new PlayerItemsTemplate {
+                itemTemplateId = template.itemId,
+                itemCount = Mathf.Min(count, Mathf.Max(1, template.max_stack)),
+                itemDurability = template.durability
+            };
+            items.Items.Add(item);
+            count -= item.itemCount;
+            Events.instance.Raise(new EventItemUpdateCount(item, item.itemCount));
+        }
+        return count;
     }
 
     /// <summary>
@@ -164,7 +256,7 @@ public class MyPlayer : MonoBehaviour {
     }
 
     public void AddStartItemsTutorial () {
-        throw new System.NotImplementedException();
+        AddItem(StartItems, "tutorial", true);
     }
 
     public void DeleteItem (string name, int count) {
@@ -186,12 +278,24 @@ public class MyPlayer : MonoBehaviour {
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Leaves a box with the unequipped items on the ground of this region.
+    /// </summary>
     public void DropNotEqip () {
-        throw new System.NotImplementedException();
+        XmlSerializableDictionary<int, DropBox> boxes = ParseObjects.instance.Buildings.boxes;
+        DropBox box = new DropBox { id = boxes.Count == 0 ? 1 : boxes.Keys.Max() + 1 };
+        foreach (PlayerItemsTemplate item in items.Items.FindAll(x => !x.isEquipped)) {
+            box.items.Add(new SavePlayerItems(item, item.itemCount));
+        }
+        boxes.Add(box.id, box);
+        Events.instance.Raise(new EventDropItem(box));
     }
 
     public void DeleteNotEqip () {
-        throw new System.NotImplementedException();
+        foreach (PlayerItemsTemplate item in items.Items.FindAll(x => !x.isEquipped)) {
+            items.Items.Remove(item);
+            Events.instance.Raise(new EventItemDelete(item));
+        }
     }
 
     #endregion

@@ -1,20 +1,29 @@
 using System;
+using Newtonsoft.Json;
+using SavedGamesService;
 using UnityEngine;
 
 /// <summary>
 /// Save slots: slot 0 holds the normal-mode game (folder data), slot 1 the pixel-mode game
-/// (folder data-Low). A slot counts as saved once its statistics file exists. No cloud storage
-/// is reachable: cloud calls answer with nothing.
+/// (folder data-Low). A slot counts as saved once its statistics file exists. A slot may be linked
+/// to a file of the platform's saved-games service (the cloud).
 /// </summary>
 public static class SaveController
 {
     public const int NORMAL_SLOT = 0;
     public const int PIXEL_SLOT = 1;
 
+    private static int _currentSlot = -1;
+
     /// <summary>
-    /// The slot being played; -1 while none is chosen.
+    /// The slot being played. Until a slot is chosen, the saved slot of the current mode (so
+    /// Continue loads it), -1 when that mode has no save.
     /// </summary>
-    public static int CurrentSlot = -1;
+    public static int CurrentSlot
+    {
+        get { return _currentSlot != -1 ? _currentSlot : (QualityManager.isLow ? CurrentPixelSlot : CurrentNormalSlot); }
+        set { _currentSlot = value; }
+    }
 
     /// <summary>
     /// NORMAL_SLOT if it holds a save, else -1.
@@ -39,8 +48,8 @@ public static class SaveController
 
     private static bool HasSave(int slot)
     {
-        string path;
-        return JsonPersistentHelper.CheckCurrentAndOld(SlotFolder(slot) + "/statistics", out path);
+        string path = Application.persistentDataPath + "/" + SlotFolder(slot) + "/statistics";
+        return JsonPersistentHelper.CheckData(path + ".json", true) || JsonPersistentHelper.CheckData(path + "Old.json", true);
     }
 
     /// <summary>
@@ -71,29 +80,31 @@ public static class SaveController
     }
 
     /// <summary>
-    /// No cloud picker is available, so the choice is null (cancelled).
+    /// The cloud's picker offers a file name to save to; null when nothing is chosen.
     /// </summary>
     public static void SelectSlotToSave(Action<string> callback)
     {
-        Debug.Log("Cloud saves are not available");
-        if (callback != null)
-            callback(null);
+        SavedGames.ShowSelectUI(true, callback);
     }
 
     public static void SelectSlotToLoad(Action<string> callback)
     {
-        Debug.Log("Cloud saves are not available");
-        if (callback != null)
-            callback(null);
+        SavedGames.ShowSelectUI(false, callback);
     }
 
     /// <summary>
-    /// No cloud storage is reachable: the data callback gets null and the URL callback nothing.
+    /// Reads the cloud file linked to the slot; the data callback gets null when there is none.
+    /// The service keeps no cover image, so the URL callback is not called.
     /// </summary>
     public static void LoadFromCloud(int slot, Action<SaveLoad> onData, Action<string> onUrl)
     {
-        Debug.Log("Cloud saves are not available");
-        if (onData != null)
-            onData(null);
+        SavedGames.ReadData(GetCloudFileName(slot), text =>
+        {
+            SaveLoad data = text == null ? null : JsonConvert.DeserializeObject<SaveLoad>(text);
+            // The file holds SaveLoad's own counters, not the statistic object.
+            if (data != null)
+                data.playerStatistic = null;
+            onData(data);
+        });
     }
 }

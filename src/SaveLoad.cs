@@ -93,8 +93,7 @@ public class SaveLoad
     }
 
     /// <summary>
-    /// With playerStatistic set, the result comes from the live ParseObjects statistic and not from
-    /// this save's own counters.
+    /// With playerStatistic set, the result comes from it and not from this save's own counters.
     /// </summary>
     public PlayerStatistic GetStatistic()
     {

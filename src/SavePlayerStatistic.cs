@@ -56,24 +56,21 @@ public class SavePlayerStatistic
         Difficult = difficult;
     }
 
-    /// <summary>
-    /// Reads the live ParseObjects statistic and ignores this object's fields, including Difficult.
-    /// </summary>
     public PlayerStatistic GetStatistic()
     {
         PlayerStatistic statistic = new PlayerStatistic()
         {
-            time = ParseObjects.instance.PlayerStatistic.time,
-            daysCount = ParseObjects.instance.PlayerStatistic.daysCount,
-            Deads = ParseObjects.instance.PlayerStatistic.Deads,
-            Kills = ParseObjects.instance.PlayerStatistic.Kills,
-            Builds = ParseObjects.instance.PlayerStatistic.Builds,
-            CraftItem = ParseObjects.instance.PlayerStatistic.CraftItem,
-            GetDamage = ParseObjects.instance.PlayerStatistic.GetDamage,
-            ShootCount = ParseObjects.instance.PlayerStatistic.ShootCount,
-            KillsDict = ParseObjects.instance.PlayerStatistic.KillsDict,
-            CreateDict = ParseObjects.instance.PlayerStatistic.CreateDict,
-            ResourcesDict = ParseObjects.instance.PlayerStatistic.ResourcesDict
+            time = time,
+            daysCount = daysCount,
+            Deads = Deads,
+            Kills = Kills,
+            Builds = Builds,
+            CraftItem = CraftItem,
+            GetDamage = GetDamage,
+            ShootCount = ShootCount,
+            KillsDict = KillsDict,
+            CreateDict = CreateDict,
+            ResourcesDict = ResourcesDict
         };
 
         return statistic;

@@ -9,13 +9,12 @@ using Xunit;
 public class BootTests {
     [Fact]
     public void BootEndsOnTheModeSelectionWithNoContinue () {
-        Engine.Reset();
-        var output = new StringWriter();
-        Console.SetOut(output);
+        string folder = Game.NewDataFolder();
+        Game.NewRun(folder);
         Console.SetIn(new StringReader(""));
-        Assert.Equal(0, Program.Main(new[] { "--data", Game.NewDataFolder() }));
-        Assert.Contains("UiLoaded", output.ToString());
-        Assert.DoesNotContain("[Exception]", output.ToString());
+        Assert.Equal(0, Program.Main(new[] { "--data", folder }));
+        Assert.Contains("UiLoaded", Game.Output.ToString());
+        Assert.DoesNotContain("[Exception]", Game.Output.ToString());
         var menu = Object.FindObjectOfType<PanelMenu>();
         Assert.True(menu.gameObject.activeInHierarchy);
         Assert.True(Game.Field<GameObject>(menu, "SelectType").activeSelf);
