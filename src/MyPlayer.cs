@@ -203,8 +203,12 @@ public class MyPlayer : MonoBehaviour {
 
     #region Items
 
+    /// <summary>
+    /// Grants an award: its items into the inventory, its money to the balance.
+    /// </summary>
     public void AddItem (RouletteAwards awards, string source) {
-        throw new System.NotImplementedException();
+        AddItem(awards.items.ToArray(), source, true);
+        Balance.Add(awards.moneys);
     }
 
     public void AddItem (ShopTemplateActionsItems[] addItems, string source, bool showNew) {
@@ -248,7 +252,18 @@ public class MyPlayer : MonoBehaviour {
     /// Whether the inventory has room for amount of the named item.
     /// </summary>
     public bool CheckAddItem (string name, int amount) {
-        throw new System.NotImplementedException();
+        ItemTemplate template = ParseObjects.instance.items.GetTemplate(name);
+        if (template == null) {
+            return false;
+        }
+        int stack = Mathf.Max(1, template.max_stack);
+        int room = (bag.size - items.Items.Count) * stack;
+        foreach (PlayerItemsTemplate item in items.Items) {
+            if (item.itemTemplateId == template.itemId) {
+                room += Mathf.Max(0, template.max_stack - item.itemCount);
+            }
+        }
+        return room >= amount;
     }
 
     public void AddPixelModItem () {
@@ -259,8 +274,24 @@ public class MyPlayer : MonoBehaviour {
         AddItem(StartItems, "tutorial", true);
     }
 
+    /// <summary>
+    /// Takes count of the named item from its stacks; an emptied stack leaves the inventory.
+    /// </summary>
     public void DeleteItem (string name, int count) {
-        throw new System.NotImplementedException();
+        foreach (PlayerItemsTemplate item in items.Items.FindAll(x => x.itemName == name)) {
+            if (count <= 0) {
+                break;
+            }
+            int take = Mathf.Min(count, item.itemCount);
+            item.itemCount -= take;
+            count -= take;
+            if (item.itemCount > 0) {
+                Events.instance.Raise(new EventItemUpdateCount(item, -take));
+            } else {
+                items.Items.Remove(item);
+                Events.instance.Raise(new EventItemDelete(item));
+            }
+        }
     }
 
     public void UseItem (PlayerItemsTemplate item) {
