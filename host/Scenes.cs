@@ -3,7 +3,10 @@
 // builder runs (see ARCHITECTURE.md).
 using System;
 using System.Collections.Generic;
+using Script.NewIncident;
 using Survival.Interface.RewardedChest;
+using Survival.Menu;
+using Survival.Quest;
 using UnityEngine;
 
 public static class Scenes {
@@ -24,6 +27,7 @@ public static class Scenes {
             var pixelOffer = menu.panelMenu.transform.Find("PixelOffer").gameObject;
             pixelOffer.AddComponent<Survival.Interface.Menu.MenuOffer>();
             pixelOffer.SetActive(false);
+            Incidents();
         },
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),
@@ -87,6 +91,29 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+    }
+
+    // The incidents, beside the menu's scene context: the checkers, the installer that binds
+    // IncendentChecker, the quest panel with its condition rows (a hidden row template whose skip
+    // button and tick sit in their own holders), the menu's quest list and the hidden add-time popup.
+    private static void Incidents () {
+        Add<IncendentChecker>("IncendentChecker");
+        Add<MenuInstaller>("MenuInstaller");
+        Add<Survival.Incendent.AtomicActionChecker>("AtomicActionChecker");
+        Add<Survival.Incendent.ActionChecker>("ActionChecker");
+        Add<MenuQuestContainer>("MenuQuestContainer");
+        var quests = Add<QuestPanel>("QuestPanel");
+        Engine.Wire(quests);
+        var row = quests.Scroll.ConditionBoxTemplate;
+        foreach (Component part in new Component[] { row.SkipButton, row.CheckImage }) {
+            var holder = new GameObject(part.name + "Holder").transform;
+            holder.SetParent(row.transform);
+            part.transform.SetParent(holder);
+        }
+        row.gameObject.SetActive(false);
+        var addTime = Add<Survival.Incendent.AddTimePanel>("AddTimePanel");
+        addTime.CurrencySprites = new[] { Resources.Load<Sprite>("icon/coin_little"), Resources.Load<Sprite>("icon/SAPPHIRE_little") };
+        addTime.gameObject.SetActive(false);
     }
 
     private static T Add<T> (string name) where T : Component {

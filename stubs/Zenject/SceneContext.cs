@@ -23,8 +23,8 @@ namespace Zenject
 
         /// <summary>
         /// Runs the installers (the serialized list; when it is empty, every MonoInstaller in the
-        /// scene), then injects each MonoBehaviour of this scene. A member that cannot be resolved
-        /// is logged as an error and the other objects are still injected.
+        /// scene), then injects each MonoBehaviour of this scene, inactive ones too. A member that
+        /// cannot be resolved is logged as an error and the other objects are still injected.
         /// </summary>
         public void Run()
         {
@@ -46,7 +46,7 @@ namespace Zenject
                 installer.InstallBindings();
             }
 
-            foreach (MonoBehaviour mb in FindObjectsOfType(typeof(MonoBehaviour)))
+            foreach (MonoBehaviour mb in FindObjectsOfType(typeof(MonoBehaviour), true))
             {
                 if (mb.gameObject.scene != gameObject.scene) continue;
                 try

@@ -1,3 +1,4 @@
+using System.Linq;
 using Survival.Quest;
 using UnityEngine;
 
@@ -11,21 +12,28 @@ namespace Script.NewIncident
     {
         public IncendentChecker IncendentChecker;
         public MenuQuestContainer MenuQuestContainer;
+        public QuestConditionsScroll Scroll;
 
         /// <summary>
-        /// Pays the action's skip cost and marks it met; may put another action in its place.
+        /// Pays the action's skip cost and marks it met; with too little money nothing changes.
         /// </summary>
         public void SkipAction(ref Survival.Incendent.Action action)
         {
-            throw new System.NotImplementedException();
+            if (!IncendentChecker.Charge(action.CurrencySkip.Value, (int)action.Cost)) return;
+            action.CurrentAmount = action.Amount;
+            action.Check = true;
+            ParseObjects.instance.CurrentUserIncendents = ParseObjects.instance.CurrentUserIncendents;
+            UpdateQuestScroll();
         }
 
         /// <summary>
-        /// Redraws the quest list.
+        /// Redraws the quest list: one condition row per action that the started incidents of the
+        /// current slot need for completion.
         /// </summary>
         public void UpdateQuestScroll()
         {
-            throw new System.NotImplementedException();
+            Scroll.Show(ParseObjects.instance.CurrentUserIncendents.Started[SaveController.CurrentSlot]
+                .SelectMany(incendent => incendent.Completes).SelectMany(condition => condition.Actions).ToList());
         }
     }
 }

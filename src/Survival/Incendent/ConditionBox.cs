@@ -40,6 +40,8 @@ namespace Survival.Incendent
 
         public int Index;
 
+        private System.IDisposable _skipClick;
+
         #endregion
 
         #region MonoMethods
@@ -96,9 +98,10 @@ namespace Survival.Incendent
                     
                     case CheckConditionVisualState.Cost:
                         SkipButton.transform.parent.gameObject.SetActive(true);
-                        // Each switch to Cost adds one more click subscription, so the skip runs
-                        // once per subscription made.
-                        SkipButton.OnPointerClickAsObservable().Subscribe(y =>
+                        // The click subscription of an earlier switch to Cost is dropped, so one
+                        // click skips once.
+                        if (_skipClick != null) _skipClick.Dispose();
+                        _skipClick = SkipButton.OnPointerClickAsObservable().Subscribe(y =>
                         {
                             // Passed by ref so the skip can swap in a different action object for
                             // this box.

@@ -1,14 +1,18 @@
+using Script.NewIncident;
+using UnityEngine;
 using Zenject;
 
 namespace Survival.Menu
 {
     /// <summary>
-    /// Installer with no bindings; the menu context gets nothing from it.
+    /// Binds the menu scene's incident checker so Zenject can inject it.
     /// </summary>
     public class MenuInstaller : MonoInstaller<MenuInstaller>
     {
+        [SerializeField] private IncendentChecker _incendentChecker = null;
         public override void InstallBindings()
         {
+            Container.BindInstance(_incendentChecker);
         }
     }
 }

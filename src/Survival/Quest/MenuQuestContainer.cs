@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Quest
 {
@@ -7,12 +9,15 @@ namespace Survival.Quest
     /// </summary>
     public class MenuQuestContainer : MonoBehaviour
     {
+        public Text QuestsText;
+
         /// <summary>
-        /// Redraws the quest list of the menu.
+        /// Redraws the quest list of the menu: the started incidents of the current slot, one a line.
         /// </summary>
         public void UpdateQuestScroll()
         {
-            throw new System.NotImplementedException();
+            QuestsText.text = string.Join("\n", ParseObjects.instance.CurrentUserIncendents.Started[SaveController.CurrentSlot]
+                .Select(incendent => Localization.GetText(incendent.Name)));
         }
     }
 }
