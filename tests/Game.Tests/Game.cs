@@ -13,11 +13,11 @@ using Xunit;
 public static class Game {
     public static StringWriter Output;
 
-    public static void Boot () {
+    public static void Boot (string folder = null) {
         Engine.Reset();
         Output = new StringWriter();
         Console.SetOut(Output);
-        Program.Start(NewDataFolder());
+        Program.Start(folder ?? NewDataFolder());
     }
 
     public static string NewDataFolder () {
