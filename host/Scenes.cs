@@ -4,7 +4,10 @@
 using System;
 using System.Collections.Generic;
 using Survival.Interface.Menu;
+using Script.NewIncident;
 using Survival.Interface.RewardedChest;
+using Survival.Menu;
+using Survival.Quest;
 using UnityEngine;
 
 public static class Scenes {
@@ -30,6 +33,7 @@ public static class Scenes {
             newGame.slots = new PanelMenuSlot[] { Slot<PanelNewGameSlot>(newGame.transform, 0), Slot<PanelNewGameSlot>(newGame.transform, 1) };
             var load = Add<PanelLoad>("PanelLoad");
             load.slots = new PanelMenuSlot[] { Slot<PanelLoadSlot>(load.transform, 0), Slot<PanelLoadSlot>(load.transform, 1) };
+            Incidents();
         },
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),
@@ -104,6 +108,29 @@ public static class Scenes {
         view.id = id;
         slot.SetActive(true);
         return view;
+    }
+
+    // The incidents, beside the menu's scene context: the checkers, the installer that binds
+    // IncendentChecker, the quest panel with its condition rows (a hidden row template whose skip
+    // button and tick sit in their own holders), the menu's quest list and the hidden add-time popup.
+    private static void Incidents () {
+        Add<IncendentChecker>("IncendentChecker");
+        Add<MenuInstaller>("MenuInstaller");
+        Add<Survival.Incendent.AtomicActionChecker>("AtomicActionChecker");
+        Add<Survival.Incendent.ActionChecker>("ActionChecker");
+        Add<MenuQuestContainer>("MenuQuestContainer");
+        var quests = Add<QuestPanel>("QuestPanel");
+        Engine.Wire(quests);
+        var row = quests.Scroll.ConditionBoxTemplate;
+        foreach (Component part in new Component[] { row.SkipButton, row.CheckImage }) {
+            var holder = new GameObject(part.name + "Holder").transform;
+            holder.SetParent(row.transform);
+            part.transform.SetParent(holder);
+        }
+        row.gameObject.SetActive(false);
+        var addTime = Add<Survival.Incendent.AddTimePanel>("AddTimePanel");
+        addTime.CurrencySprites = new[] { Resources.Load<Sprite>("icon/coin_little"), Resources.Load<Sprite>("icon/SAPPHIRE_little") };
+        addTime.gameObject.SetActive(false);
     }
 
     private static T Add<T> (string name) where T : Component {
