@@ -1,39 +1,56 @@
 using UnityEngine;
 
 /// <summary>
-/// Sounds of the roulette screens.
+/// Sounds of the roulette screens, played at the sound volume of the settings.
 /// </summary>
 public class MenuSound : MonoBehaviour
 {
     public static MenuSound instance;
 
+    public AudioSource background;
+    public AudioSource crackling;
+    public AudioSource fanfaraStart;
+    public AudioSource fanfaraEnd;
+    public AudioSource prize;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    private static void Play(AudioSource source)
+    {
+        source.volume = MySound.volume;
+        source.Play();
+    }
+
     public void BackgroundPlay()
     {
-        throw new System.NotImplementedException();
+        Play(background);
     }
 
     public void BackgroundStop()
     {
-        throw new System.NotImplementedException();
+        background.Stop();
     }
 
     public void CracklingPlay()
     {
-        throw new System.NotImplementedException();
+        Play(crackling);
     }
 
     public void FanfaraStartPlay()
     {
-        throw new System.NotImplementedException();
+        Play(fanfaraStart);
     }
 
     public void FanfaraEndPlay()
     {
-        throw new System.NotImplementedException();
+        Play(fanfaraEnd);
     }
 
     public void PrizePlay()
     {
-        throw new System.NotImplementedException();
+        Play(prize);
     }
 }

@@ -86,7 +86,7 @@ namespace Survival.Quest
             }
 
             // Stop needs GlowEffect to be set, unlike CompleteGlow, which allows null.
-            GlowEffect.DOKill();
+            GlowEffect.transform.DOKill();
 
             _disposables.Clear();
         }

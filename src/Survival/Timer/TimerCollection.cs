@@ -44,9 +44,7 @@ namespace Survival.Timer
 
         public static void SaveTimers(TimerCollection offers)
         {
-            // This writes timers.xml under data, a different name from the timers.json that load
-            // reads.
-            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/timers.xml", offers, false);
+            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/timers.json", offers, false);
         }
 
         public static void DeleteCurrentOffers()

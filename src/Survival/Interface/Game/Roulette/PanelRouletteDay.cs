@@ -1,24 +1,30 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Interface.Game.Roulette
 {
 	/// <summary>
-	/// Daily milestone strip of one egg: progress of the day's cracks towards maxCount and the
-	/// awards claimed today.
+	/// Daily milestone strip of one egg: progress of the day's cracks towards maxCount, and the
+	/// mark of a day whose cracks reached it.
 	/// </summary>
 	public class PanelRouletteDay : MonoBehaviour
 	{
+		public Text textCount;
+		public Slider progress;
+		public GameObject dayComplete;
+		private int maxCount;
+
 		public void Set(Currency currency, RouletteAwardsTemplate award, int maxCount)
 		{
-			throw new System.NotImplementedException();
+			this.maxCount = maxCount;
 		}
 
 		/// <summary>
-		/// Clears the "claimed today" marks (a new day window began).
+		/// Clears the day's mark (a new day window began).
 		/// </summary>
 		public void ResetIsTake()
 		{
-			throw new System.NotImplementedException();
+			dayComplete.SetActive(false);
 		}
 
 		/// <summary>
@@ -26,7 +32,9 @@ namespace Survival.Interface.Game.Roulette
 		/// </summary>
 		public void UpdateData(int count)
 		{
-			throw new System.NotImplementedException();
+			textCount.text = Mathf.Min(count, maxCount) + "/" + maxCount;
+			progress.value = maxCount > 0 ? Mathf.Min(1f, (float)count / maxCount) : 0f;
+			dayComplete.SetActive(count >= maxCount);
 		}
 	}
 }
