@@ -3,6 +3,8 @@
 // builder runs (see ARCHITECTURE.md).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Survival.Interface.Game.Roulette;
 using Survival.Interface.Menu;
 using Script.NewIncident;
 using Survival.Interface.RewardedChest;
@@ -52,7 +54,14 @@ public static class Scenes {
             Add<SceneOther>("SceneOther");
             Add<SceneNews>("SceneNews");
         },
-        ["UI_Roulette"] = () => Add<SceneRoulette>("SceneRoulette"),
+        ["UI_Roulette"] = () => {
+            Add<MenuSound>("MenuSound");
+            var scene = Add<SceneRoulette>("SceneRoulette");
+            Engine.Wire(scene);
+            var roulette = scene.panelRoulette;
+            roulette.eggs = new[] { Egg(roulette, Currency.GOLD), Egg(roulette, Currency.SAPPHIRE) };
+            roulette.gameObject.SetActive(false);
+        },
         ["UI_RewardedChest"] = () => Add<RewardedVideoChecker>("RewardedVideoChecker"),
     };
 
@@ -98,6 +107,33 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+    }
+
+    // An egg of the roulette, with its crack buttons, its day strip, its prize list and its take
+    // panel (hidden, their row templates too).
+    private static PanelRouletteEgg Egg (PanelRoulette roulette, Currency currency) {
+        var go = new GameObject("Egg" + currency, typeof(Animator));
+        go.transform.SetParent(roulette.transform);
+        go.SetActive(false);
+        var egg = go.AddComponent<PanelRouletteEgg>();
+        egg.currency = currency;
+        Engine.Wire(egg);
+        Engine.Wire(egg.eggInfo);
+        Engine.Wire(egg.panelTake);
+        foreach (var name in new[] { "Crash1", "Crash10" }) {
+            var button = Add<UnityEngine.UI.Button>(name);
+            button.transform.SetParent(go.transform);
+            roulette.crashButtons = roulette.crashButtons.Append(button).ToArray();
+        }
+        var info = egg.eggInfo.panelTemplateRectTransform.gameObject;
+        info.AddComponent<PanelRouletteEggInfoTemplate>().panelEggInfo = egg.eggInfo;
+        info.SetActive(false);
+        egg.eggInfo.gameObject.SetActive(false);
+        var take = egg.panelTake.panelTemplateRectTransform.gameObject;
+        take.AddComponent<PanelRouletteTakeTemplate>();
+        take.SetActive(false);
+        egg.panelTake.gameObject.SetActive(false);
+        return egg;
     }
 
     private static T Slot<T> (Transform panel, int id) where T : PanelMenuSlot {
