@@ -40,6 +40,9 @@ public static class Scenes {
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
+            // Shown once an egg is collected.
+            controller.panelInteraction.collectionCount.gameObject.SetActive(false);
+            controller.panelInteraction.mapNasatoceratopsOffer.SetActive(false);
         },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
@@ -89,11 +92,48 @@ public static class Scenes {
         var rain = Add<RainController>("Rain");
         new GameObject("RainParticles", typeof(ParticleSystem)).transform.SetParent(rain.transform);
         Add<TOD_Weather>("TOD_Weather").rainController = rain;
+        World();
         var spawn = new GameObject("SpawnPoint");
         spawn.transform.position = new Vector3(0, 1, 0);
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+    }
+
+    // What the island holds of the world: the rain's sound, the skybox over the sea, resources and
+    // animals under their spawners, and the eggs to collect.
+    private static void World () {
+        var rainSound = Add<MySound>("RainSound");
+        rainSound.audio.clip = Resources.Load<AudioClip>("Sound/Rain");
+        UnityEngine.Object.FindObjectOfType<RainController>().sndRain = rainSound;
+        var skybox = Add<SkyboxSwap>("Skybox");
+        skybox.water.AddComponent<MeshRenderer>();
+        foreach (var side in new[] { "Front", "Back", "Left", "Right", "Up", "Down" })
+            skybox.DayTextures.Add(Resources.Load<Texture>("Sky/Day" + side));
+        var resources = UnityEngine.Object.FindObjectOfType<SpawnResourceController>().transform;
+        Spawned<ResourceObject>(resources, "Tree", 1, 100001, new Vector3(0, 1, 10));
+        Spawned<ResourceObject>(resources, "Rock", 2, 200001, new Vector3(10, 1, 0));
+        Spawned<AnimalObject>(UnityEngine.Object.FindObjectOfType<SpawnAnimalController>().transform, "Raptor", 1001, 1, new Vector3(-10, 1, 0))
+            .gameObject.AddComponent<AnimalAnimator>();
+        var eggs = new GameObject("NasatoceratopsEggs").transform;
+        for (int i = 0; i < 3; i++)
+            Spawned<UniqueObject>(eggs, "Nasatoceratops_Egg", 100011, 1100 + i, new Vector3(20 + i * 5, 1, 20));
+        var collecting = new GameObject("CollectingController");
+        collecting.SetActive(false);
+        collecting.AddComponent<CollectingController>().NasatoceratopsEggParent = eggs;
+        collecting.SetActive(true);
+    }
+
+    // A world object with its collider, tagged with its name.
+    private static T Spawned<T> (Transform parent, string name, int typeId, int uniqueId, Vector3 position) where T : UniqueObject {
+        var obj = new GameObject(name, typeof(Collider));
+        obj.tag = name;
+        obj.transform.SetParent(parent);
+        obj.transform.position = position;
+        var unique = obj.AddComponent<T>();
+        unique.typeId = typeId;
+        unique.uniqueId = uniqueId;
+        return unique;
     }
 
     private static T Slot<T> (Transform panel, int id) where T : PanelMenuSlot {

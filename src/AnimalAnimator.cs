@@ -7,6 +7,7 @@ public class AnimalAnimator : MonoBehaviour
 {
     public enum AnimState
     {
+        IDLE,
         DIE
     }
 

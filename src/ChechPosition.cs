@@ -24,6 +24,7 @@ public class ChechPosition : MonoBehaviour {
 				if (dist < 1f) {
 					num++;
 					DestroyImmediate (obj.gameObject);
+					j--;
 				}
 			}
 		}

@@ -53,6 +53,7 @@ public class CollectingController : MonoBehaviour
 		if (obj.typeId == NasatoceratopsEgg.id)
 		{
             NasatoceratopsEgg.Add();
+            ParseObjects.instance.Temp.NasatoceratopsEggCollectionCount = NasatoceratopsEgg.currentCount;
             SceneController.instance.panelInteraction.ShowCollection();
 			// The map offer is refreshed only while Balance.eggMap is false.
 			if (!Balance.eggMap)

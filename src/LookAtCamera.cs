@@ -29,10 +29,6 @@ public class LookAtCamera : MonoBehaviour
             return;
         }
 
-        //смещаем камеру
-        Vector3 temp = _cameraTransform.position;
-        _cameraTransform.position = new Vector3(temp.x, transform.position.y, temp.z);
-        
         //поворачиваем коллайдер к камере
         Vector3 rotatePosition = Vector3.zero;
 

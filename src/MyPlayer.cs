@@ -62,6 +62,7 @@ public class MyPlayer : MonoBehaviour {
         temp.dieRegion = dieRegion;
         temp.playerRegion = SceneIsland.instance.Region;
         temp.PlayerPet = new SavePlayerPet(pet);
+        FindObjectOfType<TOD_Weather>().SaveTo(temp);
         ParseObjects.instance.Temp = temp;
 
         if (UserControlPerson.instance != null) {
@@ -118,6 +119,7 @@ public class MyPlayer : MonoBehaviour {
         diePosition = temp.diePosition;
         dieRegion = temp.dieRegion ?? string.Empty;
         pet = temp.PlayerPet.GetPet();
+        FindObjectOfType<TOD_Weather>().LoadFrom(temp);
 
         SavePlayerPosition position = ParseObjects.instance.PlayerPosition;
         savePosition = position.playerPosition;
@@ -363,15 +365,51 @@ public class MyPlayer : MonoBehaviour {
     /// The stat of the equipped shooting weapon, with the modifiers of the other equipped items.
     /// </summary>
     public float GetShootingWeaponStat (StatEnum stat) {
-        throw new System.NotImplementedException();
+        List<PlayerItemsTemplate> equipped = items.Items.FindAll(x => x.isEquipped);
+        PlayerItemsTemplate weapon = equipped.Find(x => x.itemInfo.forShooting);
+        return weapon == null ? stats.GetStatValue(stat) : stats.GetStatFromItem(equipped, weapon, stat);
     }
 
     public void Attack (Transform target, int damage) {
-        throw new System.NotImplementedException();
+        Attack(target, damage, string.Empty, string.Empty);
     }
 
+    /// <summary>
+    /// A hit on what the target carries. A resource loses one of its hits and drops its items
+    /// (more with more damage), and leaves the world at its last hit; an animal loses damage HP
+    /// and dies at 0: it drops its reward and its spawner takes it away.
+    /// </summary>
     public void Attack (Transform target, int damage, string itemName, string skill) {
-        throw new System.NotImplementedException();
+        UniqueObject obj = target.GetComponentInParent<UniqueObject>();
+        if (obj is ResourceObject) {
+            ResourcesTemplate resource = ParseObjects.instance.resources.GetResource(obj.typeId);
+            ResourceManager manager = SceneIsland.instance.spawnResourceController.resourceManager;
+            ResourcesTemplateAction action = manager.GetResourceCount(obj.uniqueId, resource);
+            if (!manager.DoAction(action, obj.tag, 1)) {
+                return;
+            }
+            AddItem(ResourceManager.AddItem(resource, damage), "resource");
+            if (manager.CheckDespawn(obj.uniqueId, action, resource)) {
+                statistic.AddResources(obj.typeId);
+                ParseObjects.instance.DespawnedResources.despawnResource = manager.GetDespawed();
+            }
+        } else if (obj is AnimalObject) {
+            NPCTemplate npc = ParseObjects.instance.npcs.GetTemplateById(obj.typeId);
+            AnimalHealth health = animals.GetAnimal(obj.uniqueId, obj.typeId);
+            if (health == null) {
+                health = new AnimalHealth { uniqueId = obj.uniqueId, typeId = obj.typeId, hp = npc.stats.max_hp };
+                animals.animals.Add(health);
+            }
+            health.hp -= damage;
+            if (health.hp > 0f) {
+                return;
+            }
+            animals.animals.Remove(health);
+            obj.GetComponent<AnimalAnimator>().animState = AnimalAnimator.AnimState.DIE;
+            statistic.AddKills(obj.typeId);
+            AddItem(npc.GetReward(), "kill");
+            Events.instance.Raise(new EventAnimalDespawn(obj.uniqueId));
+        }
     }
 
     #endregion

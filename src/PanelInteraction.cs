@@ -21,6 +21,13 @@ public class PanelInteraction : MonoBehaviour
     public GameObject buildButton;
 
     /// <summary>
+    /// The egg collection's counter, shown once an egg is picked, and the offer of the egg map,
+    /// shown while the map is not bought.
+    /// </summary>
+    public Text collectionCount;
+    public GameObject mapNasatoceratopsOffer;
+
+    /// <summary>
     /// Controls for walking on the ground, and those for swimming.
     /// </summary>
     public GameObject[] objGround;
@@ -54,7 +61,9 @@ public class PanelInteraction : MonoBehaviour
 
     public void ShowCollection()
     {
-        throw new System.NotImplementedException();
+        Collection egg = CollectingController.instance.NasatoceratopsEgg;
+        collectionCount.text = egg.currentCount + "/" + egg.maxCount;
+        collectionCount.gameObject.SetActive(true);
     }
 
     public void StopGiftTimer()
@@ -79,6 +88,6 @@ public class PanelInteraction : MonoBehaviour
 
     public void UpdateMapNasatoceratopsOffer()
     {
-        throw new System.NotImplementedException();
+        mapNasatoceratopsOffer.SetActive(!Balance.eggMap);
     }
 }

@@ -1,3 +1,4 @@
+using Survival.Save;
 using UnityEngine;
 
 /// <summary>
@@ -55,6 +56,40 @@ public class TOD_Weather : TOD_WeatherBase
         {
             rainController.intensity = 0;
         }
+    }
+
+    /// <summary>
+    /// Writes the weather, the rain's fade and the sky's clock into the player's temp record.
+    /// </summary>
+    public void SaveTo(SaveTemp temp)
+    {
+        temp.Clouds = Clouds;
+        temp.Weather = Weather;
+        temp.timer = timer;
+        temp.isRainNow = isRainNow;
+        temp.changeWeather = changeWeather;
+        temp.countWeather = countWeather;
+        temp.rainRangeIntensity = rainController.Intensity;
+        temp.rainintensity = rainController.intensity;
+        temp.rainFogRange = rainController.FogRange;
+        temp.Cycle = TOD_Sky.Instance.Cycle.DateTime;
+    }
+
+    /// <summary>
+    /// Restores what SaveTo wrote, so the sky and the rain go on as they were saved.
+    /// </summary>
+    public void LoadFrom(SaveTemp temp)
+    {
+        Clouds = temp.Clouds;
+        Weather = temp.Weather;
+        timer = temp.timer;
+        isRainNow = temp.isRainNow;
+        changeWeather = temp.changeWeather;
+        countWeather = temp.countWeather;
+        rainController.Intensity = temp.rainRangeIntensity;
+        rainController.intensity = temp.rainintensity;
+        rainController.FogRange = temp.rainFogRange;
+        TOD_Sky.Instance.Cycle.DateTime = temp.Cycle;
     }
 
     void Update()
