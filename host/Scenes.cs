@@ -3,9 +3,11 @@
 // builder runs (see ARCHITECTURE.md).
 using System;
 using System.Collections.Generic;
+using Survival.Interface.Game.Offer;
 using Survival.Interface.Menu;
 using Survival.Interface.RewardedChest;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes {
     public static readonly Dictionary<string, Action> Table = new Dictionary<string, Action> {
@@ -40,10 +42,27 @@ public static class Scenes {
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
+            // The countdown to an interstitial while ads are on.
+            Add<NoAdsOffer>("NoAdsOffer");
         },
-        ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
+        ["UI_Offer"] = () => {
+            // The offer canvas; the offer panel and the tile it copies per offer wait hidden.
+            var offer = Add<SceneOffer>("SceneOffer");
+            offer.gameObject.AddComponent<Canvas>();
+            Engine.Wire(offer);
+            offer.PanelOffer.BoxTemplate.gameObject.AddComponent<UniRx.Triggers.ObservablePointerClickTrigger>();
+            offer.PanelOffer.BoxTemplate.gameObject.SetActive(false);
+            offer.PanelOffer.gameObject.SetActive(false);
+        },
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
-        ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
+        ["UI_Option"] = () => {
+            // The reward window of purchases, offers and chests, hidden until a reward comes.
+            var reward = Add<RewardPanel>("RewardPanel");
+            Engine.Wire(reward);
+            reward.textRewards.transform.SetParent(reward.panel.transform);
+            reward.panel.SetActive(false);
+            Shop(Add<SceneOption>("SceneOption"));
+        },
         ["UI_Other"] = () => {
             Add<SceneOther>("SceneOther");
             Add<SceneNews>("SceneNews");
@@ -104,6 +123,43 @@ public static class Scenes {
         view.id = id;
         slot.SetActive(true);
         return view;
+    }
+
+    // The shop page of the options window (OptionTabs: Map 3, Shop 4), hidden until its tab
+    // opens: the five item sections, the slot that each place of a currency page copies, and the
+    // hidden popups.
+    private static void Shop (SceneOption option) {
+        Engine.Wire(option);
+        var shop = option.panelShop;
+        shop.transform.SetParent(option.panelOption.transform);
+        shop.gameObject.SetActive(false);
+        option.panelOption.groups = new[] { option.panelInventory.gameObject, option.panelCraft.gameObject,
+            option.panelPet.gameObject, option.panelMap.gameObject, shop.gameObject };
+        var item = shop.shopItem;
+        item.Sections = new GameObject[5];
+        item.imgSections = new Image[5];
+        for (int i = 0; i < 5; i++) {
+            item.Sections[i] = new GameObject("Section" + i, typeof(Image));
+            item.Sections[i].transform.SetParent(item.transform);
+            item.imgSections[i] = item.Sections[i].GetComponent<Image>();
+        }
+        item.panelInventoryIsFull.SetActive(false);
+        item.panelSelectItem.goToShop.gameObject.SetActive(false);
+        // The slot's views that it shows or hides through their parents, and its two ribbons.
+        var slot = shop.shopGold.PageScroller.SlotTemplate;
+        slot.gameObject.AddComponent<Button>();
+        Nest(slot.RawImageItem, "Model").AddComponent<Image>();
+        Nest(slot.DescriptionText, "Description");
+        Nest(slot.TimerText, "Timer");
+        slot.bestPurchase = new[] { new GameObject("BestPurchase"), new GameObject("BestValue") };
+        foreach (var ribbon in slot.bestPurchase) ribbon.transform.SetParent(slot.transform);
+    }
+
+    private static GameObject Nest (Component view, string container) {
+        var parent = new GameObject(container);
+        parent.transform.SetParent(view.transform.parent);
+        view.transform.SetParent(parent.transform);
+        return parent;
     }
 
     private static T Add<T> (string name) where T : Component {

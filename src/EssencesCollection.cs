@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public class EssencesCollection
 {
+    [JsonProperty("essences")]
+    public Essences[] Essences = new Essences[0];
+
     public static EssencesCollection LoadFromTextAsset(string path)
     {
         TextAsset file = Resources.Load<TextAsset>(path);

@@ -1,8 +1,10 @@
+using System;
+using UniRx;
 using UnityEngine;
 
 /// <summary>
-/// The ad service. No ad network is reachable: a rewarded video counts as watched at once, and
-/// interstitials and banners show nothing.
+/// The ad service. No ad network is reachable: a rewarded video counts as watched at once, an
+/// interstitial is ready once the ads are initialized, and interstitials and banners show nothing.
 /// </summary>
 public class MyAppodeal
 {
@@ -31,20 +33,22 @@ public class MyAppodeal
         Debug.Log("Interstitial: " + place);
     }
 
-    /// <summary>
-    /// No interstitial is ever loaded.
-    /// </summary>
     public static bool statusInterstitial()
     {
-        return false;
+        return instance.isInit;
     }
 
     /// <summary>
-    /// The video counts as watched, so the caller grants its reward.
+    /// The video counts as watched. A shop video pays on the next frame, as the video's closing
+    /// callback would, through PanelShop.OnAdsShow.
     /// </summary>
     public static bool showRewardedVideo(string place, string category)
     {
         Debug.Log("Rewarded video: " + place + " " + category);
+        if (category == "shop")
+        {
+            Observable.Timer(TimeSpan.Zero).Subscribe(x => SceneOption.instance.panelShop.OnAdsShow());
+        }
         return true;
     }
 

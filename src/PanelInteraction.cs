@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using Survival.Interface.Game;
 
 /// <summary>
 /// The in-game controls: joystick, inventory, build, gift and offer buttons and their
@@ -19,6 +20,9 @@ public class PanelInteraction : MonoBehaviour
     public Transform _inventoryArrowPosition;
 
     public GameObject buildButton;
+
+    // Lit while a free (ad-paid) gold or sapphire reward waits in the shop.
+    public GameObject ShopIndicator;
 
     /// <summary>
     /// Controls for walking on the ground, and those for swimming.
@@ -74,7 +78,26 @@ public class PanelInteraction : MonoBehaviour
 
     public void UpdateIndicator()
     {
-        throw new System.NotImplementedException();
+        ShopIndicator.SetActive(SceneOption.instance.panelShop.CheckShopIndicator());
+    }
+
+    /// <summary>
+    /// The shop button: the options window on its shop page.
+    /// </summary>
+    public void ShopButtonClick()
+    {
+        SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
+    }
+
+    /// <summary>
+    /// The special-offer button: the shop on the offer that suits the player now
+    /// (PanelShop.CheckSpecialOffer).
+    /// </summary>
+    public void SpecialOfferClick()
+    {
+        var shop = SceneOption.instance.panelShop;
+        SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
+        shop.OpenSpecialOffer(shop.CheckSpecialOffer());
     }
 
     public void UpdateMapNasatoceratopsOffer()

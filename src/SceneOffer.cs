@@ -2,7 +2,8 @@ using Survival.Interface.Game.Offer;
 using UnityEngine;
 
 /// <summary>
-/// Root of the UI_Offer scene: static access to its offer panel.
+/// Root of the UI_Offer scene: static access to its offer panel. On load the player's offers are
+/// brought up to the offer catalogue.
 /// </summary>
 public class SceneOffer : MonoBehaviour
 {
@@ -12,5 +13,6 @@ public class SceneOffer : MonoBehaviour
     private void Awake()
     {
         Instance = this;
+        OfferChecker.Instance.UpdateOffers();
     }
 }

@@ -63,7 +63,7 @@ namespace Survival.Interface.Menu
             if (!isInit)
             {
                 string value = MyIAP.instance.GetLocalizedPriceString("pixelarkmode");
-                if (value != string.Empty)
+                if (!string.IsNullOrEmpty(value))
                 {
                     isInit = true;
                     OfferCost.text = value;

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Survival.Interface.Game.Sales
 {
     /// <summary>
@@ -5,5 +7,7 @@ namespace Survival.Interface.Game.Sales
     /// </summary>
     public class SoleBonusGoodSale : SoleGoodSale
     {
+        [JsonProperty("quantity")]
+        public int Quantity;
     }
 }

@@ -153,9 +153,8 @@ namespace Survival.Interface.Game.Shop
                 {
                     template.money = new ShopTemplateActionsMoney[] {};
                 }
-                // ToList copies the array, but the entries are shared, so the amounts scaled below
-                // are also written into the template itself.
-                var __modifiedMoney = template.money.ToList();
+                // The entries are copied, so the amounts scaled below leave the template as it is.
+                var __modifiedMoney = template.money.Select(m => new ShopTemplateActionsMoney(m.name, m.currency, m.amount)).ToList();
                 foreach (var temptMoney in __modifiedMoney)
                 {
                     CategoryBonusSaleParams __categoryBonusSale;

@@ -203,7 +203,6 @@ namespace Survival.Interface.Game.Shop
             RewardPanel.Instance.Show(__bonusItem.items, __bonusItem.money,
                 __bonusItem.pet, Currency.SAPPHIRE,
                 new Incendent.ActionEntityWhereFromShop());
-            MyAppodeal.showRewardedVideo("Free_" + template.name, "shop");
             // Recording the purchase starts the cooldown checked by CheckIndicatorShopType.
             Save.SavePurchases.AddPurchase(template);
         }
