@@ -84,7 +84,21 @@ public static class Scenes {
             roulette.eggs = new[] { Egg(roulette, Currency.GOLD), Egg(roulette, Currency.SAPPHIRE) };
             roulette.gameObject.SetActive(false);
         },
-        ["UI_RewardedChest"] = () => Add<RewardedVideoChecker>("RewardedVideoChecker"),
+        ["UI_RewardedChest"] = () => {
+            // The chest falls over the HUD with its parachute; its panel and backdrop sit on a
+            // canvas of their own, off until a click.
+            Add<ClickSound>("ClickSound");
+            var checker = Add<RewardedVideoChecker>("RewardedVideoChecker");
+            checker.CanvasChestPanel = new GameObject("CanvasChestPanel", typeof(Canvas));
+            Engine.Wire(checker);
+            foreach (Component part in new Component[] { checker.ChestTrigger, checker.ParachuteTrigger, checker.Parachute, checker.Chest })
+                part.transform.SetParent(checker.RewardChest);
+            checker.ParachutePanel.transform.SetParent(checker.CanvasChestPanel.transform);
+            checker.Black.transform.SetParent(checker.CanvasChestPanel.transform);
+            checker.ParachutePanel.SetActive(false);
+            checker.Black.SetActive(false);
+            checker.CanvasChestPanel.SetActive(false);
+        },
     };
 
     public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>> {

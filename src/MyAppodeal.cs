@@ -52,8 +52,11 @@ public class MyAppodeal
         return true;
     }
 
+    /// <summary>
+    /// The video has closed: the game paused for it goes on.
+    /// </summary>
     public static void GamePause()
     {
-        throw new System.NotImplementedException();
+        MApplication.pause = false;
     }
 }

@@ -40,7 +40,9 @@ namespace Survival.Interface.Game.Roulette
 		/// </summary>
 		public void BtnOpenShop(Currency currency)
 		{
-			throw new System.NotImplementedException();
+			gameObject.SetActive(false);
+			SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
+			SceneOption.instance.panelShop.OpenSpecialOffer(currency == Currency.GOLD ? SpectialOfferType.Gold : SpectialOfferType.Sapphire);
 		}
 	}
 }
