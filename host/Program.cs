@@ -103,6 +103,9 @@ public static class Program {
             var value = field.GetValue(component);
             string state = Describe(value as UnityEngine.Object);
             if (state != null) text.Append("  ").Append(field.Name).Append(": ").Append(state).AppendLine();
+            if (value is UnityEngine.Object[] list)
+                for (int i = 0; i < list.Length; i++)
+                    text.Append("  ").Append(field.Name).Append('[').Append(i).Append("]: ").Append(Describe(list[i]) ?? "?").AppendLine();
         }
         return text.ToString().TrimEnd();
     }
@@ -113,7 +116,11 @@ public static class Program {
         if (!c) return "null";
         var parts = new StringBuilder("active=" + c.gameObject.activeInHierarchy);
         if (c is Text t) parts.Append(" text=\"").Append(t.text).Append("\" alpha=").Append(t.color.a.ToString(CultureInfo.InvariantCulture));
-        else if (c is Image i) parts.Append(" sprite=").Append(i.sprite ? i.sprite.name : "none");
+        else if (c is Image i) {
+            parts.Append(" sprite=").Append(i.sprite ? i.sprite.name : "none");
+            if (i.fillAmount < 1f) parts.Append(" fill=").Append(i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
+        }
+        else if (c is RectTransform r) parts.Append(" pos=").Append(r.anchoredPosition.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(',').Append(r.anchoredPosition.y.ToString("0.##", CultureInfo.InvariantCulture));
         else if (c is Selectable s) {
             parts.Append(" interactable=").Append(s.interactable);
             if (s is Toggle tg) parts.Append(" isOn=").Append(tg.isOn);

@@ -3,9 +3,13 @@
 // builder runs (see ARCHITECTURE.md).
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Survival.Interface.Game.NewItem;
+using Survival.Interface.Game.Player;
 using Survival.Interface.Menu;
 using Survival.Interface.RewardedChest;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes {
     public static readonly Dictionary<string, Action> Table = new Dictionary<string, Action> {
@@ -40,10 +44,68 @@ public static class Scenes {
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
+            // The loot window: a grid of five columns of item icons. It is active at load, so that
+            // its OnDestroy takes its listener off when the scene goes.
+            var loot = controller.panelLoot;
+            loot.grid = loot.Content.gameObject.AddComponent<GridLayoutGroup>();
+            loot.grid.constraintCount = 5;
+            loot.template.AddComponent<LootItemIconTemplate>();
+            loot.template.SetActive(false);
+            // The controls: move-mode buttons, build-mode ones and the pet's; the floating stick.
+            var joystick = controller.panelInteraction.joystick;
+            joystick.BtnMove = new[] { Child<Image>(joystick, "BtnAttack").gameObject, Child<Image>(joystick, "BtnJump").gameObject };
+            joystick.BtnBuild = new[] { Child<Image>(joystick, "BtnBuildRotate").gameObject };
+            joystick.BtnPet = new[] { Child<Image>(joystick, "BtnPet").gameObject };
+            joystick.goAim.SetActive(false);
+            var stick = controller.panelInteraction._joystick.AddComponent<PanelJoystick>();
+            stick.joystick.transform.SetParent(stick.basejoystick);
+            stick.basejoystick.gameObject.SetActive(false);
+            // The stat bars with their refill buttons, and the quick-eat button over its food picker.
+            Add<SlidersController>("SlidersController").panelAddStat.SetActive(false);
+            var food = Add<PanelFood>("PanelFood");
+            food.AllFoodIcons = new[] { "Berries", "Meat" }.Select(name => {
+                var icon = Child<FoodIcons>(food.panelFood.transform, name);
+                icon.FoodName = name;
+                icon.FoodImage.sprite = MyLoad.GetIcon(name, false);
+                return icon;
+            }).ToArray();
+            food.CurrentFood = food.AllFoodIcons[0];
+            food.imgCurrentFood.sprite = food.CurrentFood.FoodImage.sprite;
+            food.panelFood.SetActive(false);
+            // The new-item column, with its hidden row.
+            var newItem = Add<PanelNewItem>("PanelNewItem");
+            newItem.template = Child<PanelNewItemSlotTemplate>(newItem, "Row", true);
+            newItem.template.gameObject.SetActive(false);
         },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
-        ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
+        ["UI_Option"] = () => {
+            var option = Add<SceneOption>("SceneOption");
+            Engine.Wire(option);
+            // The option pages by OptionTabs; the inventory and the map lie in the options screen.
+            option.panelOption.groups = new Component[] { option.panelInventory, option.panelCraft, option.panelPet, option.panelMap, option.panelShop }.Select(c => c.gameObject).ToArray();
+            option.panelInventory.transform.SetParent(option.panelOption.transform);
+            option.panelMap.transform.SetParent(option.panelOption.transform);
+            option.panelMap.Zoom.minValue = 1;
+            option.panelMap.Zoom.maxValue = 5;
+            option.panelMap.Egg.gameObject.AddComponent<Image>();
+            option.panelMap.Egg.gameObject.SetActive(false);
+            // The inventory: the equipment panel (stats, two hand slots, the list), the ancillary
+            // balance and the filter toggle.
+            var equipment = Child<PanelPlayer>(option.panelInventory, "PanelPlayer");
+            equipment.textInfoName = Enumerable.Range(0, 7).Select(i => Child<Text>(equipment.panelInfo.transform, "Name" + i)).ToArray();
+            equipment.textInfoCount = Enumerable.Range(0, 7).Select(i => Child<Text>(equipment.panelInfo.transform, "Count" + i)).ToArray();
+            equipment.EquipSlot = new[] { EquipedSlot.RightArm, EquipedSlot.LeftArm }.Select(slot => {
+                var view = Child<PanelPlayerEquipSlotTemplate>(equipment, slot.ToString());
+                view.slotName = slot;
+                return view;
+            }).ToArray();
+            equipment.emptySlot = Child<PanelPlayerSlotTemplate>(equipment.panelList.transform, "Empty");
+            equipment.itemTemplate.AddComponent<PanelPlayerSlotTemplate>();
+            equipment.itemTemplate.SetActive(false);
+            Child<PanelInventoryAncillaryItem>(option.panelInventory, "Ancillary");
+            Child<PanelInventoryFilterToggle>(option.panelInventory, "Filter");
+        },
         ["UI_Other"] = () => {
             Add<SceneOther>("SceneOther");
             Add<SceneNews>("SceneNews");
@@ -55,8 +117,21 @@ public static class Scenes {
     public static readonly Dictionary<string, Func<GameObject>> Prefabs = new Dictionary<string, Func<GameObject>> {
         ["prefab/Player/PersonCharacter"] = () => {
             var person = new GameObject("PersonCharacter");
+            person.tag = "Player";
+            person.AddComponent<Rigidbody>().isKinematic = true;
+            person.AddComponent<Collider>();
+            person.AddComponent<ShootControllerCharacter>();
+            person.AddComponent<ThirdPersonCharacter>();
             person.AddComponent<UserControlPerson>();
+            Child<MySound>(person.transform, "TakeItem").audio.clip = Resources.Load<AudioClip>("sound/TakeItem");
             return person;
+        },
+        // A drop box on the ground: a trigger the player walks into.
+        ["prefab/DropBox"] = () => {
+            var box = new GameObject("DropBox");
+            box.AddComponent<Collider>().isTrigger = true;
+            box.AddComponent<DropBoxObject>();
+            return box;
         },
     };
 
@@ -81,6 +156,18 @@ public static class Scenes {
         Add<SpawnBuildingController>("SpawnBuildingController");
         Add<SpawnResourceController>("SpawnResourceController");
         Add<SpawnAnimalController>("SpawnAnimalController");
+        Add<DropBoxController>("DropBoxController");
+        // The Nasatoceratops eggs of the map offer.
+        var eggs = Add<CollectingController>("CollectingController").NasatoceratopsEggParent;
+        for (int i = 0; i < 2; i++)
+            Child<UniqueObject>(eggs, "Egg" + i).transform.position = new Vector3(-40 + 80 * i, 1, 30);
+        // A Christmas tree away from the spawn point; standing by it (radius 3) heals.
+        var tree = Add<ChristmasTree>("ChristmasTree");
+        tree.transform.position = new Vector3(20, 1, 20);
+        var treeTrigger = Child<Collider>(tree, "Trigger");
+        treeTrigger.isTrigger = true;
+        treeTrigger.transform.localScale = Vector3.one * 6;
+        treeTrigger.gameObject.AddComponent<ChristmasTreeTrigger>().tree = tree;
         var save = Add<SaveManager>("SaveManager");
         save.gameObject.AddComponent<AutoSave>();
         Add<SceneLoadManager>("SceneLoadManager").SceneList = new List<string>();
@@ -104,6 +191,13 @@ public static class Scenes {
         view.id = id;
         slot.SetActive(true);
         return view;
+    }
+
+    // A new object under the parent: a UI one (RectTransform) under a UI parent or when asked.
+    private static T Child<T> (Component parent, string name, bool ui = false) where T : Component {
+        var child = ui || parent.transform is RectTransform ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
+        child.transform.SetParent(parent.transform, false);
+        return child.AddComponent<T>();
     }
 
     private static T Add<T> (string name) where T : Component {

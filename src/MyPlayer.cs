@@ -218,10 +218,10 @@ public class MyPlayer : MonoBehaviour {
     }
 
     /// <summary>
-    /// Tops up the item's stacks to max_stack, then opens new stacks while the bag has room.
-    /// Returns the count that did not fit.
+    /// Tops up the item's stacks to max_stack, then opens new stacks while the bag has room; a new
+    /// stack has the given durability (-1: the template's). Returns the count that did not fit.
     /// </summary>
-    private int AddItem (string name, int count) {
+    private int AddItem (string name, int count, int durability = -1) {
         ItemTemplate template = ParseObjects.instance.items.GetTemplate(name);
         if (template == null) {
             Debug.LogError("Unknown item " + name);
@@ -239,7 +239,7 @@ public class MyPlayer : MonoBehaviour {
             PlayerItemsTemplate item = new PlayerItemsTemplate {
                 itemTemplateId = template.itemId,
                 itemCount = Mathf.Min(count, Mathf.Max(1, template.max_stack)),
-                itemDurability = template.durability
+                itemDurability = durability < 0 ? template.durability : durability
             };
             items.Items.Add(item);
             count -= item.itemCount;
@@ -283,30 +283,63 @@ public class MyPlayer : MonoBehaviour {
                 break;
             }
             int take = Mathf.Min(count, item.itemCount);
-            item.itemCount -= take;
             count -= take;
-            if (item.itemCount > 0) {
-                Events.instance.Raise(new EventItemUpdateCount(item, -take));
-            } else {
-                items.Items.Remove(item);
-                Events.instance.Raise(new EventItemDelete(item));
-            }
+            TakeFromStack(item, take);
         }
     }
 
-    public void UseItem (PlayerItemsTemplate item) {
-        throw new System.NotImplementedException();
-    }
-
-    public void UseItemPet (PlayerItemsTemplate item) {
-        throw new System.NotImplementedException();
+    // Lowers the stack's count; an emptied stack leaves the inventory.
+    private void TakeFromStack (PlayerItemsTemplate item, int take) {
+        item.itemCount -= take;
+        if (item.itemCount > 0) {
+            Events.instance.Raise(new EventItemUpdateCount(item, -take));
+        } else {
+            items.Items.Remove(item);
+            Events.instance.Raise(new EventItemDelete(item));
+        }
     }
 
     /// <summary>
-    /// Moves the listed items from the box into the inventory.
+    /// Uses one of the stack: its actions add to HP and food, each kept within its maximum.
+    /// </summary>
+    public void UseItem (PlayerItemsTemplate item) {
+        foreach (ItemActions action in item.itemInfo.actions) {
+            if (action.stat == StatEnum.HP) {
+                AddHP(item.itemName, action.value, false);
+            } else if (action.stat == StatEnum.FOOD) {
+                AddFood(action.value);
+            }
+        }
+        TakeFromStack(item, 1);
+    }
+
+    /// <summary>
+    /// Feeds one of the stack to the pet: its food value heals the pet.
+    /// </summary>
+    public void UseItemPet (PlayerItemsTemplate item) {
+        foreach (ItemActions action in item.itemInfo.actions) {
+            if (action.stat == StatEnum.FOOD) {
+                pet.AddHP(action.value);
+            }
+        }
+        TakeFromStack(item, 1);
+    }
+
+    /// <summary>
+    /// Moves the listed items from the box into the inventory as far as the bag has room; the rest
+    /// stays in the box. An emptied box leaves the region.
     /// </summary>
     public void GetDropBox (DropBox box, List<SavePlayerItems> takeItems) {
-        throw new System.NotImplementedException();
+        foreach (SavePlayerItems item in takeItems.ToArray()) {
+            item.itemCount = AddItem(item.itemName, item.itemCount, item.itemDurability);
+            if (item.itemCount <= 0) {
+                box.items.Remove(item);
+            }
+        }
+        if (box.items.Count == 0) {
+            ParseObjects.instance.Buildings.boxes.Remove(box.id);
+            Events.instance.Raise(new EventDropItemDestroy(box.id));
+        }
     }
 
     /// <summary>
@@ -334,15 +367,39 @@ public class MyPlayer : MonoBehaviour {
     #region Equipment
 
     public void EquipItem (PlayerItemsTemplate item) {
-        throw new System.NotImplementedException();
+        EquipItem(item, true);
     }
 
+    /// <summary>
+    /// Puts the item on (taking off what holds its hands or slot) or takes it off; the stats and
+    /// the aim circle follow.
+    /// </summary>
     public void EquipItem (PlayerItemsTemplate item, bool equip) {
-        throw new System.NotImplementedException();
+        if (equip) {
+            TakeOff(item.itemInfo.slot);
+        }
+        item.isEquipped = equip;
+        UpdateStats();
+        WorldEvents.UpdateAimCircle();
     }
 
+    /// <summary>
+    /// Takes off what is worn in the slot; a hand slot also frees a two-handed item.
+    /// </summary>
     public void UnEquipItem (EquipedSlot slot) {
-        throw new System.NotImplementedException();
+        TakeOff(slot);
+        UpdateStats();
+        WorldEvents.UpdateAimCircle();
+    }
+
+    // A two-handed item shares a slot with either hand.
+    private void TakeOff (EquipedSlot slot) {
+        foreach (PlayerItemsTemplate item in items.Items) {
+            EquipedSlot worn = item.itemInfo.slot;
+            if (worn == slot || ((worn == EquipedSlot.BothArm || slot == EquipedSlot.BothArm) && worn != EquipedSlot.Inventory && slot != EquipedSlot.Inventory)) {
+                item.isEquipped = false;
+            }
+        }
     }
 
     /// <summary>

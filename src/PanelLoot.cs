@@ -126,10 +126,9 @@ public class PanelLoot : MonoBehaviour
             SavePlayerItems lootItems = CurrentLootItems[pos];
             ItemTemplate itemTemplate = ParseObjects.instance.items.GetTemplate(lootItems.itemTemplateId);
             int countItemId = MyPlayer.instance.items.GetItemCountByTemplateId(lootItems.itemTemplateId);
-            // Works out if taking this item needs a new slot (1) or fits into an existing stack
-            // (0). Both branches must use the same formula so deselecting gives back what
-            // selecting took.
-            int slots = countItemId - itemTemplate.max_stack <= 0 ? (itemTemplate.max_stack - (lootItems.itemCount + countItemId) <= 0 ? 1 : 0) : (countItemId % itemTemplate.max_stack <= 0 ? 1 : 0);
+            // Works out how many new slots taking this item needs. Both branches must use the same
+            // formula so deselecting gives back what selecting took.
+            int slots = NewStacks(countItemId, lootItems.itemCount, itemTemplate.max_stack);
             // Selection is refused when it would need more slots than are free.
             if (freeSlots - slots >= 0)
             {
@@ -147,13 +146,19 @@ public class PanelLoot : MonoBehaviour
             SavePlayerItems lootItems = CurrentLootItems[pos];
             ItemTemplate itemTemplate = ParseObjects.instance.items.GetTemplate(lootItems.itemTemplateId);
             int countItemId = MyPlayer.instance.items.GetItemCountByTemplateId(lootItems.itemTemplateId);
-            int slots = countItemId - itemTemplate.max_stack <= 0 ? (itemTemplate.max_stack - (lootItems.itemCount + countItemId) <= 0 ? 1 : 0) : (countItemId % itemTemplate.max_stack <= 0 ? 1 : 0);
+            int slots = NewStacks(countItemId, lootItems.itemCount, itemTemplate.max_stack);
             freeSlots = freeSlots + slots;
             SelectedLootItems.Remove(lootItems);
             CurrentLootIcons[pos].SetOff();
         }
         TakeAllSelect.interactable = SelectedLootItems.Count > 0;
         FreeSlotsCount.text = Localization.GetText("#FreeSlots") + freeSlots.ToString();
+    }
+
+    // The stacks that adding count to have opens: those held after, less those held before.
+    static int NewStacks(int have, int count, int stack)
+    {
+        return (have + count + stack - 1) / stack - (have + stack - 1) / stack;
     }
 
     public void TakeAll()

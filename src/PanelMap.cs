@@ -177,9 +177,8 @@ public class PanelMap : MonoBehaviour
 
     public void UpdateEggPosition(UniqueObject egg, int number)
     {
-        // Makes a new marker when the list has no entry past this index, so the list keeps one
-        // more entry than the index used.
-        if (Eggs.Count <= number + 1)
+        // Makes a new marker when the list has no entry for this index yet.
+        if (Eggs.Count <= number)
         {
             RectTransform obj = Instantiate(Egg);
             Image objImg = obj.GetComponent<Image>();

@@ -5,28 +5,44 @@ using UnityEngine;
 /// </summary>
 public class ShootControllerCharacter : MonoBehaviour
 {
+    // The models in the right and the left hand.
+    public GameObject weapon;
+    public GameObject torch;
+
+    /// <summary>
+    /// A hide or take animation is under way.
+    /// </summary>
+    public bool isSwitching;
+
     public void HideWeaponEvent()
     {
-        throw new System.NotImplementedException();
+        isSwitching = true;
     }
 
     public void HideWeaponEnd()
     {
-        throw new System.NotImplementedException();
+        weapon.SetActive(false);
+        isSwitching = false;
     }
 
     public void HideTorchEnd()
     {
-        throw new System.NotImplementedException();
+        torch.SetActive(false);
+        isSwitching = false;
     }
 
     public void TakeWeaponEvent()
     {
-        throw new System.NotImplementedException();
+        isSwitching = true;
     }
 
+    /// <summary>
+    /// The hands show what is equipped now.
+    /// </summary>
     public void TakeWeaponEnd()
     {
-        throw new System.NotImplementedException();
+        weapon.SetActive(UserControlPerson.instance.m_Character.GetItemTemplate() != null);
+        torch.SetActive(MyPlayer.instance.items.GetItemInSlot(EquipedSlot.LeftArm) != null);
+        isSwitching = false;
     }
 }

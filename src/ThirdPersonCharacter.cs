@@ -12,26 +12,63 @@ public class ThirdPersonCharacter : MonoBehaviour
 
     public ShootControllerCharacter shootControllerCharacter;
 
+    // Seconds that a jump and a roll take.
+    private const float JUMP_TIME = 0.8f;
+    private const float ROLL_TIME = 0.6f;
+
+    /// <summary>
+    /// The action under way (Attack, Jump, DiveRoll), empty when none; another waits for its end.
+    /// </summary>
+    public string action = string.Empty;
+
     /// <summary>
     /// The item in the right hand, or null.
     /// </summary>
     public PlayerItemsTemplate GetItemTemplate()
     {
-        throw new System.NotImplementedException();
+        PlayerItems items = MyPlayer.instance.items;
+        return items.GetItemInSlot(EquipedSlot.RightArm) ?? items.GetItemInSlot(EquipedSlot.BothArm);
     }
 
+    /// <summary>
+    /// One blow per attack-speed period; it strikes the first thing ahead within range.
+    /// </summary>
     public void AttackButtonClick()
     {
-        throw new System.NotImplementedException();
+        PlayerStats stats = MyPlayer.instance.stats;
+        if (!StartAction("Attack", 1f / stats.GetStatValue(StatEnum.SPEED)))
+            return;
+        RaycastHit hit;
+        if (Physics.Raycast(transform.position, transform.forward, out hit, stats.GetStatValue(StatEnum.RANGE), Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore))
+            MyPlayer.instance.Attack(hit.transform, (int)stats.GetStatValue(StatEnum.ATTACK));
     }
 
+    /// <summary>
+    /// Jumping and rolling need ground under the feet.
+    /// </summary>
     public void Jump()
     {
-        throw new System.NotImplementedException();
+        if (!inWater)
+            StartAction("Jump", JUMP_TIME);
     }
 
     public void DiveRoll()
     {
-        throw new System.NotImplementedException();
+        if (!inWater)
+            StartAction("DiveRoll", ROLL_TIME);
+    }
+
+    private bool StartAction(string name, float time)
+    {
+        if (action != string.Empty)
+            return false;
+        action = name;
+        Invoke("EndAction", time);
+        return true;
+    }
+
+    private void EndAction()
+    {
+        action = string.Empty;
     }
 }

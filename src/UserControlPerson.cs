@@ -66,11 +66,17 @@ public class UserControlPerson : MonoBehaviour
     }
 
     /// <summary>
-    /// Walk/run toggle.
+    /// Running (true) or walking.
+    /// </summary>
+    public bool isRun;
+
+    /// <summary>
+    /// Walk/run toggle; the speed button shows the new pace.
     /// </summary>
     public void RunClick()
     {
-        throw new System.NotImplementedException();
+        isRun = !isRun;
+        Events.instance.Raise(new EventUpdateSpeedBtn());
     }
 
     /// <summary>

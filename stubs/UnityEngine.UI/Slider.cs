@@ -15,6 +15,9 @@ namespace UnityEngine.UI
         private float m_Value;
         public SliderEvent onValueChanged = new SliderEvent();
 
+        public float minValue { get { return m_MinValue; } set { m_MinValue = value; Set(m_Value, false); } }
+        public float maxValue { get { return m_MaxValue; } set { m_MaxValue = value; Set(m_Value, false); } }
+
         public virtual float value
         {
             get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }

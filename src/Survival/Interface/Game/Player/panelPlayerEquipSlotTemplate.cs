@@ -16,8 +16,8 @@ namespace Survival.Interface.Game.Player
 		
 		public void SetTemplate(PlayerItemsTemplate val)
 		{
-			// Clears the slot when there is no item or the held item has no itemInfo.
-			if(val == null || (myItem != null && myItem.itemInfo == null))
+			// Clears the slot when there is no item or the item has no itemInfo.
+			if(val == null || val.itemInfo == null)
 			{
 				HideIcon();
 				return;
