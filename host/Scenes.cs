@@ -203,6 +203,7 @@ public static class Scenes {
         Add<SpawnResourceController>("SpawnResourceController");
         Add<SpawnAnimalController>("SpawnAnimalController");
         Add<DropBoxController>("DropBoxController");
+        Add<Survival.Timer.TimerChecker>("TimerChecker");
         // A Christmas tree away from the spawn point; standing by it (radius 3) heals.
         var tree = Add<ChristmasTree>("ChristmasTree");
         tree.transform.position = new Vector3(20, 1, 20);

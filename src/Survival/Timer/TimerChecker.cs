@@ -192,5 +192,13 @@ namespace Survival.Timer
             Save();
             _disposables.Clear();
         }
+
+        /// <summary>
+        /// The ticks stop with the scene, so the next scene's checker is the only one counting.
+        /// </summary>
+        private void OnDestroy()
+        {
+            _disposables.Clear();
+        }
     }
 }
