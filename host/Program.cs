@@ -53,6 +53,8 @@ public static class Program {
                     return Call(words[1], words.Skip(2).ToArray());
                 case "show":
                     return Show(words[1]);
+                case "set":
+                    return Set(words[1], words[2]);
                 default:
                     return "unknown command: " + words[0];
             }
@@ -78,6 +80,28 @@ public static class Program {
             method.Invoke(component, values);
         } catch (TargetInvocationException e) {
             Debug.LogException(e.InnerException);
+        }
+        Engine.Frame();
+        return "ok";
+    }
+
+    /// <summary>
+    /// What a drag of a slider or a tap on a toggle does: the widget in that field of the live,
+    /// active component takes the value and its listeners run; then one frame.
+    /// </summary>
+    private static string Set (string target, string value) {
+        int dot = target.LastIndexOf('.');
+        var component = dot < 0 ? null : Find(target.Substring(0, dot), true);
+        var field = component?.GetType().GetField(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+        switch (field?.GetValue(component)) {
+            case Slider slider:
+                slider.value = float.Parse(value, CultureInfo.InvariantCulture);
+                break;
+            case Toggle toggle:
+                toggle.isOn = bool.Parse(value);
+                break;
+            default:
+                return "no slider or toggle " + target;
         }
         Engine.Frame();
         return "ok";

@@ -12,7 +12,10 @@ using UnityEngine;
 
 public static class Scenes {
     public static readonly Dictionary<string, Action> Table = new Dictionary<string, Action> {
-        ["Logo"] = () => Add<Logo>("Logo"),
+        ["Logo"] = () => {
+            Add<Logo>("Logo");
+            Add<DoOnMainThread>("DoOnMainThread");
+        },
         ["SceneLoader"] = () => {
             Add<SceneLoading>("SceneLoading");
             Add<SceneLoader>("SceneLoader");
@@ -44,13 +47,37 @@ public static class Scenes {
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
+            Interaction(controller.panelInteraction);
         },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
-        ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
-        ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
+        ["UI_Tutorial"] = () => {
+            // The tutorial's canvas: its arrow and dark backdrop wait hidden.
+            var tutorial = new GameObject("TutorialController", typeof(RectTransform)).AddComponent<TutorialController>();
+            tutorial.TutorialArrow.SetActive(false);
+            tutorial.TutorialBack.gameObject.SetActive(false);
+        },
+        ["UI_Option"] = () => Settings(Add<SceneOption>("SceneOption")),
         ["UI_Other"] = () => {
-            Add<SceneOther>("SceneOther");
+            var other = Add<SceneOther>("SceneOther");
             Add<SceneNews>("SceneNews");
+            Engine.Wire(other);
+            foreach (Component window in new Component[] { other.panelShare, other.panelAdmin, other.panelBigSystemMsg })
+                window.gameObject.SetActive(false);
+            // The click sounds, each with its own clip; the last one picks one of the others.
+            var clicks = Add<ClickSound>("ClickSound");
+            var sounds = new MySound[6];
+            for (int i = 0; i < sounds.Length; i++) {
+                sounds[i] = new GameObject("Click" + (i + 1)).AddComponent<MySound>();
+                sounds[i].transform.SetParent(clicks.transform);
+                sounds[i].audio.clip = Resources.Load<AudioClip>("Sound/Click" + (i + 1));
+            }
+            sounds[5].clips = new[] { sounds[0].audio.clip, sounds[1].audio.clip };
+            clicks.click1 = sounds[0];
+            clicks.click2 = sounds[1];
+            clicks.click3 = sounds[2];
+            clicks.click4 = sounds[3];
+            clicks.click5 = sounds[4];
+            clicks.clickAll = sounds[5];
         },
         ["UI_Roulette"] = () => Add<SceneRoulette>("SceneRoulette"),
         ["UI_RewardedChest"] = () => Add<RewardedVideoChecker>("RewardedVideoChecker"),
@@ -87,6 +114,8 @@ public static class Scenes {
         Add<SpawnAnimalController>("SpawnAnimalController");
         var save = Add<SaveManager>("SaveManager");
         save.gameObject.AddComponent<AutoSave>();
+        // The pets' revival timers, which each save writes.
+        Add<Survival.Interface.Game.Pet.PetTimerChecker>("PetTimerChecker");
         Add<SceneLoadManager>("SceneLoadManager").SceneList = new List<string>();
         Add<TOD_Sky>("TOD_Sky").gameObject.AddComponent<TOD_Time>();
         // The rain emitter: its first child holds the particle system.
@@ -98,6 +127,47 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+    }
+
+    // The controls' offer panel holds the tutorial's gift (with its shaking image) and the weapon
+    // offer; they and the marks on the shop and pet buttons wait hidden. The tutorial's arrow
+    // marks: the gift's at the top right, the inventory's at the bottom right.
+    private static void Interaction (PanelInteraction interaction) {
+        interaction.GiftImage.transform.SetParent(interaction.GiftButton.transform);
+        interaction.GiftButton.transform.SetParent(interaction.OfferPanel.transform);
+        interaction.GoldenWeapon.transform.SetParent(interaction.OfferPanel.transform);
+        foreach (var hidden in new[] { interaction.GiftButton.gameObject, interaction.GoldenWeapon, interaction.ShopIndicator, interaction.DinoIndicator })
+            hidden.SetActive(false);
+        interaction._giftArrowPosition.SetParent(interaction.GiftButton.transform);
+        interaction._giftArrowPosition.position = new Vector3(1700, 900, 0);
+        interaction._inventoryArrowPosition.SetParent(interaction.Inventory.transform);
+        interaction._inventoryArrowPosition.position = new Vector3(1800, 150, 0);
+    }
+
+    // The options window's pages by their toggles (OptionTabs; settings after the shop), the
+    // settings' widgets bound to their handlers as the scene binds them, the language flags and a
+    // title in the current language; the pet button's icon, which the tutorial shakes, and the
+    // close button's arrow mark.
+    private static void Settings (SceneOption option) {
+        Engine.Wire(option);
+        var panel = option.panelOption;
+        var settings = option.panelSettings;
+        settings.transform.SetParent(panel.transform);
+        settings.gameObject.SetActive(false);
+        panel.groups = new[] { option.panelInventory.gameObject, option.panelCraft.gameObject, option.panelPet.gameObject,
+            option.panelMap.gameObject, option.panelShop.gameObject, settings.gameObject };
+        settings.sliderMusic.onValueChanged.AddListener(v => settings.SliderMusic());
+        settings.sliderSound.onValueChanged.AddListener(v => settings.SliderSound());
+        settings.sliderSensitivity.onValueChanged.AddListener(v => settings.SliderSensitivity());
+        settings.sliderAutoDistance.onValueChanged.AddListener(v => settings.SliderAutoDistance());
+        settings.toggleAutoTarget.onValueChanged.AddListener(on => settings.ToggleAutoTarget());
+        settings.langLocaliz = new[] { Resources.Load<Sprite>("UI/Flags/EN"), Resources.Load<Sprite>("UI/Flags/RU") };
+        var title = new GameObject("Title", typeof(UnityEngine.UI.Text));
+        title.transform.SetParent(settings.transform);
+        title.GetComponent<UnityEngine.UI.Text>().text = "#Settings";
+        title.AddComponent<LocalizationStaticText>();
+        new GameObject("Icon").transform.SetParent(panel.DinoButton.transform);
+        panel._closeArrowPosition.position = new Vector3(1850, 1000, 0);
     }
 
     private static T Slot<T> (Transform panel, int id) where T : PanelMenuSlot {

@@ -1,10 +1,38 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
-/// Runs actions queued from other threads on the main thread.
+/// Runs actions queued from other threads on the main thread: the instance in the first scene
+/// lives across scene loads and runs the queue each frame.
 /// </summary>
-public static class DoOnMainThread
+public class DoOnMainThread : MonoBehaviour
 {
-    public static void AddAction(System.Action action)
+    private static readonly Queue<Action> _actions = new Queue<Action>();
+
+    public static void AddAction(Action action)
     {
-        throw new System.NotImplementedException();
+        lock (_actions)
+            _actions.Enqueue(action);
+    }
+
+    private void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+
+    private void Update()
+    {
+        while (true)
+        {
+            Action action;
+            lock (_actions)
+            {
+                if (_actions.Count == 0)
+                    return;
+                action = _actions.Dequeue();
+            }
+            action();
+        }
     }
 }

@@ -1,3 +1,6 @@
+using System;
+using DG.Tweening;
+using Survival.Interface.Game;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,6 +22,13 @@ public class PanelInteraction : MonoBehaviour
     public Transform _inventoryArrowPosition;
 
     public GameObject buildButton;
+
+    /// <summary>
+    /// The weapon offer on the offer panel, and the marks on the shop and pet buttons.
+    /// </summary>
+    public GameObject GoldenWeapon;
+    public GameObject ShopIndicator;
+    public GameObject DinoIndicator;
 
     /// <summary>
     /// Controls for walking on the ground, and those for swimming.
@@ -57,24 +67,70 @@ public class PanelInteraction : MonoBehaviour
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// The gift button: the tutorial's gift (the start items) is taken, and the tutorial points
+    /// at the inventory.
+    /// </summary>
+    public void GiftClick()
+    {
+        if (AdvanceTutorial(TutorialController.TutorialSteps.Gift, TutorialController.TutorialSteps.Inventory))
+            GiftButton.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The inventory button: the options window on its inventory page; in the tutorial the pet
+    /// button is pointed at next.
+    /// </summary>
+    public void InventoryClick()
+    {
+        SceneOption.instance.panelOption.ShowGroup(OptionTabs.Inventory);
+        AdvanceTutorial(TutorialController.TutorialSteps.Inventory, TutorialController.TutorialSteps.DinoInventory);
+    }
+
+    // Moves an active tutorial on when it is at the step that this click ends.
+    private static bool AdvanceTutorial(TutorialController.TutorialSteps from, TutorialController.TutorialSteps to)
+    {
+        TutorialController tutorial = TutorialController.instance;
+        if (!tutorial.IsActive || tutorial.TutorialStep != from)
+            return false;
+        tutorial.SetStep(to);
+        return true;
+    }
+
+    /// <summary>
+    /// Stops the gift's endless shake, so that no loop outlives the game when it is left.
+    /// </summary>
     public void StopGiftTimer()
     {
-        throw new System.NotImplementedException();
+        GiftImage.transform.DOKill();
     }
 
+    /// <summary>
+    /// The pet button is marked while the player holds what taming a pet not yet tamed takes.
+    /// </summary>
     public void UpdateDinoIndicator()
     {
-        throw new System.NotImplementedException();
+        MyPlayer player = MyPlayer.instance;
+        DinoIndicator.SetActive(Array.Exists(ParseObjects.instance.npcs.Templates, npc =>
+            npc.tame.count > 0 && !player.petCollection.isTame(npc.name)
+            && player.items.GetItemCountByTemplateId(npc.tame.item) >= npc.tame.count));
     }
 
+    /// <summary>
+    /// The weapon offer shows while the shop offers a tool that the player lacks.
+    /// </summary>
     public void UpdateGoldenWeapon()
     {
-        throw new System.NotImplementedException();
+        SpectialOfferType offer = SceneOption.instance.panelShop.CheckSpecialOffer();
+        GoldenWeapon.SetActive(offer == SpectialOfferType.Axe || offer == SpectialOfferType.PickAxe);
     }
 
+    /// <summary>
+    /// The shop button is marked while a free gold or sapphire reward waits there.
+    /// </summary>
     public void UpdateIndicator()
     {
-        throw new System.NotImplementedException();
+        ShopIndicator.SetActive(SceneOption.instance.panelShop.CheckShopIndicator());
     }
 
     public void UpdateMapNasatoceratopsOffer()

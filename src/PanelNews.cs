@@ -3,8 +3,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The news window: shows the newest entry of the news table and marks the news button while an
-/// entry is still new.
+/// The news window: shows the newest entry of the news table, its texts in the current language,
+/// and marks the news button while an entry is still new.
 /// </summary>
 public class PanelNews : MonoBehaviour
 {
@@ -23,8 +23,8 @@ public class PanelNews : MonoBehaviour
         if (_news.Count > 0)
         {
             News last = _news[0];
-            textTitle.text = last.Title;
-            textNews.text = last.Text;
+            textTitle.text = NewsLocalization.GetText(last.Title);
+            textNews.text = NewsLocalization.GetText(last.Text);
             imageNews.sprite = last.GetIcon();
         }
     }

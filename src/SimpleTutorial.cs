@@ -215,7 +215,7 @@ public class SimpleTutorial : MonoBehaviour
 
     public void ScrollToItemWithIndex10()
     {
-        if (adapterParams.data == null || adapterParams.data.Count > 10)
+        if (adapterParams.data != null && adapterParams.data.Count > 10)
             _Adapter.SmoothScrollTo(10, 1);
     }
 

@@ -1,5 +1,6 @@
 using DG.Tweening;
 using Survival.Interface.Game.Pet;
+using Survival.Save;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -101,6 +102,10 @@ public class TutorialController : MonoBehaviour
     public void SetStep(TutorialSteps step)
     {
         TutorialStep = step;
+        // The step is written at once, so the save knows how far the tutorial went.
+        SaveTutorial save = ParseObjects.instance.Tutorial;
+        save.TutorialStep = (int)step;
+        ParseObjects.instance.Tutorial = save;
         // Forces a layout pass so the marker positions read below match the current layout.
         Canvas.ForceUpdateCanvases();
         switch (TutorialStep)

@@ -5,6 +5,8 @@ namespace Survival.Interface.Game
     /// </summary>
     public enum OptionTabs
     {
+        Inventory = 0,
+        Pet = 2,
         Map = 3,
         Shop = 4
     }

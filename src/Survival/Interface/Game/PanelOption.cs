@@ -52,6 +52,18 @@ namespace Survival.Interface.Game
                 groups[i].SetActive(i == index);
         }
 
+        /// <summary>
+        /// The pet button: the pets page; at the tutorial's pet step the tutorial moves on to
+        /// taming.
+        /// </summary>
+        public void DinoClick()
+        {
+            ShowGroup(OptionTabs.Pet);
+            TutorialController tutorial = TutorialController.instance;
+            if (tutorial != null && tutorial.IsActive && tutorial.TutorialStep == TutorialController.TutorialSteps.DinoInventory)
+                tutorial.SetStep(TutorialController.TutorialSteps.Tame);
+        }
+
         public void Hide()
         {
             gameObject.SetActive(false);
