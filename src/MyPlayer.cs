@@ -268,8 +268,13 @@ public class MyPlayer : MonoBehaviour {
         return room >= amount;
     }
 
+    /// <summary>
+    /// The pixel mode's sword comes with every pixel-mode game: it is given when the bag holds none.
+    /// </summary>
     public void AddPixelModItem () {
-        throw new System.NotImplementedException();
+        if (items.GetItemCountByTemplateId("Crystall_Sword") == 0) {
+            AddItem(new[] { new ShopTemplateActionsItems("Crystall_Sword") }, "pixel_mod", true);
+        }
     }
 
     public void AddStartItemsTutorial () {
