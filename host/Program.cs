@@ -86,6 +86,10 @@ public static class Program {
     private static object Convert (string value, Type type) {
         if (type.IsEnum) return Enum.Parse(type, value);
         if (type == typeof(string)) return value;
+        if (type == typeof(UnityEngine.EventSystems.PointerEventData)) {
+            var xy = value.Split(',');
+            return new UnityEngine.EventSystems.PointerEventData(null) { position = new Vector2(float.Parse(xy[0], CultureInfo.InvariantCulture), float.Parse(xy[1], CultureInfo.InvariantCulture)) };
+        }
         return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using Survival.Interface.Menu;
+using Survival.Interface.Game.Pet;
 using Script.NewIncident;
 using Survival.Interface.RewardedChest;
 using Survival.Menu;
@@ -44,10 +45,30 @@ public static class Scenes {
             controller.panelInteractionTame.gameObject.SetActive(false);
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
+            // The pet's buttons are the tame panel (shown while a pet is out, its behaviour sprites
+            // on the switch button); saddling shows the ride panel, whose action button shows the
+            // sword sprites.
+            var tame = controller.panelInteractionTame;
+            controller.DinoButtonTransform = tame.gameObject;
+            tame.objRide = new[] { controller.panelInteractionRide.gameObject };
+            tame.btnSwichPetType.gameObject.AddComponent<UnityEngine.UI.Image>();
+            tame.spritePetType = Array.ConvertAll(Enum.GetNames(typeof(PlayerPetType)), n => Resources.Load<Sprite>("UI/PetType/" + n));
+            controller.panelInteractionRide.btnAction.gameObject.AddComponent<UnityEngine.UI.Image>();
         },
         ["UI_Offer"] = () => Add<SceneOffer>("SceneOffer"),
         ["UI_Tutorial"] = () => Add<TutorialController>("TutorialController"),
-        ["UI_Option"] = () => Add<SceneOption>("SceneOption"),
+        ["UI_Option"] = () => {
+            var option = Add<SceneOption>("SceneOption");
+            Engine.Wire(option);
+            // The pet page: its list is the one the tutorial clicks, its entries hide and show the
+            // card's buttons; the place page opens when asked.
+            var pets = option.panelPet;
+            option.panelOption._dodoPanel = pets.content;
+            pets.template.selectButton = pets.panelPetTame.selectButton;
+            pets.template.WyWatchAds = pets.panelPetTame.WyWatchAdsToUnlock;
+            pets.template.gameObject.SetActive(false);
+            pets.panelPetTame.panelPetInfoPlace.gameObject.SetActive(false);
+        },
         ["UI_Other"] = () => {
             Add<SceneOther>("SceneOther");
             Add<SceneNews>("SceneNews");
@@ -60,8 +81,16 @@ public static class Scenes {
         ["prefab/Player/PersonCharacter"] = () => {
             var person = new GameObject("PersonCharacter");
             person.AddComponent<UserControlPerson>();
+            // The pet-behaviour sound: one clip per PlayerPetType.
+            var sound = new GameObject("SwitchPetType").AddComponent<MySound>();
+            sound.transform.SetParent(person.transform);
+            sound.clips = Array.ConvertAll(Enum.GetNames(typeof(PlayerPetType)), n => Resources.Load<AudioClip>("sound/pet_" + n));
+            person.AddComponent<PlayerSound>().switchPetType = sound;
             return person;
         },
+        ["prefab/Pet/Lion"] = () => Pet("Lion"),
+        ["prefab/Pet/Raptor"] = () => Pet("Raptor"),
+        ["prefab/Pet/Pteranodon"] = () => Pet("Pteranodon"),
     };
 
     /// <summary>
@@ -82,6 +111,7 @@ public static class Scenes {
         camera.tag = "MainCamera";
         Add<MyPlayer>("MyPlayer");
         Add<TameManager>("TameManager");
+        Add<PetTimerChecker>("PetTimerChecker");
         Add<SpawnBuildingController>("SpawnBuildingController");
         Add<SpawnResourceController>("SpawnResourceController");
         Add<SpawnAnimalController>("SpawnAnimalController");
@@ -98,6 +128,41 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
+        Animal(1, 1001, new Vector3(0, 0, 5));
+    }
+
+    // A wild animal: its body (tag "Animals"), its controller and the indicator over it (mode and
+    // state icons, the HP bar in its holder).
+    private static void Animal (int uniqueId, int typeId, Vector3 position) {
+        var animal = new GameObject("Animal" + uniqueId, typeof(Collider));
+        animal.tag = "Animals";
+        animal.transform.position = position;
+        var body = animal.AddComponent<AnimalObject>();
+        body.uniqueId = uniqueId;
+        body.typeId = typeId;
+        var indicators = new GameObject("Indicators", typeof(RectTransform)).AddComponent<PanelAnimalIndicators>();
+        indicators.transform.SetParent(animal.transform, false);
+        indicators.ModeImage.gameObject.AddComponent<UnityEngine.UI.LayoutElement>();
+        indicators.StateImage.gameObject.AddComponent<UnityEngine.UI.LayoutElement>();
+        var hpBar = new GameObject("HpBar", typeof(RectTransform), typeof(UnityEngine.UI.LayoutElement));
+        hpBar.transform.SetParent(indicators.transform, false);
+        indicators.HpImage.transform.SetParent(hpBar.transform, false);
+        animal.AddComponent<AnimalController>();
+    }
+
+    // A creature as the player's pet: its body, its controller (attack range 10 m, squared) and,
+    // on a trigger of radius 10 that raycasts ignore, the auto-target collecting the animals near.
+    private static GameObject Pet (string name) {
+        var pet = new GameObject(name, typeof(Collider), typeof(Rigidbody));
+        var controller = pet.AddComponent<PetController>();
+        controller.stoppingDistanceSqr = 100;
+        var sense = new GameObject("AutoTarget", typeof(Collider));
+        sense.layer = 2;
+        sense.GetComponent<Collider>().isTrigger = true;
+        sense.transform.SetParent(pet.transform);
+        sense.transform.localScale = Vector3.one * 20;
+        controller.componentManager.autoTarget = sense.AddComponent<PlayerAutoTarget>();
+        return pet;
     }
 
     private static T Slot<T> (Transform panel, int id) where T : PanelMenuSlot {

@@ -298,8 +298,18 @@ public class MyPlayer : MonoBehaviour {
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// Feeds one of the item to the pet: its HP rises by what the item restores (HP and FOOD).
+    /// </summary>
     public void UseItemPet (PlayerItemsTemplate item) {
-        throw new System.NotImplementedException();
+        float hp = 0f;
+        foreach (ItemActions action in item.itemInfo.actions) {
+            if (action.stat == StatEnum.HP || action.stat == StatEnum.FOOD) {
+                hp += action.value;
+            }
+        }
+        DeleteItem(item.itemName, 1);
+        pet.AddHP(hp);
     }
 
     /// <summary>

@@ -47,9 +47,12 @@ public class PanelInteraction : MonoBehaviour
         buildButton.SetActive(false);
     }
 
+    /// <summary>
+    /// Brings the controls in line with the player: the pet's buttons show while a pet is out.
+    /// </summary>
     public void CheckAll()
     {
-        throw new System.NotImplementedException();
+        SceneController.instance.EnableDinoButtons(SceneIsland.instance.tameManager.Pet != null);
     }
 
     public void ShowCollection()

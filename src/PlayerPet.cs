@@ -58,7 +58,8 @@ public class PlayerPet
     }
 
     /// <summary>
-    /// Adds HP, kept within 0..MAX_HP, and records it in the collection.
+    /// Adds HP, kept within 0..MAX_HP, and records it in the collection. Falling to 0 is the
+    /// pet's death (EventTamePetDie, which starts its revive timer).
     /// </summary>
     public void AddHP(float value)
     {
@@ -66,8 +67,13 @@ public class PlayerPet
         {
             return;
         }
+        bool alive = HP > 0f;
         HP = Mathf.Clamp(HP + value, 0f, MAX_HP);
         MyPlayer.instance.petCollection.SetHP(template.name, HP);
         Events.instance.Raise(new EventTamePetUpdateHP());
+        if (alive && HP <= 0f)
+        {
+            Events.instance.Raise(new EventTamePetDie(template));
+        }
     }
 }

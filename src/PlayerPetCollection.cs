@@ -128,6 +128,17 @@ public class PlayerPetCollection
     /// </summary>
     public void CallPet(string name, NPCColorEnum color)
     {
-        throw new System.NotImplementedException();
+        PlayerPet pet = MyPlayer.instance.pet;
+        // The pet out before goes home first.
+        if (pet.IsInit)
+        {
+            pet.PetRemove();
+        }
+        NPCTemplate npc = ParseObjects.instance.npcs.GetTemplateByName(name);
+        pet.id = npc.npc_id;
+        pet.template = npc;
+        pet.color = color;
+        pet.HP = GetHP(name);
+        Events.instance.Raise(new EventTameNewPet());
     }
 }

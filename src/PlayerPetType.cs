@@ -1,7 +1,9 @@
 /// <summary>
-/// Behaviour of the player's pet.
+/// Behaviour of the player's pet; the switch button steps through them in this order.
 /// </summary>
 public enum PlayerPetType
 {
-    GUARD
+    GUARD,
+    AGGRESSIVE,
+    PASSIVE
 }

@@ -1,8 +1,22 @@
+using UnityEngine;
+
 /// <summary>
-/// Sounds of the player.
+/// Sounds of the player, on the player's character.
 /// </summary>
-public static class PlayerSound
+public class PlayerSound : MonoBehaviour
 {
+    private static PlayerSound instance;
+
+    /// <summary>
+    /// Its clips go by PlayerPetType.
+    /// </summary>
+    public MySound switchPetType;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
     public static void TakeItem()
     {
         throw new System.NotImplementedException();
@@ -10,6 +24,8 @@ public static class PlayerSound
 
     public static void SwitchPlayerPetType(PlayerPetType type)
     {
-        throw new System.NotImplementedException();
+        MySound sound = instance.switchPetType;
+        sound.audio.clip = sound.clips[(int)type];
+        sound.play(0f);
     }
 }

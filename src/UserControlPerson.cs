@@ -74,15 +74,21 @@ public class UserControlPerson : MonoBehaviour
     }
 
     /// <summary>
-    /// Mounts the pet: the player sits on it and the pet takes the controls.
+    /// Mounts the pet: the player sits on it and the pet takes the controls (PetController
+    /// carries the rider).
     /// </summary>
     public void SetRide(GameObject pet)
     {
-        throw new System.NotImplementedException();
+        MyPlayer.instance.pet.isRiding = true;
+        position = pet.transform.position + Vector3.up;
     }
 
+    /// <summary>
+    /// Gets off: the player stands beside the pet.
+    /// </summary>
     public void SetUnRide(GameObject pet)
     {
-        throw new System.NotImplementedException();
+        MyPlayer.instance.pet.isRiding = false;
+        position = pet.transform.position + pet.transform.rotation * Vector3.right * -2f;
     }
 }

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace Survival.Interface.Game.Pet
@@ -9,13 +11,59 @@ namespace Survival.Interface.Game.Pet
 	public class PanelPet : MonoBehaviour
 	{
 		public PanelPetTame panelPetTame;
+		/// <summary>
+		/// The hidden entry each creature's entry is copied from, and the list they go in.
+		/// </summary>
+		public PanelPetTemplate template;
+		public Transform content;
+
+		private List<PanelPetTemplate> childObject = new List<PanelPetTemplate>();
+		private int selectId;
+
+		/// <summary>
+		/// One entry per creature that can be tamed, in the catalogue's order.
+		/// </summary>
+		private void OnEnable()
+		{
+			NPCTemplate[] npcs = Array.FindAll(ParseObjects.instance.npcs.Templates, x => !string.IsNullOrEmpty(x.tame.item));
+			for (int i = 0; i < npcs.Length; i++)
+			{
+				PanelPetTemplate child = GetChild(i);
+				child.Set(i, npcs[i]);
+				child.LoadImage();
+			}
+			UpdateChild();
+			Events.instance.AddListener<EventTamePetResurrect>(TamePetResurrectListener);
+		}
+
+		private void OnDisable()
+		{
+			Events.instance.RemoveListener<EventTamePetResurrect>(TamePetResurrectListener);
+			foreach (PanelPetTemplate child in childObject)
+			{
+				child.HideImage();
+			}
+		}
+
+		/// <summary>
+		/// A pet back to life (its timer ran out) leaves the revive panel.
+		/// </summary>
+		private void TamePetResurrectListener(EventTamePetResurrect arg)
+		{
+			UpdateChild();
+		}
 
 		/// <summary>
 		/// Selects the list entry and shows its pet on the card.
 		/// </summary>
 		public void SelectSlot(int id)
 		{
-			throw new System.NotImplementedException();
+			selectId = id;
+			foreach (PanelPetTemplate child in childObject)
+			{
+				child.Select(child.id == id);
+			}
+			panelPetTame.Set(childObject[id].npc);
 		}
 
 		/// <summary>
@@ -23,7 +71,23 @@ namespace Survival.Interface.Game.Pet
 		/// </summary>
 		public void UpdateChild()
 		{
-			throw new System.NotImplementedException();
+			foreach (PanelPetTemplate child in childObject)
+			{
+				child.UpdateData();
+			}
+			SelectSlot(selectId);
+		}
+
+		private PanelPetTemplate GetChild(int i)
+		{
+			while (i >= childObject.Count)
+			{
+				GameObject go = Instantiate(template.gameObject, content);
+				go.name = "Item_" + childObject.Count;
+				go.SetActive(true);
+				childObject.Add(go.GetComponent<PanelPetTemplate>());
+			}
+			return childObject[i];
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Interface.Game.Pet
 {
@@ -7,9 +8,14 @@ namespace Survival.Interface.Game.Pet
 	/// </summary>
 	public class PanelPetInfoPlace : MonoBehaviour
 	{
+		public Text txtName;
+		public Image iconItem;
+
 		public void Show(NPCTemplate npc)
 		{
-			throw new System.NotImplementedException();
+			gameObject.SetActive(true);
+			txtName.text = npc.GetNameLocalization();
+			iconItem.sprite = ParseObjects.instance.items.GetTemplate(npc.tame.item).GetIcon();
 		}
 	}
 }

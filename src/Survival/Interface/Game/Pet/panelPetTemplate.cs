@@ -73,6 +73,7 @@ namespace Survival.Interface.Game.Pet
                 }
                 else
                 {
+                    selectButton.SetActive(true);
                     WyWatchAds.SetActive(false);
                     Isshishou = false;
 
@@ -80,6 +81,7 @@ namespace Survival.Interface.Game.Pet
             }
             else
             {
+                selectButton.SetActive(true);
                 WyWatchAds.SetActive(false);
                 Isshishou = false;
             }
