@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The wild animals' HP as the player's fights left them.
+/// The wild animals' HP as the player's fights left them. Each animal's controller enters its
+/// animal here at full HP.
 /// </summary>
 public class PlayerAnimals
 {

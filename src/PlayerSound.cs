@@ -1,22 +1,33 @@
 using UnityEngine;
 
 /// <summary>
-/// Sounds of the player: each is a MySound on a child of the character, named after it.
+/// Sounds of the player, on the player's character.
 /// </summary>
-public static class PlayerSound
+public class PlayerSound : MonoBehaviour
 {
+    private static PlayerSound instance;
+
+    public MySound takeItem;
+
+    /// <summary>
+    /// Its clips go by PlayerPetType.
+    /// </summary>
+    public MySound switchPetType;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
     public static void TakeItem()
     {
-        Sound("TakeItem").play(0);
+        instance.takeItem.play(0f);
     }
 
     public static void SwitchPlayerPetType(PlayerPetType type)
     {
-        throw new System.NotImplementedException();
-    }
-
-    private static MySound Sound(string name)
-    {
-        return UserControlPerson.instance.transform.Find(name).GetComponent<MySound>();
+        MySound sound = instance.switchPetType;
+        sound.audio.clip = sound.clips[(int)type];
+        sound.play(0f);
     }
 }
