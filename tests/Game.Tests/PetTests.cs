@@ -62,6 +62,10 @@ public class PetTests {
         Pets.SelectSlot(1);
         Assert.Equal("0/5", buy.textCount.text);
         Assert.Equal("Get", buy.textStatus.text);
+        Program.Execute("call PanelPetTame.ShowInfo");
+        Assert.False(Card.panelPetWindow.activeSelf);
+        Assert.Equal("A fast hunter.", Card.panelPetInfo.txtDescription.text);
+        Assert.Equal("Raptor", Card.panelPetInfo.txtName.text);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace Survival.Interface.Game.Pet
 {
@@ -7,9 +8,19 @@ namespace Survival.Interface.Game.Pet
 	/// </summary>
 	public class PanelPetInfo : MonoBehaviour
 	{
+		public Text txtName;
+		public Text txtDescription;
+		public Image icon;
+
+		/// <summary>
+		/// The pet's name, picture and description (the text "#" + name + "Info").
+		/// </summary>
 		public void Show(NPCTemplate npc)
 		{
-			throw new System.NotImplementedException();
+			gameObject.SetActive(true);
+			txtName.text = npc.GetNameLocalization();
+			txtDescription.text = Localization.GetText("#" + npc.name + "Info");
+			icon.sprite = npc.GetIcon();
 		}
 
 		public void Hide()
