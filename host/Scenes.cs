@@ -216,8 +216,7 @@ public static class Scenes {
             var takeItem = Child<MySound>(person.transform, "TakeItem");
             takeItem.audio.clip = Resources.Load<AudioClip>("sound/TakeItem");
             // The pet-behaviour sound: one clip per PlayerPetType.
-            var sound = new GameObject("SwitchPetType").AddComponent<MySound>();
-            sound.transform.SetParent(person.transform);
+            var sound = Child<MySound>(person.transform, "SwitchPetType");
             sound.clips = Array.ConvertAll(Enum.GetNames(typeof(PlayerPetType)), n => Resources.Load<AudioClip>("sound/pet_" + n));
             var playerSound = person.AddComponent<PlayerSound>();
             playerSound.switchPetType = sound;
@@ -254,7 +253,6 @@ public static class Scenes {
         camera.tag = "MainCamera";
         Add<MyPlayer>("MyPlayer");
         Add<TameManager>("TameManager");
-        Add<PetTimerChecker>("PetTimerChecker");
         Add<SpawnBuildingController>("SpawnBuildingController");
         Add<SpawnResourceController>("SpawnResourceController");
         Add<SpawnAnimalController>("SpawnAnimalController");
@@ -270,7 +268,7 @@ public static class Scenes {
         var save = Add<SaveManager>("SaveManager");
         save.gameObject.AddComponent<AutoSave>();
         // The pets' revival timers, which each save writes.
-        Add<Survival.Interface.Game.Pet.PetTimerChecker>("PetTimerChecker");
+        Add<PetTimerChecker>("PetTimerChecker");
         Add<SceneLoadManager>("SceneLoadManager").SceneList = new List<string>();
         Add<TOD_Sky>("TOD_Sky").gameObject.AddComponent<TOD_Time>();
         // The rain emitter: its first child holds the particle system.
@@ -331,11 +329,8 @@ public static class Scenes {
         Engine.Wire(egg);
         Engine.Wire(egg.eggInfo);
         Engine.Wire(egg.panelTake);
-        foreach (var name in new[] { "Crash1", "Crash10" }) {
-            var button = Add<UnityEngine.UI.Button>(name);
-            button.transform.SetParent(go.transform);
-            roulette.crashButtons = roulette.crashButtons.Append(button).ToArray();
-        }
+        foreach (var name in new[] { "Crash1", "Crash10" })
+            roulette.crashButtons = roulette.crashButtons.Append(Child<Button>(go.transform, name)).ToArray();
         var info = egg.eggInfo.panelTemplateRectTransform.gameObject;
         info.AddComponent<PanelRouletteEggInfoTemplate>().panelEggInfo = egg.eggInfo;
         info.SetActive(false);

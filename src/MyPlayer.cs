@@ -273,7 +273,7 @@ public class MyPlayer : MonoBehaviour {
     /// </summary>
     public void AddPixelModItem () {
         if (items.GetItemCountByTemplateId("Crystall_Sword") == 0) {
-            AddItem(new[] { new ShopTemplateActionsItems("Crystall_Sword") }, "pixel_mod", true);
+            AddItem("Crystall_Sword", 1);
         }
     }
 
@@ -364,8 +364,7 @@ public class MyPlayer : MonoBehaviour {
 
     public void DeleteNotEqip () {
         foreach (PlayerItemsTemplate item in items.Items.FindAll(x => !x.isEquipped)) {
-            items.Items.Remove(item);
-            Events.instance.Raise(new EventItemDelete(item));
+            TakeFromStack(item, item.itemCount);
         }
     }
 
