@@ -58,7 +58,7 @@ public static class Program {
                 default:
                     return "unknown command: " + words[0];
             }
-        } catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException) {
+        } catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException) {
             return "bad command: " + line;
         }
     }
@@ -70,6 +70,7 @@ public static class Program {
         if (component == null) return "no active " + target.Substring(0, dot);
         string name = target.Substring(dot + 1);
         var method = component.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .Concat(component.GetType().GetInterfaces().SelectMany(i => i.GetMethods()))
             .FirstOrDefault(m => m.Name == name && m.GetParameters().Length == args.Length);
         if (method == null) return "no method " + target + " with " + args.Length + " arguments";
         var parameters = method.GetParameters();
@@ -148,7 +149,10 @@ public static class Program {
             parts.Append(" sprite=").Append(i.sprite ? i.sprite.name : "none");
             if (i.fillAmount < 1f) parts.Append(" fill=").Append(i.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
         }
-        else if (c is RectTransform r) parts.Append(" pos=").Append(r.anchoredPosition.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(',').Append(r.anchoredPosition.y.ToString("0.##", CultureInfo.InvariantCulture));
+        else if (c is RectTransform r) {
+            parts.Append(" pos=").Append(r.anchoredPosition.x.ToString("0.##", CultureInfo.InvariantCulture)).Append(',').Append(r.anchoredPosition.y.ToString("0.##", CultureInfo.InvariantCulture));
+            if (r.localScale.x != 1f) parts.Append(" scale=").Append(r.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
+        }
         else if (c is Selectable s) {
             parts.Append(" interactable=").Append(s.interactable);
             if (s is Toggle tg) parts.Append(" isOn=").Append(tg.isOn);
@@ -161,11 +165,14 @@ public static class Program {
         return c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
     }
 
-    // The live component of that type (by simple or full name), the active one first.
+    // The n-th live component of that type (by simple or full name, "Type#n" from 1, "Type" the
+    // first), the active ones first.
     private static Component Find (string typeName, bool activeOnly) {
-        var found = Engine.LiveObjects.OfType<Component>()
-            .Where(c => c && (c.GetType().Name == typeName || c.GetType().FullName == typeName))
-            .ToList();
-        return found.FirstOrDefault(Active) ?? (activeOnly ? null : found.FirstOrDefault());
+        var name = typeName.Split('#');
+        int n = name.Length > 1 ? int.Parse(name[1], CultureInfo.InvariantCulture) : 1;
+        return Engine.LiveObjects.OfType<Component>()
+            .Where(c => c && (c.GetType().Name == name[0] || c.GetType().FullName == name[0]) && (!activeOnly || Active(c)))
+            .OrderBy(c => !Active(c))
+            .ElementAtOrDefault(n - 1);
     }
 }

@@ -48,15 +48,16 @@ public static class Scenes {
         ["Island_1"] = () => Island("Island_1"),
         ["Island_1-Low"] = () => Island("Island_1-Low"),
         ["UI_Controller"] = () => {
+            // The loot window wakes before the controller's Awake hides it (PanelLoot.Init), so that
+            // its OnDestroy takes its listener off when the scene goes.
+            var loot = Add<PanelLoot>("PanelLoot");
             var controller = Add<SceneController>("SceneController");
             Engine.Wire(controller);
-            // Shown only while taming or riding.
-            controller.panelInteractionTame.gameObject.SetActive(false);
+            loot.transform.SetParent(controller.transform);
+            // The ride panel and the one after a revival wait hidden.
             controller.panelInteractionRide.gameObject.SetActive(false);
             controller.panelAfterResurrect.gameObject.SetActive(false);
-            // The loot window: a grid of five columns of item icons. It is active at load, so that
-            // its OnDestroy takes its listener off when the scene goes.
-            var loot = controller.panelLoot;
+            // The loot window: a grid of five columns of item icons.
             loot.grid = loot.Content.gameObject.AddComponent<GridLayoutGroup>();
             loot.grid.constraintCount = 5;
             loot.template.AddComponent<LootItemIconTemplate>();
@@ -91,11 +92,14 @@ public static class Scenes {
             controller.panelInteraction.mapNasatoceratopsOffer.SetActive(false);
             // The countdown to an interstitial while ads are on.
             Add<NoAdsOffer>("NoAdsOffer");
-            // The pet's buttons are the tame panel (shown while a pet is out, its behaviour sprites
-            // on the switch button); saddling shows the ride panel, whose action button shows the
-            // sword sprites.
+            // The pet's buttons sit in their holder in the tame panel, shown while a pet is out (its
+            // behaviour sprites on the switch button); saddling shows the ride panel, whose action
+            // button shows the sword sprites.
             var tame = controller.panelInteractionTame;
-            controller.DinoButtonTransform = tame.gameObject;
+            controller.DinoButtonTransform.transform.SetParent(tame.transform);
+            foreach (Component button in new Component[] { tame.btnSaddle, tame.btnSwichPetType, tame.btnNursePet })
+                button.transform.SetParent(controller.DinoButtonTransform.transform);
+            controller.DinoButtonTransform.SetActive(false);
             tame.objRide = new[] { controller.panelInteractionRide.gameObject };
             tame.btnSwichPetType.gameObject.AddComponent<UnityEngine.UI.Image>();
             tame.spritePetType = Array.ConvertAll(Enum.GetNames(typeof(PlayerPetType)), n => Resources.Load<Sprite>("UI/PetType/" + n));
@@ -128,8 +132,10 @@ public static class Scenes {
             // The inventory and the map lie in the options screen (its pages: Settings below).
             option.panelInventory.transform.SetParent(option.panelOption.transform);
             option.panelMap.transform.SetParent(option.panelOption.transform);
+            // The map's zoom slider, bound to its handler as the scene binds it.
             option.panelMap.Zoom.minValue = 1;
             option.panelMap.Zoom.maxValue = 5;
+            option.panelMap.Zoom.onValueChanged.AddListener(v => option.panelMap.ZoomValueChange());
             option.panelMap.Egg.gameObject.AddComponent<Image>();
             option.panelMap.Egg.gameObject.SetActive(false);
             // The inventory: the equipment panel (stats, two hand slots, the list), the ancillary
@@ -281,14 +287,15 @@ public static class Scenes {
         var island = Add<SceneIsland>("SceneIsland");
         island.Region = region;
         island.SpawnPoint = spawn.transform;
-        Animal(1, 1001, new Vector3(0, 0, 5));
+        Animal(2, 1007, new Vector3(0, 0, 5));
     }
 
-    // A wild animal: its body (tag "Animals"), its controller and the indicator over it (mode and
-    // state icons, the HP bar in its holder).
+    // A wild animal under the animals' spawner: its body (tag "Animals") and animator, its
+    // controller and the indicator over it (mode and state icons, the HP bar in its holder).
     private static void Animal (int uniqueId, int typeId, Vector3 position) {
-        var animal = new GameObject("Animal" + uniqueId, typeof(Collider));
+        var animal = new GameObject("Animal" + uniqueId, typeof(Collider), typeof(AnimalAnimator));
         animal.tag = "Animals";
+        animal.transform.SetParent(UnityEngine.Object.FindObjectOfType<SpawnAnimalController>().transform);
         animal.transform.position = position;
         var body = animal.AddComponent<AnimalObject>();
         body.uniqueId = uniqueId;
@@ -318,17 +325,18 @@ public static class Scenes {
         return pet;
     }
 
-    // An egg of the roulette, with its crack buttons, its day strip, its prize list and its take
-    // panel (hidden, their row templates too).
+    // An egg of the roulette, with its crack buttons and its own day strip, prize list and take
+    // panel under it (hidden, their row templates too).
     private static PanelRouletteEgg Egg (PanelRoulette roulette, Currency currency) {
         var go = new GameObject("Egg" + currency, typeof(Animator));
         go.transform.SetParent(roulette.transform);
         go.SetActive(false);
         var egg = go.AddComponent<PanelRouletteEgg>();
         egg.currency = currency;
+        egg.dayAward = Child<PanelRouletteDay>(egg, "dayAward");
+        egg.eggInfo = Child<PanelRouletteEggInfo>(egg, "eggInfo");
+        egg.panelTake = Child<PanelRouletteTake>(egg, "panelTake");
         Engine.Wire(egg);
-        Engine.Wire(egg.eggInfo);
-        Engine.Wire(egg.panelTake);
         foreach (var name in new[] { "Crash1", "Crash10" })
             roulette.crashButtons = roulette.crashButtons.Append(Child<Button>(go.transform, name)).ToArray();
         var info = egg.eggInfo.panelTemplateRectTransform.gameObject;
@@ -342,21 +350,37 @@ public static class Scenes {
         return egg;
     }
 
-    // What the island holds of the world: the rain's sound, the skybox over the sea, resources and
-    // animals under their spawners, and the eggs to collect.
+    // What the island holds of the world: the sky's parts under it (its daylight, the night's
+    // stars, the storm's clouds and its settings file, each pointed at the island's sky: the new
+    // sky the stand-in gives each part goes), the rain's sound, the skybox over the sea with a fish
+    // in it, a billboard, resources and animals under their spawners (the raptor with its skeleton,
+    // whose bones wait hidden under it), and the eggs to collect.
     private static void World () {
+        var sky = UnityEngine.Object.FindObjectOfType<TOD_Sky>();
+        var daylight = Child<LightAtDay>(sky, "Daylight");
+        var stars = Child<ParticleAtNight>(sky, "Stars");
+        var clouds = Child<RenderAtWeather>(sky, "StormClouds");
+        var file = Child<LoadSkyFromFile>(sky, "SkyFile");
+        foreach (Component stray in new Component[] { daylight.sky, stars.sky, clouds.sky, file.sky })
+            UnityEngine.Object.DestroyImmediate(stray.gameObject);
+        daylight.sky = stars.sky = clouds.sky = file.sky = sky;
+        clouds.type = TOD_WeatherType.Storm;
+        file.textAsset = Resources.Load<TextAsset>("Sky/Island_1");
         var rainSound = Add<MySound>("RainSound");
         rainSound.audio.clip = Resources.Load<AudioClip>("Sound/Rain");
         UnityEngine.Object.FindObjectOfType<RainController>().sndRain = rainSound;
         var skybox = Add<SkyboxSwap>("Skybox");
         skybox.water.AddComponent<MeshRenderer>();
+        Child<FishForce>(skybox.water.transform, "Fish").transform.position = new Vector3(150, -2, 0);
+        Add<LookAtCamera>("Billboard").transform.position = new Vector3(5, 2, 10);
         foreach (var side in new[] { "Front", "Back", "Left", "Right", "Up", "Down" })
             skybox.DayTextures.Add(Resources.Load<Texture>("Sky/Day" + side));
         var resources = UnityEngine.Object.FindObjectOfType<SpawnResourceController>().transform;
         Spawned<ResourceObject>(resources, "Tree", 1, 100001, new Vector3(0, 1, 10));
         Spawned<ResourceObject>(resources, "Rock", 2, 200001, new Vector3(10, 1, 0));
-        Spawned<AnimalObject>(UnityEngine.Object.FindObjectOfType<SpawnAnimalController>().transform, "Raptor", 1001, 1, new Vector3(-10, 1, 0))
-            .gameObject.AddComponent<AnimalAnimator>();
+        var raptor = Spawned<AnimalObject>(UnityEngine.Object.FindObjectOfType<SpawnAnimalController>().transform, "Raptor", 1001, 1, new Vector3(-10, 1, 0));
+        raptor.gameObject.AddComponent<AnimalAnimator>();
+        raptor.gameObject.AddComponent<Skeleton>().bones.SetActive(false);
         var eggs = new GameObject("NasatoceratopsEggs").transform;
         for (int i = 0; i < 3; i++)
             Spawned<UniqueObject>(eggs, "Nasatoceratops_Egg", 100011, 1100 + i, new Vector3(20 + i * 5, 1, 20));
@@ -431,7 +455,8 @@ public static class Scenes {
 
     // The incidents, beside the menu's scene context: the checkers, the installer that binds
     // IncendentChecker, the quest panel with its condition rows (a hidden row template whose skip
-    // button and tick sit in their own holders), the menu's quest list and the hidden add-time popup.
+    // button, with its price and currency beside it, and tick sit in their own holders), the menu's
+    // quest list and the hidden add-time popup.
     private static void Incidents () {
         Add<IncendentChecker>("IncendentChecker");
         Add<MenuInstaller>("MenuInstaller");
@@ -446,6 +471,8 @@ public static class Scenes {
             holder.SetParent(row.transform);
             part.transform.SetParent(holder);
         }
+        row.CheckCostText.transform.SetParent(row.SkipButton.transform.parent);
+        row.CurrencyImage.transform.SetParent(row.SkipButton.transform.parent);
         row.gameObject.SetActive(false);
         var addTime = Add<Survival.Incendent.AddTimePanel>("AddTimePanel");
         addTime.CurrencySprites = new[] { Resources.Load<Sprite>("icon/coin_little"), Resources.Load<Sprite>("icon/SAPPHIRE_little") };

@@ -26,6 +26,7 @@ public class PanelLoot : MonoBehaviour
     public void Init()
     {
         Events.instance.AddListener<EventLootOpenBox>(ListenerLootOpenBox);
+        gameObject.SetActive(false);
     }
 
     public void OnDestroy()

@@ -34,4 +34,11 @@ public class BootTests {
         Assert.False(Balance.pixelMod);
         Assert.True(Game.Field<GameObject>(menu, "PixelOffer").activeSelf);
     }
+
+    [Fact]
+    public void AValueTheHandlerCannotTakeIsABadCommand () {
+        Game.Boot();
+        Assert.Equal("bad command: call TimerChecker.RemoveTimer 12", Program.Execute("call TimerChecker.RemoveTimer 12"));
+        Assert.Equal("bad command: call PanelMenu#x.ChooseNormalType", Program.Execute("call PanelMenu#x.ChooseNormalType"));
+    }
 }

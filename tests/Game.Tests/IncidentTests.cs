@@ -7,7 +7,6 @@ using Script.NewIncident;
 using Survival.Incendent;
 using Survival.Quest;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using Xunit;
 using Object = UnityEngine.Object;
 using Action = Survival.Incendent.Action;
@@ -173,14 +172,16 @@ public class IncidentTests {
         Assert.False(row.CheckImage.gameObject.activeInHierarchy);
         Assert.Equal("Call Raptor", rows[1].ConditionText.text);
         Assert.False(rows[1].SkipButton.gameObject.activeInHierarchy || rows[1].CheckImage.gameObject.activeInHierarchy);
+        Assert.False(rows[1].CheckCostText.gameObject.activeInHierarchy || rows[1].CurrencyImage.gameObject.activeInHierarchy);
         // Entering the skip price again must not make one click skip twice.
         row.CheckState.Value = CheckConditionVisualState.None;
         row.CheckState.Value = CheckConditionVisualState.Cost;
-        ((IPointerClickHandler)row.SkipButton).OnPointerClick(new PointerEventData(null));
+        Program.Execute("call ObservablePointerClickTrigger.OnPointerClick 0,0");
         Assert.Equal(8, Balance.Get(Currency.SAPPHIRE));
         Assert.True(get.Check);
         Program.Execute("wait 0.1");
         Assert.True(rows[0].CheckImage.gameObject.activeInHierarchy);
         Assert.Equal("3/3", rows[0].ConditionCountText.text);
+        Assert.False(rows[0].CheckCostText.gameObject.activeInHierarchy || rows[0].CurrencyImage.gameObject.activeInHierarchy);
     }
 }

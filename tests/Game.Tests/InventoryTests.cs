@@ -91,6 +91,20 @@ public class InventoryTests {
     }
 
     [Fact]
+    public void TheBowFromItsEntryOfTheRightArmListIsEquippedByCommand () {
+        Game.NewGame();
+        Add("Primal_Bow", 1);
+        OpenInventory();
+        Program.Execute("set PanelPlayerEquipSlotTemplate._thisToogle true");
+        Program.Execute("call PanelPlayerEquipSlotTemplate.BtnClick");
+        // After the empty entry, the axe and the pickaxe.
+        Program.Execute("set PanelPlayerSlotTemplate#4._thisToogle true");
+        Assert.Equal("ok", Program.Execute("call PanelPlayerSlotTemplate#4.BtnClick"));
+        Assert.True(player.items.GetItemWithName("Primal_Bow").isEquipped);
+        Assert.Equal(6, Stat(StatEnum.ATTACK));
+    }
+
+    [Fact]
     public void ATwoHandedItemTakesBothHandsAndIsShownInEach () {
         Game.NewGame();
         Add("Primal_Bow", 1);
@@ -174,6 +188,7 @@ public class InventoryTests {
         Game.NewGame();
         var person = UserControlPerson.instance;
         var loot = SceneController.instance.panelLoot;
+        Assert.Equal("no active PanelLoot", Program.Execute("call PanelLoot.ClosePanel"));
         player.difficult.difficult = Difficult.HARD;
         player.items.Items[0].isEquipped = true;
         person.position = new Vector3(7, 1, 7);
@@ -247,9 +262,9 @@ public class InventoryTests {
         }
         Assert.Equal(3, map.Eggs.Count);
         Assert.Equal(39.55f, map.Eggs[0].anchoredPosition.x, 2);
-        map.Zoom.value = 2;
-        map.ZoomValueChange();
-        Assert.Equal(2f, map.Content.localScale.x);
+        Assert.Equal(3f, map.Content.localScale.x);
+        Program.Execute("set PanelMap.Zoom 4");
+        Assert.Equal(4f, map.Content.localScale.x);
     }
 
     [Fact]

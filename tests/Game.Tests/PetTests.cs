@@ -132,14 +132,14 @@ public class PetTests {
         Summon(0);
         Assert.Equal(1007, Player.pet.id);
         Assert.NotNull(Tame.Pet);
-        Assert.True(SceneController.instance.panelInteractionTame.gameObject.activeSelf);
+        Assert.True(SceneController.instance.DinoButtonTransform.activeSelf);
         Assert.True(Card.btnUnSelectPet.activeSelf);
         Program.Execute("call PanelInteractionTame.BtnSaddleClick");
         Program.Execute("call PanelPetTame.BtnDeselectPet");
         Assert.False(Player.pet.IsInit || Player.pet.isRiding);
         Assert.False(Ride.gameObject.activeSelf);
         Assert.Null(Tame.Pet);
-        Assert.False(SceneController.instance.panelInteractionTame.gameObject.activeSelf);
+        Assert.False(SceneController.instance.DinoButtonTransform.activeSelf);
         Assert.True(Card.btnSelectPet.activeSelf);
 
         // Removed by the game itself (a hard death), the ridden pet still unsaddles its rider.
@@ -148,6 +148,13 @@ public class PetTests {
         Player.pet.PetRemove();
         Assert.False(Ride.gameObject.activeSelf);
         Assert.True(SceneController.instance.panelInteractionTame.BtnSwithAction.activeSelf);
+
+        // Called in build mode (its buttons hidden), the pet is still taken away when dismissed.
+        SceneController.instance.panelInteraction.joystick.SwithActionBtn();
+        Program.Execute("call PanelPetTame.BtnSelectPet");
+        Assert.False(SceneController.instance.DinoButtonTransform.activeSelf);
+        Program.Execute("call PanelPetTame.BtnDeselectPet");
+        Assert.Null(Tame.Pet);
     }
 
     [Fact]
@@ -202,14 +209,14 @@ public class PetTests {
         Assert.Same(Ride.spSwordAttack, Ride.btnAction.GetComponent<Image>().sprite);
 
         Program.Execute("call PanelInteractionRide.BtnActionClick");
-        Assert.Equal("Animal1", Tame.petController.TargetObject.name);
+        Assert.Equal("Animal2", Tame.petController.TargetObject.name);
         Assert.True(Tame.petController.isBusy);
         Assert.Equal(1f, Ride.imgActionCD.fillAmount);
         Engine.Run(1.2f);
         Assert.False(Tame.petController.isBusy);
         Assert.Equal(0f, Ride.imgActionCD.fillAmount);
 
-        Events.instance.Raise(new EventAnimalDespawn(1));
+        Events.instance.Raise(new EventAnimalDespawn(2));
         Engine.Run(0.5f);
         Assert.Same(Ride.spSword, Ride.btnAction.GetComponent<Image>().sprite);
 
@@ -283,7 +290,7 @@ public class PetTests {
         Assert.Same(indicators.IconModeAgressive, indicators.ModeImage.sprite);
         Assert.Same(indicators.IconStateRoam, indicators.StateImage.sprite);
         Assert.Equal(1f, indicators.HpImage.fillAmount);
-        Player.animals.GetAnimal(1, 1001).hp = 75;
+        Player.animals.GetAnimal(2, 1007).hp = 150;
         Engine.Run(0.5f);
         Assert.Equal(0.5f, indicators.HpImage.fillAmount, 2);
 

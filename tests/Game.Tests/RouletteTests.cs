@@ -6,7 +6,6 @@ using Survival.Interface.RewardedChest;
 using Survival.Quest;
 using Survival.Timer;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
@@ -62,6 +61,13 @@ public class RouletteTests {
         Assert.Equal("Meat", info.ItemNameText.text);
         Assert.True(rows[2].Select.activeSelf);
         Assert.False(rows[0].Select.activeSelf);
+
+        // The sapphire egg shows its own day strip and prize list.
+        roulette.Show(1);
+        Program.Execute("call PanelRouletteEgg.ShowEggInfo");
+        Assert.True(roulette.eggs[1].dayAward.gameObject.activeInHierarchy);
+        Assert.True(roulette.eggs[1].eggInfo.gameObject.activeInHierarchy);
+        Assert.Equal("Crystal sword", roulette.eggs[1].eggInfo.ItemNameText.text);
     }
 
     [Fact]
@@ -70,7 +76,7 @@ public class RouletteTests {
         var chest = RewardedVideoChecker.Instance;
         Engine.Run(5 * 60 + 1);
         Assert.True(chest.RewardChest.gameObject.activeSelf);
-        ((IPointerClickHandler)chest.ChestTrigger).OnPointerClick(null);
+        Program.Execute("call ObservablePointerClickTrigger.OnPointerClick 0,0");
         Engine.Run(0.2f);
         Assert.True(chest.ParachutePanel.activeSelf);
         Assert.True(MApplication.pause);

@@ -107,9 +107,6 @@ public class WorldTests {
         player.items.GetItemWithName("Primal_Bow").isEquipped = true;
         UserControlPerson.instance.gameObject.AddComponent<Collider>().tag = "Player";
         var raptor = Scene<AnimalObject>("Raptor");
-        var bones = new GameObject("Bones");
-        bones.SetActive(false);
-        raptor.gameObject.AddComponent<Skeleton>().bones = bones;
 
         // From behind the player, toward the raptor.
         Camera.main.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
@@ -141,11 +138,22 @@ public class WorldTests {
         Assert.Null(player.animals.GetAnimal(1, 1001));
         Assert.Equal(1, player.statistic.KillsDict[1001]);
         Assert.True(player.items.GetItemCountByTemplateId("Meat") >= 2);
-        var dropped = GameObject.Find("Bones(Clone)");
+        var dropped = GameObject.Find("bones(Clone)");
         Assert.True(dropped.activeSelf);
         Assert.Equal(raptor.transform.position, dropped.transform.position);
         Engine.Run(3.5f);
         Assert.True(dropped == null);
+    }
+
+    [Fact]
+    public void TheSecondAnimalDiesAsItselfAndLeavesTheWorld () {
+        Game.NewGame();
+        var animal = Scene<AnimalObject>("Animal2");
+        MyPlayer.instance.Attack(animal.transform, 1000);
+        Engine.Run(0.1f);
+        Assert.False(animal.gameObject.activeSelf);
+        Assert.True(Scene<AnimalObject>("Raptor").gameObject.activeSelf);
+        Assert.Equal(1, MyPlayer.instance.statistic.KillsDict[1007]);
     }
 
     [Fact]
@@ -176,9 +184,10 @@ public class WorldTests {
         var skybox = Object.FindObjectOfType<SkyboxSwap>();
         Assert.Equal(SkyboxSwap.TimeOfDay.Day, skybox._timeOfDay);
         Assert.Equal(0, skybox.SkyboxMaterial.GetFloat("_Blend"));
-        var day = new Component[] { Part<LightAtDay>(), Part<ParticleAtDay>(), Part<RenderAtDay>() };
-        var night = new Component[] { Part<LightAtNight>(), Part<ParticleAtNight>(), Part<RenderAtNight>() };
-        var storm = new Component[] { Part<LightAtWeather>(), Part<ParticleAtWeather>(), Part<RenderAtWeather>() };
+        // The island's daylight, stars and storm clouds, and made parts of the other kinds.
+        var day = new Component[] { Object.FindObjectOfType<LightAtDay>(), Part<ParticleAtDay>(), Part<RenderAtDay>() };
+        var night = new Component[] { Part<LightAtNight>(), Object.FindObjectOfType<ParticleAtNight>(), Part<RenderAtNight>() };
+        var storm = new Component[] { Part<LightAtWeather>(), Part<ParticleAtWeather>(), Object.FindObjectOfType<RenderAtWeather>() };
         foreach (var part in storm)
             part.GetType().GetField("type").SetValue(part, TOD_WeatherType.Storm);
         Engine.Run(2);
@@ -215,7 +224,7 @@ public class WorldTests {
         force.Head = Child(fish, "Head", Vector3.zero);
         force.Tail = Child(fish, "Tail", Vector3.zero);
         fish.SetActive(true);
-        Engine.Run(0.1f);
+        Engine.Frame();
         Assert.Equal(new Vector3(60, 0, 0), fish.transform.position);
         Assert.Equal(20, force.Head.localEulerAngles.y, 3);
         Engine.Run(12);
