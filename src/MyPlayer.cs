@@ -45,10 +45,11 @@ public class MyPlayer : MonoBehaviour {
 
     /// <summary>
     /// Writes the player's own data: inventory, stats, pets, bed/grave, position and statistics.
-    /// Slot -1 means no game is open, so there is nothing to write.
+    /// Slot -1, or inMenu (the menu's backdrop, an island still loading), means no game is open,
+    /// so there is nothing to write.
     /// </summary>
     public void SaveMainData () {
-        if (SaveController.CurrentSlot < 0) {
+        if (SaveController.CurrentSlot < 0 || inMenu) {
             return;
         }
         SaveInventory();
@@ -60,7 +61,8 @@ public class MyPlayer : MonoBehaviour {
         temp.bedRegion = bedRegion;
         temp.diePosition = diePosition;
         temp.dieRegion = dieRegion;
-        temp.playerRegion = SceneIsland.instance.Region;
+        // Without the pixel mode's suffix: the scene loaders add it back.
+        temp.playerRegion = SceneIsland.instance.Region.Replace("-Low", string.Empty);
         temp.PlayerPet = new SavePlayerPet(pet);
         FindObjectOfType<TOD_Weather>().SaveTo(temp);
         ParseObjects.instance.Temp = temp;
@@ -78,10 +80,11 @@ public class MyPlayer : MonoBehaviour {
 
     /// <summary>
     /// Writes the world the player changed: buildings, drop boxes, chests and despawned resources.
-    /// Slot -1 means no game is open, so there is nothing to write.
+    /// Slot -1, or inMenu (the menu's backdrop, an island still loading), means no game is open,
+    /// so there is nothing to write.
     /// </summary>
     public void SaveTrashData () {
-        if (SaveController.CurrentSlot < 0) {
+        if (SaveController.CurrentSlot < 0 || inMenu) {
             return;
         }
         SaveBuildings();
@@ -147,10 +150,11 @@ public class MyPlayer : MonoBehaviour {
     }
 
     /// <summary>
-    /// Starts the slot afresh: a new temp record, and the difficulty chosen in the menu, which
-    /// the menu saved with the slot's statistics.
+    /// Starts the slot afresh, out of the menu so that it saves: a new temp record, and the
+    /// difficulty chosen in the menu, which the menu saved with the slot's statistics.
     /// </summary>
     public void NewGame () {
+        inMenu = false;
         difficult = ParseObjects.instance.PlayerStatistic.Difficult ?? new GameDifficult();
         ParseObjects.instance.Temp = new SaveTemp();
     }

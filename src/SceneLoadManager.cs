@@ -75,7 +75,8 @@ public class SceneLoadManager : MonoBehaviour {
         else {
             SceneIsland.instance.saveManager.LoadGame(false);
         }
-        MyPlayer.instance.inMenu = false;
+        // The menu's own island stays in the menu, which PanelMenu.Show has just shown.
+        MyPlayer.instance.inMenu = SceneMenu.instance != null;
         // Reset so later loads default to restoring a save.
         IsNewGame = false;
         if (Balance.pixelMod) {

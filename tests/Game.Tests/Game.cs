@@ -29,6 +29,7 @@ public static class Game {
         Set(typeof(SaveController), "_currentSlot", -1);
         Set(typeof(SaveUserData), "_path", Path.GetFullPath(folder) + "/user_data/");
         SceneLoadManager.IsNewGame = false;
+        QualityManager.isLow = false;
         SceneLoader.NextScene = "Menu";
         Output = new StringWriter();
         Console.SetOut(Output);

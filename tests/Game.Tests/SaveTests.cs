@@ -2,6 +2,7 @@ using System.IO;
 using System.Linq;
 using Survival;
 using Survival.Interface.Menu;
+using Survival.Interface.RewardedChest;
 using Survival.Save;
 using UnityEngine;
 using UnityEngine.UI;
@@ -65,6 +66,55 @@ public class SaveTests {
         Assert.Equal(Difficult.HARD, player.difficult.difficult);
         Assert.Equal(40, player.pet.HP);
         Assert.Equal("Lion", player.pet.template.name);
+    }
+
+    /// <summary>
+    /// A normal save started on the new-game panel, HARD; then a pixel one left at (3, 1, 4).
+    /// </summary>
+    private static string NormalAndPixelSaves () {
+        string folder = Game.NewDataFolder();
+        Game.Boot(folder);
+        Program.Execute("call PanelNewGame.SetDifficult");
+        Program.Execute("call PanelNewGame.NoTutorial");
+        Engine.Run(5);
+        Assert.Equal(Difficult.HARD, MyPlayer.instance.difficult.difficult);
+        Engine.Quit();
+        Game.Boot(folder);
+        Balance.pixelMod = true;
+        Program.Execute("call PanelMenu.ChoosePixelType");
+        Program.Execute("call PanelMenu.CreateNewGame");
+        Engine.Run(5);
+        UserControlPerson.instance.position = new Vector3(3, 1, 4);
+        Engine.Quit();
+        return folder;
+    }
+
+    private static string Files (string folder) {
+        return string.Join("\n", Directory.GetFiles(folder).OrderBy(f => f).Select(f => f + " " + File.ReadAllText(f)));
+    }
+
+    [Fact]
+    public void TheMenuDropsNoChestCountsNoTimeAndWritesOverNoSave () {
+        string folder = NormalAndPixelSaves();
+        Game.Boot(folder);
+        string pixel = Files(folder + "/data-Low");
+        Engine.Run(5 * 60 + 1);
+        Assert.False(RewardedVideoChecker.Instance.RewardChest.gameObject.activeSelf);
+        Program.Execute("call PanelMenu.ChoosePixelType");
+        Engine.Quit();
+        Assert.Equal(pixel, Files(folder + "/data-Low"));
+    }
+
+    [Fact]
+    public void ContinueOfAPixelGameLoadsThePixelIslandWhereThePlayerWasSaved () {
+        Game.Boot(NormalAndPixelSaves());
+        Program.Execute("call PanelMenu.ChoosePixelType");
+        Program.Execute("call PanelMenu.StartGame false");
+        Assert.Equal("Island_1-Low", SceneLoader.NextScene);
+        Engine.Run(5);
+        Assert.Equal("Island_1-Low", SceneIsland.instance.Region);
+        Assert.True(SceneController.instance.panelController.gameObject.activeInHierarchy);
+        Assert.Equal(new Vector3(3, 1, 4), UserControlPerson.instance.position);
     }
 
     [Fact]

@@ -130,6 +130,7 @@ namespace Survival.Interface.Menu
         public void Hide()
         {
             PromoHub.Hide();
+            MyPlayer.instance.inMenu = false;
             gameObject.SetActive(false);
         }
 

@@ -157,7 +157,8 @@ namespace Survival.Interface.Game.Pet
 
         public void Save()
         {
-            
+            if (MyPlayer.instance.inMenu)
+                return;
             ParseObjects.instance.TimerResPetCollection = Timers;
         }
 
