@@ -230,6 +230,8 @@ public static class Scenes {
             box.AddComponent<DropBoxObject>();
             return box;
         },
+        // The pooled bullet that a shooting weapon fires.
+        ["prefab/Bullet"] = () => new GameObject("Bullet", typeof(Bullet)),
         ["prefab/Pet/Lion"] = () => Pet("Lion"),
         ["prefab/Pet/Raptor"] = () => Pet("Raptor"),
         ["prefab/Pet/Pteranodon"] = () => Pet("Pteranodon"),

@@ -98,6 +98,13 @@ public class PanelFood : MonoBehaviour
     {
         if (!btnFoodIsClick)
             return;
+        // Held for HoldTime: the food picker opens, and the release then picks and closes it.
+        holdTimer += WAIT_TIME;
+        if (holdTimer >= HoldTime && !isPanelFoodActive)
+        {
+            isPanelFoodActive = true;
+            panelFood.SetActive(true);
+        }
     }
 
     private void EatFood()

@@ -21,6 +21,7 @@ public class PanelJoystick : MonoBehaviour, IPointerDownHandler, IPointerUpHandl
             return;
         }
         isShow = true;
+        basejoystick.position = eventData.position;
         basejoystick.gameObject.SetActive(true);
         joystick.OnPointerDown(eventData);
     }

@@ -14,6 +14,16 @@ public class ShootControllerCharacter : MonoBehaviour
     /// </summary>
     public bool isSwitching;
 
+    private const string BULLET_PATH = "prefab/Bullet";
+
+    /// <summary>
+    /// Fires a bullet of the pool from the character for the named weapon.
+    /// </summary>
+    public void Shoot(string itemName)
+    {
+        PullObjects.Get(BULLET_PATH).GetComponent<Bullet>().StartMove(transform, itemName);
+    }
+
     public void HideWeaponEvent()
     {
         isSwitching = true;

@@ -31,13 +31,19 @@ public class ThirdPersonCharacter : MonoBehaviour
     }
 
     /// <summary>
-    /// One blow per attack-speed period; it strikes the first thing ahead within range.
+    /// One blow per attack-speed period: a shooting weapon fires a bullet, any other strikes the
+    /// first thing ahead within range.
     /// </summary>
     public void AttackButtonClick()
     {
         PlayerStats stats = MyPlayer.instance.stats;
         if (!StartAction("Attack", 1f / stats.GetStatValue(StatEnum.SPEED)))
             return;
+        if (MyPlayer.instance.items.ShootingWeaponIsEqiped())
+        {
+            shootControllerCharacter.Shoot(GetItemTemplate().itemName);
+            return;
+        }
         RaycastHit hit;
         if (Physics.Raycast(transform.position, transform.forward, out hit, stats.GetStatValue(StatEnum.RANGE), Physics.DefaultRaycastLayers, QueryTriggerInteraction.Ignore))
             MyPlayer.instance.Attack(hit.transform, (int)stats.GetStatValue(StatEnum.ATTACK));

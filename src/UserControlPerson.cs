@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
 /// The player character's controller (on the prefab prefab/Player/PersonCharacter): where the
@@ -69,6 +70,28 @@ public class UserControlPerson : MonoBehaviour
     /// Running (true) or walking.
     /// </summary>
     public bool isRun;
+
+    // Walking and running pace at full stick, in metres a second.
+    private const float WALK_SPEED = 2f;
+    private const float RUN_SPEED = 5f;
+
+    /// <summary>
+    /// The stick's axes move the character on the ground relative to the camera's heading and
+    /// turn it the way it goes; while riding, the pet moves so and PetController keeps the rider on it.
+    /// </summary>
+    private void Update()
+    {
+        Transform cam = Camera.main.transform;
+        Vector3 move = CrossPlatformInputManager.GetAxis("Vertical") * Vector3.Scale(cam.forward, new Vector3(1, 0, 1)).normalized
+            + CrossPlatformInputManager.GetAxis("Horizontal") * cam.right;
+        if (move == Vector3.zero)
+            return;
+        if (move.magnitude > 1f)
+            move.Normalize();
+        Transform body = MyPlayer.instance.pet.isRiding ? SceneIsland.instance.tameManager.Pet.transform : transform;
+        body.position += move * (isRun ? RUN_SPEED : WALK_SPEED) * Time.deltaTime;
+        body.rotation = rotation = Quaternion.LookRotation(move);
+    }
 
     /// <summary>
     /// Walk/run toggle; the speed button shows the new pace.

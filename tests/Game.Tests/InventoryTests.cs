@@ -170,6 +170,24 @@ public class InventoryTests {
     }
 
     [Fact]
+    public void HoldingQuickEatOpensThePickerAndTheReleasePicksWithoutEating () {
+        Game.NewGame();
+        var food = PanelFood.instance;
+        Add("Meat", 2);
+        Program.Execute("call PanelFood.FoodBtnDown");
+        Engine.Run(0.3f);
+        Assert.False(food.panelFood.activeSelf);
+        Engine.Run(0.3f);
+        Assert.True(food.panelFood.activeSelf);
+        Assert.Equal("2", food.AllFoodIcons[1].textFoodCount.text);
+        food.AllFoodIcons[1].FoodIconEnter();
+        Program.Execute("call PanelFood.FoodBtnUp");
+        Assert.False(food.panelFood.activeSelf);
+        Assert.Equal("Meat", food.imgCurrentFood.sprite.name);
+        Assert.Equal(2, player.items.GetItemCountByTemplateId("Meat"));
+    }
+
+    [Fact]
     public void TheBagLeftAtDeathOpensInTheLootWindowAndIsTakenBack () {
         Game.NewGame();
         var person = UserControlPerson.instance;
@@ -311,6 +329,58 @@ public class InventoryTests {
         Engine.Run(0.2f);
         Assert.False(stick.basejoystick.gameObject.activeSelf);
         Assert.Equal(0f, CrossPlatformInputManager.GetAxis("Horizontal"));
+    }
+
+    [Fact]
+    public void TheStickFromWherePressedWalksOrRunsAlongTheCameraToTheTreeAndThePetCarriesTheRider () {
+        Game.NewGame();
+        SceneController.instance.panelInteraction._joystick.SetActive(true);
+        var person = UserControlPerson.instance;
+        var stick = Object.FindObjectOfType<PanelJoystick>();
+        Program.Execute("call PanelJoystick.OnPointerDown 300,200");
+        Assert.Equal(new Vector3(300, 200, 0), stick.basejoystick.position);
+        Program.Execute("call PanelJoystick.OnDrag 350,260");
+        Assert.Equal(0.5f, CrossPlatformInputManager.GetAxis("Horizontal"), 3);
+        Assert.Equal(0.6f, CrossPlatformInputManager.GetAxis("Vertical"), 3);
+        // The camera looks along z: a walk of 2 m/s at that deflection, facing the way it goes.
+        person.position = Vector3.zero;
+        Engine.Run(1);
+        Assert.Equal(1f, person.position.x, 1);
+        Assert.Equal(1.2f, person.position.z, 1);
+        Assert.Equal(Quaternion.LookRotation(person.position).eulerAngles.y, person.rotation.eulerAngles.y, 1);
+        Camera.main.transform.rotation = Quaternion.Euler(0, 90, 0);
+        person.RunClick();
+        person.position = Vector3.zero;
+        Engine.Run(1);
+        Assert.Equal(3f, person.position.x, 1);
+        Assert.Equal(-2.5f, person.position.z, 1);
+
+        // Walking up to the tree at (0,1,10), the attack reaches it.
+        Camera.main.transform.rotation = Quaternion.identity;
+        person.RunClick();
+        Program.Execute("call PanelJoystick.OnDrag 300,300");
+        person.position = new Vector3(0, 1, 0);
+        Engine.Run(3.9f);
+        Program.Execute("call PanelJoystick.OnPointerUp 300,300");
+        Engine.Run(0.2f);
+        var hits = new List<EventAttackObjectPanel>();
+        Events.instance.AddListener<EventAttackObjectPanel>(hits.Add);
+        Program.Execute("call JoystickController.AttackButtonClick");
+        Events.instance.RemoveListener<EventAttackObjectPanel>(hits.Add);
+        Assert.Equal(Localization.GetText("#Tree"), hits.Single().name);
+
+        // Riding, the pet moves the same way and carries the rider.
+        SceneOption.instance.panelPet.SelectSlot(0);
+        Program.Execute("call PanelPetTame.BtnBuyClick");
+        Program.Execute("call PanelPetTame.BtnSelectPet");
+        Program.Execute("call PanelInteractionTame.BtnSaddleClick");
+        var pet = SceneIsland.instance.tameManager.Pet.transform;
+        Program.Execute("call PanelJoystick.OnPointerDown 300,200");
+        Program.Execute("call PanelJoystick.OnDrag 200,200");
+        float x = pet.position.x;
+        Engine.Run(1);
+        Assert.Equal(x - 2, pet.position.x, 1);
+        Assert.Equal(pet.position + Vector3.up, person.position);
     }
 
     [Fact]

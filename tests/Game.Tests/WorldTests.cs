@@ -149,6 +149,28 @@ public class WorldTests {
     }
 
     [Fact]
+    public void TheBowFiresAPooledBulletThatHurtsTheAnimalOnItsWayAndGoesBackToThePool () {
+        Game.NewGame();
+        var player = MyPlayer.instance;
+        player.AddItem(new[] { new ShopTemplateActionsItems("Primal_Bow") }, "test", false);
+        player.EquipItem(player.items.GetItemWithName("Primal_Bow"));
+        // The camera looks from the player toward the raptor, 10 m away.
+        Camera.main.transform.rotation = Quaternion.LookRotation(new Vector3(-1, 0, 0));
+        Program.Execute("call JoystickController.AttackButtonClick");
+        var bullet = Object.FindObjectOfType<Bullet>();
+        Assert.True(bullet.isMove);
+        Engine.Run(2);
+        Assert.Equal(144, player.animals.GetAnimal(1, 1001).hp);
+        Assert.False(bullet.gameObject.activeSelf);
+        Assert.Equal("PullObjects", bullet.transform.parent.name);
+        // The next shot takes the same bullet out of the pool.
+        Program.Execute("call JoystickController.AttackButtonClick");
+        Assert.True(bullet.isMove && bullet.transform.parent == null);
+        Engine.Run(2);
+        Assert.Equal(138, player.animals.GetAnimal(1, 1001).hp);
+    }
+
+    [Fact]
     public void APickedEggCountsUpToTwentyInTheTempDataAndShowsOnTheInteractionPanel () {
         Game.NewGame();
         var collecting = CollectingController.instance;
