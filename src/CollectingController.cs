@@ -52,6 +52,7 @@ public class CollectingController : MonoBehaviour
 		// Only objects whose typeId matches the egg id count; all others are ignored.
 		if (obj.typeId == NasatoceratopsEgg.id)
 		{
+            obj.Hide();
             NasatoceratopsEgg.Add();
             ParseObjects.instance.Temp.NasatoceratopsEggCollectionCount = NasatoceratopsEgg.currentCount;
             SceneController.instance.panelInteraction.ShowCollection();

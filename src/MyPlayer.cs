@@ -129,6 +129,7 @@ public class MyPlayer : MonoBehaviour {
         statistic = savedStatistic.GetStatistic();
         difficult = savedStatistic.Difficult ?? new GameDifficult();
         UpdateStats();
+        WorldEvents.UpdateAimCircle();
     }
 
     /// <summary>
@@ -438,7 +439,8 @@ public class MyPlayer : MonoBehaviour {
     /// <summary>
     /// A hit on what the target carries. A resource loses one of its hits and drops its items
     /// (more with more damage), and leaves the world at its last hit; an animal loses damage HP
-    /// and dies at 0: it drops its reward and its spawner takes it away.
+    /// and dies at 0: it drops its reward and its spawner takes it away, kept away until its
+    /// respawn time (0: for good); anything else goes to the collection (an egg is picked).
     /// </summary>
     public void Attack (Transform target, int damage, string itemName, string skill) {
         UniqueObject obj = target.GetComponentInParent<UniqueObject>();
@@ -469,7 +471,11 @@ public class MyPlayer : MonoBehaviour {
             obj.GetComponent<AnimalAnimator>().animState = AnimalAnimator.AnimState.DIE;
             statistic.AddKills(obj.typeId);
             AddItem(npc.GetReward(), "kill");
+            int respawn = npc.properties.respawn;
+            ParseObjects.instance.DespawnedResources.despawnAnimals.Add(new ResourceDespawed(obj.uniqueId, respawn != 0 ? statistic.time + respawn : 0));
             Events.instance.Raise(new EventAnimalDespawn(obj.uniqueId));
+        } else if (obj != null) {
+            CollectingController.instance.CheckCollection(obj);
         }
     }
 

@@ -1,6 +1,10 @@
+using Newtonsoft.Json;
+
 /// <summary>
-/// Other properties of a creature template (no member is read by the code).
+/// Other properties of a creature template: seconds a killed one stays away (0: for good).
 /// </summary>
 public class NPCSProperties
 {
+    [JsonProperty("respawn")]
+    public int respawn;
 }

@@ -248,6 +248,7 @@ public class SaveManager : MonoBehaviour
         MyPlayer.instance.UnEquipAll();
         MyPlayer.instance.pet.PetRemove();
         ParseObjects.instance.DespawnedResources.despawnResource.Clear();
+        ParseObjects.instance.DespawnedResources.despawnAnimals.Clear();
         MyPlayer.instance.NewGame();
         ParseObjects.instance.Stats.playerStats.Clear();
         MyPlayer.instance.UpdateStats();

@@ -53,7 +53,7 @@ public class TameManager : MonoBehaviour
 
     /// <summary>
     /// Puts the called pet (prefab/Pet/name) into the world at the position and shows its
-    /// controls.
+    /// controls and its HP bar.
     /// </summary>
     private void Spawn(Vector3 position)
     {
@@ -65,6 +65,7 @@ public class TameManager : MonoBehaviour
         Pet.transform.position = position;
         Pet.transform.rotation = MyPlayer.instance.pet.rotation;
         SceneController.instance.panelInteraction.CheckAll();
+        Events.instance.Raise(new EventTamePetUpdateHP());
     }
 
     /// <summary>

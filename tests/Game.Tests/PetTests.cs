@@ -302,6 +302,14 @@ public class PetTests {
     }
 
     [Fact]
+    public void ThePetsBarShowsWhenItIsCalledAndAfterARestartWithItOut () {
+        Summon(0);
+        Assert.True(SlidersController.Instance.petHPPad.activeSelf);
+        Restart(Application.persistentDataPath);
+        Assert.True(SlidersController.Instance.petHPPad.activeSelf);
+    }
+
+    [Fact]
     public void TamedPetsTheirHpAndTheRiddenPetComeBackAfterARestart () {
         Summon(0);
         string folder = Application.persistentDataPath;

@@ -68,6 +68,20 @@ public class SaveTests {
     }
 
     [Fact]
+    public void ContinueWithTheBowEquippedShowsTheAimCircle () {
+        string folder = Game.NewGame();
+        MyPlayer.instance.AddItem(new[] { new ShopTemplateActionsItems("Primal_Bow") }, "test", false);
+        MyPlayer.instance.EquipItem(MyPlayer.instance.items.GetItemWithName("Primal_Bow"));
+        Engine.Quit();
+
+        Game.Boot(folder);
+        Program.Execute("call PanelMenu.ChooseNormalType");
+        Program.Execute("call PanelMenu.StartGame false");
+        Engine.Run(5);
+        Assert.True(SceneController.instance.panelInteraction.joystick.goAim.activeSelf);
+    }
+
+    [Fact]
     public void SlotsShowTheirNumberAndThePlayTimeOfTheirSave () {
         string folder = Game.NewGame();
         MyPlayer.instance.statistic.time = 3725;

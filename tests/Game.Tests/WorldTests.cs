@@ -168,6 +168,29 @@ public class WorldTests {
     }
 
     [Fact]
+    public void AHitEggIsPickedAndLeavesTheWorldAndAKilledAnimalStaysAwayAfterARestart () {
+        string folder = Game.NewGame();
+        var egg = CollectingController.instance.NasatoceratopsEggs[0];
+        UserControlPerson.instance.SetPosition(egg.transform.position - Vector3.forward, Quaternion.identity);
+        Program.Execute("call JoystickController.AttackButtonClick");
+        Assert.Equal(UniqueObject.ResourceState.RESPAWN, egg.thisState);
+        Assert.False(egg.gameObject.activeSelf);
+        Assert.Equal("1/20", SceneController.instance.panelInteraction.collectionCount.text);
+
+        var raptor = Scene<AnimalObject>("Raptor");
+        while (raptor.gameObject.activeSelf)
+            MyPlayer.instance.Attack(raptor.transform, 50);
+        var killed = ParseObjects.instance.DespawnedResources.despawnAnimals.Single();
+        Assert.Equal(MyPlayer.instance.statistic.time + 600, killed.time);
+        Engine.Quit();
+        Game.Boot(folder);
+        Program.Execute("call PanelMenu.ChooseNormalType");
+        Program.Execute("call PanelMenu.StartGame false");
+        Engine.Run(5);
+        Assert.False(Scene<AnimalObject>("Raptor").gameObject.activeSelf);
+    }
+
+    [Fact]
     public void SkyPartsFollowDayNightAndWeatherAndTheSkyboxFollowsTheHour () {
         Game.Boot();
         var sky = TOD_Sky.Instance;
