@@ -165,6 +165,34 @@ public class ShopTests {
     }
 
     [Fact]
+    public void AnAdPricedItemWaitsOutItsCooldownAndASaleGrantsItsExtraItems () {
+        OpenShop();
+        var berries = MyPlayer.instance.items.GetItemWithName("Berries");
+        int count = berries.itemCount;
+        Program.Execute("call PanelShopItemSelect.Select 1");
+        Program.Execute("call PanelShopItemSelect.Buy");
+        Engine.Run(5);
+        Assert.StartsWith("29:5", Select.textCost.text);
+        Program.Execute("call PanelShopItemSelect.Buy");
+        Engine.Run(1);
+        Assert.Equal(count + 5, berries.itemCount);
+        Engine.Run(30 * 60);
+        Assert.Equal("Free", Select.textCost.text);
+        Program.Execute("call PanelShopItemSelect.Buy");
+        Engine.Run(1);
+        Assert.Equal(count + 10, berries.itemCount);
+
+        SalesChecker.Instance.CurrentSale.ActiveSale = ParseObjects.instance.Sales.Sales[2];
+        Balance.golds = 20;
+        int wood = MyPlayer.instance.items.GetItemCountByTemplateId("Wood");
+        Program.Execute("call PanelShopItemSelect.Select 0");
+        Program.Execute("call PanelShopItemSelect.Buy");
+        Assert.Equal("Wood x15", Reward.textRewards.text);
+        Assert.Equal(wood + 15, MyPlayer.instance.items.GetItemCountByTemplateId("Wood"));
+        Assert.Equal(10, ParseObjects.instance.shop.GetTemplate("Shop_Wood").items[0].amount);
+    }
+
+    [Fact]
     public void RealMoneyTemplatesShowNotWorkingAndSellNothing () {
         var shop = OpenShop();
         Program.Execute("call PanelShop.SetSelectType SPECIAL");

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Survival.Interface.Game.Offer;
 using Survival.Interface.Game.Sales;
 using UnityEngine;
@@ -148,6 +149,8 @@ namespace Survival.Interface.Game.Shop
                 PanelInventoryIsFullShow();                
                 return;
             }
+            // The sale's extra amount is granted on copies of the entries, so the template stays as it is.
+            var __items = template.items.Select(i => new ShopTemplateActionsItems(i.name) {amount = i.amount + __additionalCostAmount}).ToArray();
 
             MyAnalytics.ResourceSelect(template);
             panelShop.SelectedShopTemplate = template;
@@ -158,7 +161,7 @@ namespace Survival.Interface.Game.Shop
                         if (Balance.golds < __costAmount)
                             return;
                         // The reward bonus is computed before the balance is deducted.
-                        var __bonusItem = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
+                        var __bonusItem = EssencesBonusManager.Instance.CheckForBonus(__items, template.money, template.pet, EssenceSourceEnum.shop);
                         Balance.golds -= __costAmount;
 
                         MyAnalytics.ResourceBuy(template, place);
@@ -171,7 +174,7 @@ namespace Survival.Interface.Game.Shop
                 case Currency.SAPPHIRE:
                         if (Balance.crystalEgg < __costAmount)
                             return;
-                        var __bonusItem2 = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
+                        var __bonusItem2 = EssencesBonusManager.Instance.CheckForBonus(__items, template.money, template.pet, EssenceSourceEnum.shop);
                         Balance.crystalEgg -= __costAmount;
 
                         MyAnalytics.ResourceBuy(template, place);
@@ -189,16 +192,18 @@ namespace Survival.Interface.Game.Shop
                         // The template is kept because the video callback gets no arguments.
                         // Starting another ad purchase before it ends replaces it.
                         curTemplate = template;
+                        curItems = __items;
                         CytarenSdk.PlayVideo(Panduanguanggao);
                     break;
             }
         }
         ShopTemplate curTemplate;
+        ShopTemplateActionsItems[] curItems;
         public void Panduanguanggao()
         {
             ShopTemplate template = curTemplate;
             var __bonusItem = EssencesBonusManager.Instance.CheckForBonus(
-                template.items, template.money, template.pet, EssenceSourceEnum.shop);
+                curItems, template.money, template.pet, EssenceSourceEnum.shop);
 
             RewardPanel.Instance.Show(__bonusItem.items, __bonusItem.money,
                 __bonusItem.pet, Currency.SAPPHIRE,

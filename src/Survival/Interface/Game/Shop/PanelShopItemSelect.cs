@@ -44,7 +44,8 @@ namespace Survival.Interface.Game.Shop
             SalesChecker.Instance.GetCurrentCostAmount(template, out cost, out extraAmount);
             imgIcon.sprite = template.GetShopIcon();
             textName.text = Localization.GetText(template.properties.name);
-            textCost.text = template.currency == Currency.ADS ? Localization.GetText("#Free") : cost.ToString();
+            textCost.text = template.currency != Currency.ADS ? cost.ToString()
+                : CheckActive(template) ? Localization.GetText("#Free") : PanelShopSlotTemplate.TimerFormat(TimeLeft(template));
             imgCost.sprite = MyLoad.GetIcon(template.currency);
         }
 
@@ -76,7 +77,7 @@ namespace Survival.Interface.Game.Shop
         /// </summary>
         public void Buy()
         {
-            if (_selected == null)
+            if (_selected == null || !CheckActive(_selected))
             {
                 return;
             }
@@ -90,6 +91,29 @@ namespace Survival.Interface.Game.Shop
                 return;
             }
             SceneOption.instance.panelShop.BuyItem(_selected, "Shop");
+        }
+
+        /// <summary>
+        /// While an ad-priced entry's cooldown runs, its time left counts down; then it is free again.
+        /// </summary>
+        private void Update()
+        {
+            if (_selected != null && _selected.currency == Currency.ADS)
+            {
+                Set(_selected);
+            }
+        }
+
+        // False while the cooldown after the template's last ad claim runs.
+        private static bool CheckActive(ShopTemplate template)
+        {
+            return template.currency != Currency.ADS || Save.SavePurchases.CheckActive(template.items[0].name);
+        }
+
+        private static System.TimeSpan TimeLeft(ShopTemplate template)
+        {
+            var purchase = ParseObjects.instance.PurchasesSave.Items.First(p => p.name == template.name);
+            return purchase.dateTime.AddMinutes(template.time) - MyNetworkTime.Instance.GetTimeUTC();
         }
     }
 }

@@ -427,7 +427,7 @@ namespace Survival.Interface.Game.Shop
             }
         }
 
-        private string TimerFormat(TimeSpan span)
+        public static string TimerFormat(TimeSpan span)
         {
             var builder = new StringBuilder();
             // Days are folded into hours, e.g. 1 day 2 h 5 min 9 s gives "26:5:9". Fields are not
