@@ -44,8 +44,7 @@ namespace Survival.Interface.Game.Shop
             SalesChecker.Instance.GetCurrentCostAmount(template, out cost, out extraAmount);
             imgIcon.sprite = template.GetShopIcon();
             textName.text = Localization.GetText(template.properties.name);
-            textCost.text = template.currency != Currency.ADS ? cost.ToString()
-                : CheckActive(template) ? Localization.GetText("#Free") : PanelShopSlotTemplate.TimerFormat(TimeLeft(template));
+            textCost.text = template.currency == Currency.ADS ? AdCostText(template) : cost.ToString();
             imgCost.sprite = MyLoad.GetIcon(template.currency);
         }
 
@@ -100,7 +99,7 @@ namespace Survival.Interface.Game.Shop
         {
             if (_selected != null && _selected.currency == Currency.ADS)
             {
-                Set(_selected);
+                textCost.text = AdCostText(_selected);
             }
         }
 
@@ -110,10 +109,15 @@ namespace Survival.Interface.Game.Shop
             return template.currency != Currency.ADS || Save.SavePurchases.CheckActive(template.items[0].name);
         }
 
-        private static System.TimeSpan TimeLeft(ShopTemplate template)
+        // "Free", or the time left of the cooldown.
+        private static string AdCostText(ShopTemplate template)
         {
+            if (CheckActive(template))
+            {
+                return Localization.GetText("#Free");
+            }
             var purchase = ParseObjects.instance.PurchasesSave.Items.First(p => p.name == template.name);
-            return purchase.dateTime.AddMinutes(template.time) - MyNetworkTime.Instance.GetTimeUTC();
+            return PanelShopSlotTemplate.TimerFormat(purchase.dateTime.AddMinutes(template.time) - MyNetworkTime.Instance.GetTimeUTC());
         }
     }
 }
