@@ -78,6 +78,9 @@ public class JoystickController : MonoBehaviour {
     {
         if (btn_off_build != null)
             btn_off_build.SetActive(isBuild);
+        // Move mode shows the Player layer again, however build mode was left.
+        if (!isBuild)
+            Camera.main.cullingMask |= (1 << LayerMask.NameToLayer("Player"));
 
         foreach (var btnObj in BtnMove)
             btnObj.SetActive(!isBuild);

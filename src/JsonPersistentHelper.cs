@@ -30,7 +30,7 @@ public class JsonPersistentHelper
 
 	public static void Save<T>(string path, string name, T data, bool encrypt)
 	{
-		string text = path + name + ".json";
+		string text = path + "/" + name + ".json";
 		DirectoryInfo directoryInfo = new DirectoryInfo(path);
 		if (!directoryInfo.Exists)
 		{
@@ -103,7 +103,10 @@ public class JsonPersistentHelper
 		path = $"{Application.persistentDataPath}/{path}.json";
 		ThreadStart start = delegate
 		{
-			JsonPersistentHelper.Save<T>(tempSavePath, dataObj, encrypt);
+			lock (_lock)
+			{
+				JsonPersistentHelper.Save<T>(tempSavePath, dataObj, encrypt);
+			}
 		};
 		start = (ThreadStart)Delegate.Combine(start, (ThreadStart)delegate
 		{

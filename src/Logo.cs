@@ -20,7 +20,7 @@ public class Logo : MonoBehaviour
     {
 		GFM.GDPR.GDPRCanvas.instance.Show(false, ()=> {
 			MyAppodeal.instance.Init();
-        	UnityEngine.SceneManagement.SceneManager.LoadScene("SceneLoader");
+        	UnityEngine.SceneManagement.SceneManager.LoadScene(NextScene);
 		});
     }
 }

@@ -35,6 +35,7 @@ public class MyOpenURL
             // Timer events run off the main thread, so the callback is queued there; false means
             // focus was not lost within the second.
             DoOnMainThread.AddAction(delegate { lastAction(false); });
+            instance.isWaiting = false;
         }
     }
 

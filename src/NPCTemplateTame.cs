@@ -28,5 +28,5 @@ public class NPCTemplateTame
   [JsonProperty("skin")]
   public NPCSkinEnum skin;
   [JsonProperty("colors")]
-  public NPCTemplateTameColor[] colors;
+  public NPCTemplateTameColor[] colors = new NPCTemplateTameColor[0];
 }

@@ -22,7 +22,7 @@ public class News {
     }
 
     public Sprite GetIcon() {
-        string path = string.Format(ImagePath);
+        string path = ImagePath;
         return MyLoad.sprite("UI/News/" + path);
     }
 

@@ -141,6 +141,7 @@ public class PanelInteractionTame : MonoBehaviour
         // The template is read without a null check, so IsInit must mean the template is set.
         btnSwichPetType.interactable = 
             MyPlayer.instance.pet.IsInit && 
+            MyPlayer.instance.pet.template.tame != null &&
             MyPlayer.instance.pet.template.tame.can_attack;
     }
 

@@ -550,10 +550,9 @@ public class ParseObjects
     {
         get
         {
-            // The flag is never set to true here, so a reload happens only when the cached value
-            // is null.
             if (!_saveTutorialInit || _tutorial == null)
             {
+                _saveTutorialInit = true;
                 _tutorial = SaveTutorial.LoadFromPersistentData();
             }
 

@@ -179,14 +179,13 @@ public class ResourcesAddItemList
 		return result;
 	}
 
-	/// <summary>
-	/// Throws when the list has no items array.
-	/// </summary>
 	public bool FindItem (string item_name)
 	{
-		foreach (var i in items) {
-			if (i.item_name.CompareTo (item_name) == 0) {
-				return true;
+		if (items != null) {
+			foreach (var i in items) {
+				if (i.item_name.CompareTo (item_name) == 0) {
+					return true;
+				}
 			}
 		}
 		return false;

@@ -98,8 +98,7 @@ public class SavePlayerStatistic
 
     public static void DeleteStatistic()
     {
-        // These paths leave out prefixScene, so they only reach the folder with no prefix.
-        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/statistics.json");
-        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/statisticsOld.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data" + QualityManager.prefixScene + "/statistics.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data" + QualityManager.prefixScene + "/statisticsOld.json");
     }
 }

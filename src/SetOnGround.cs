@@ -18,7 +18,8 @@ public class SetOnGround : MonoBehaviour
             RaycastHit hit;
             // The ray starts at the pivot, so an object already under the surface lands on
             // whatever is beneath it.
-            Physics.Raycast(child.position, Vector3.down, out hit);
+            if (!Physics.Raycast(child.position, Vector3.down, out hit))
+                continue;
             Debug.Log (hit.transform.name + " " + hit.transform.position.y);
             // Only y changes. It sinks coeff below the hit, e.g. a hit at y = 3 with coeff 0.5
             // gives 2.5.
@@ -31,7 +32,8 @@ public class SetOnGround : MonoBehaviour
     {
      
             RaycastHit hit;
-            Physics.Raycast(transform.position, Vector3.down, out hit);
+            if (!Physics.Raycast(transform.position, Vector3.down, out hit))
+                return;
             Debug.Log (hit.transform.name + " " + hit.transform.position.y);
             transform.position = new Vector3(transform.position.x, hit.point.y - coeff, transform.position.z);
     }

@@ -75,15 +75,17 @@ public class SnuckScrypts
 
         if (www.isNetworkError)
         {
+            www.Dispose();
             LaunchSnuckMinimized();
-            callback(-1);
+            callback?.Invoke(-1);
             yield break;
         }
 
         Debug.Log(www.downloadHandler.text);
         MySnuckData = JsonUtility.FromJson<SnuckData>(www.downloadHandler.text);
+        www.Dispose();
 
-        callback(MySnuckData.balance);
+        callback?.Invoke(MySnuckData.balance);
         yield break;
     }
 
@@ -93,22 +95,24 @@ public class SnuckScrypts
     /// </summary>
     public IEnumerator ConsumeSnuckBalance(string guid, string bonus_id, string package_id, float amount, System.Action<float> callback = null)
     {
-        string wwwrequest = "http://localhost:4526/api/consume?bonus_id=" + bonus_id + "&package_id=" + package_id + "&guid=" + guid + "&amount=" + amount.ToString();
+        string wwwrequest = "http://localhost:4526/api/consume?bonus_id=" + bonus_id + "&package_id=" + package_id + "&guid=" + guid + "&amount=" + amount.ToString(System.Globalization.CultureInfo.InvariantCulture);
         UnityWebRequest www = UnityWebRequest.Get(wwwrequest);
         yield return www.Send();
 
         if (www.isNetworkError)
         {
+            www.Dispose();
             LaunchSnuckMinimized();
-            callback(-1);
+            callback?.Invoke(-1);
             yield break;
         }
 
         MySnuckData = JsonUtility.FromJson<SnuckData>(www.downloadHandler.text);
+        www.Dispose();
         if (!string.IsNullOrEmpty(MySnuckData.error))
         {
             Debug.Log(MySnuckData.error);
-            callback(-1);
+            callback?.Invoke(-1);
         }
         else if (!string.IsNullOrEmpty(MySnuckData.key))
         {
@@ -118,8 +122,9 @@ public class SnuckScrypts
             yield return www.Send();
 
             float consume = 0;
-            float.TryParse(www.downloadHandler.text, out consume);
-            callback(consume);
+            float.TryParse(www.downloadHandler.text, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out consume);
+            www.Dispose();
+            callback?.Invoke(consume);
         }
         yield break;
     }

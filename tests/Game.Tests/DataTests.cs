@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 using Survival.Save;
 using Xunit;
 
@@ -43,6 +44,7 @@ public class DataTests {
         var lion = Data.npcs.GetTemplateById(1007);
         Assert.Same(lion, Data.npcs.GetTemplateByName("Lion"));
         Assert.Equal(50, Data.npcs.GetTemplateByName("Raptor").GetColorCost(NPCColorEnum.NORMAL));
+        Assert.Equal(0, JsonConvert.DeserializeObject<NPCTemplate>("{\"name\":\"Fish\"}").GetColorCost(NPCColorEnum.NORMAL));
         var sure = lion.GetReward();
         Assert.Equal(2, sure.items.Single(i => i.name == "Meat").amount);
         var seen = new HashSet<string>();
@@ -79,6 +81,8 @@ public class DataTests {
             }
         }
         Assert.True(sawGold && sawStone);
+        // A list entry that grants only money holds no item.
+        Assert.False(JsonConvert.DeserializeObject<ResourcesTemplate>("{\"list\":[{\"add_money\":[]}]}").FindItem("Stone"));
     }
 
     [Fact]

@@ -308,6 +308,10 @@ public class InventoryTests {
         Assert.True(joystick.BtnMove[0].activeSelf);
         Assert.False(UserControlPerson.instance.isFirst);
         Assert.False(joystick.goAim.activeSelf);
+        // Build mode left by its off button shows the player again.
+        joystick.SwithActionBtn();
+        joystick.SetBuildOff();
+        Assert.NotEqual(0, Camera.main.cullingMask & (1 << LayerMask.NameToLayer("Player")));
         Add("Primal_Bow", 1);
         player.EquipItem(player.items.GetItemWithName("Primal_Bow"));
         Assert.True(joystick.goAim.activeSelf);

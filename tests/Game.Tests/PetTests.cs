@@ -239,6 +239,10 @@ public class PetTests {
 
         Program.Execute("call PanelInteractionTame.BtnUnSaddleClick");
         Assert.False(Player.pet.isRiding || Ride.gameObject.activeSelf);
+        // A pet with no tame data can't be saddled, and the check says so.
+        Player.pet.template.tame = null;
+        Engine.Run(0.6f);
+        Assert.False(tame.btnSaddle.interactable);
     }
 
     [Fact]

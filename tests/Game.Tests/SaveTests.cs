@@ -22,6 +22,16 @@ public class SaveTests {
         Assert.Equal("second", SaveTemp.LoadFromPersistentData().bedRegion);
         File.WriteAllText(Application.persistentDataPath + "/data/temp.json", "damaged");
         Assert.Equal("first", SaveTemp.LoadFromPersistentData().bedRegion);
+        // A save by folder and name is read back by the same folder and name.
+        JsonPersistentHelper.Save(Application.persistentDataPath + "/named", "file", new SaveTemp { bedRegion = "named" }, true);
+        Assert.Equal("named", JsonPersistentHelper.Load<SaveTemp>(Application.persistentDataPath + "/named", "file").bedRegion);
+        // Deleting the statistics of the pixel game deletes its files and their old copies.
+        QualityManager.isLow = true;
+        SavePlayerStatistic.LoadFromPersistentData();
+        SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
+        SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
+        SavePlayerStatistic.DeleteStatistic();
+        Assert.Equal(0, SavePlayerStatistic.LoadFromPersistentData().Kills);
     }
 
     [Fact]

@@ -127,6 +127,7 @@ public class SettingsTests {
         var option = SceneOption.instance.panelOption;
         var arrow = tutorial.TutorialArrow.transform;
         Assert.Equal(Steps.Gift, tutorial.TutorialStep);
+        Assert.Same(ParseObjects.instance.Tutorial, ParseObjects.instance.Tutorial);
         Assert.Equal(interaction._giftArrowPosition.position.x, arrow.position.x);
         Assert.False(interaction._joystick.activeSelf);
         Assert.False(interaction.Inventory.interactable);
@@ -230,6 +231,10 @@ public class SettingsTests {
         Assert.Equal(2, answers.Count);
         Engine.Frame();
         Assert.Equal(new[] { true, true, false }, answers);
+        // Once the second has passed, the next call answers again.
+        MyOpenURL.OpenUrl(answers.Add);
+        MyOpenURL.OnApplicationFocus(false);
+        Assert.Equal(4, answers.Count);
     }
 
     [Fact]

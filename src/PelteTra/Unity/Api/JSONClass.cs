@@ -157,8 +157,7 @@ namespace PelteTra.Unity.Api
         if (str.Length > 3)
           str += ", ";
         str = str + "\n" + indent;
-        // Keys are written as they are, without JSONNode.Escape, unlike ToString.
-        str += string.Format("\"{0}\": {1}", (object) keyValuePair.Key, (object) keyValuePair.Value.ToJSON(prefix + 1));
+        str += string.Format("\"{0}\": {1}", (object) JSONNode.Escape(keyValuePair.Key), (object) keyValuePair.Value.ToJSON(prefix + 1));
       }
       // The closing brace uses the child indent, (prefix + 1) * 2 spaces.
       return str + "\n" + indent + "}";
