@@ -18,6 +18,7 @@ public class BootTests {
         var menu = Object.FindObjectOfType<PanelMenu>();
         Assert.True(menu.gameObject.activeInHierarchy);
         Assert.True(Game.Field<GameObject>(menu, "SelectType").activeSelf);
+        Assert.False(Game.Field<GameObject>(menu, "NormalType").activeSelf);
         Assert.False(Game.Field<Button>(menu, "btnNormalContinue").interactable);
         Assert.Equal(0.5f, Game.Field<Text>(menu, "textNormalContinue").color.a);
         Assert.False(Game.Field<GameObject>(SceneLoading.instance, "sceneLoading").activeSelf);

@@ -45,6 +45,17 @@ public class RouletteTests {
         egg.ResetRouletteTime();
         Assert.Equal("0/10", egg.dayAward.textCount.text);
         Assert.False(egg.dayAward.dayComplete.activeSelf);
+
+        // A day later both eggs start again, whichever is opened first.
+        Balance.Add(Currency.SAPPHIRE, 10);
+        roulette.Show(1);
+        roulette.eggs[1].BtnCrash1Egg();
+        Engine.Run(1);
+        var resetTime = typeof(PanelRouletteEgg).GetProperty("rouletteTime", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+        foreach (var e in roulette.eggs) resetTime.SetValue(e, 1L);
+        roulette.Show(0);
+        roulette.Show(1);
+        Assert.Equal(new[] { "0/10", "0/10" }, roulette.eggs.Select(e => e.dayAward.textCount.text));
     }
 
     [Fact]

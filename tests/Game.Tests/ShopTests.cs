@@ -88,6 +88,17 @@ public class ShopTests {
         Assert.Equal(new[] { "No ads", "Lion" }, slots.Select(s => s.textCurrencyAdd.text));
         Assert.All(slots, s => Assert.Equal("Purchased", s.textCost.text));
         Assert.All(slots, s => Assert.False(s.itemIconTemplateButton.interactable));
+        // Reused for the gold packs, the slots can be clicked again; one hidden while its switch
+        // slide runs stays hidden.
+        Program.Execute("call PanelShop.SetSelectType GOLD");
+        slots = Slots();
+        Assert.All(slots, s => Assert.True(s.itemIconTemplateButton.interactable));
+        slots[0].SwitchWithAnimation(Game.Field<ShopTemplate>(slots[0], "template"), null, ScrollDirection.Down);
+        Engine.Run(0.05f);
+        slots[0].HideAnimation(ScrollDirection.Down);
+        Engine.Run(1);
+        Assert.Equal(0, slots[0].textCost.color.a);
+        Assert.False(slots[0].GetComponent<Button>().interactable);
     }
 
     [Fact]
@@ -294,6 +305,16 @@ public class ShopTests {
         Application.persistentDataPath = folder;
         Assert.Equal(new[] { 0 }, OfferChecker.Instance.GetOffer("gold_card").Card.ClaimedIntervals);
         Assert.Equal(2, ParseObjects.instance.CurrentUserOffers.LookedOffers.Length);
+
+        // A newer catalogue whose offer has no ad period or times still updates the stored offer.
+        var noads = OfferChecker.Instance.GetOffer("noads");
+        noads.AdsProperty = new AdsProperty();
+        noads.TimeParams = new OfferTimeParams();
+        noads.Cost = 1;
+        ParseObjects.instance.CurrentUserOffers.Version = 0;
+        OfferChecker.Instance.UpdateOffers();
+        Assert.Equal(2.99f, noads.Cost);
+        Assert.Equal(1, ParseObjects.instance.CurrentUserOffers.Version);
     }
 
     [Fact]

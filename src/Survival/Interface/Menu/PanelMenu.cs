@@ -276,7 +276,7 @@ namespace Survival.Interface.Menu
             PixelLogo.SetActive(true);
             NormalLogo.SetActive(true);
             SelectType.SetActive(true);
-            NormalType.SetActive(true);
+            NormalType.SetActive(false);
             PixelType.SetActive(false);
         }
 

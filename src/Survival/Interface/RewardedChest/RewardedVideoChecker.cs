@@ -116,6 +116,9 @@ namespace Survival.Interface.RewardedChest
         [Inject]
         public void Init()
         {
+            // Awake and the injector both call Init; the second call would subscribe the clicks again.
+            if (Instance == this)
+                return;
             Instance = this;
             ChestTrigger.OnPointerClickAsObservable()
                 .Subscribe(x =>
@@ -161,6 +164,9 @@ namespace Survival.Interface.RewardedChest
                     RewardChest.gameObject.SetActive(false);
                 });
             // анимация
+            // The previous drop's endless loops are stopped first, so they do not pile up.
+            Parachute.transform.DOKill();
+            Chest.transform.DOKill();
             Parachute.transform.DOScaleX(1, 0).SetUpdate(true);
             Parachute.transform.DOScale(new Vector3(1.2f, 1.1f, 1f), 0.5f)
                 .SetUpdate(true)

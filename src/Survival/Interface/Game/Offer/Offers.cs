@@ -123,10 +123,9 @@ namespace Survival.Interface.Game.Offer
                 AdsProperty.ResetTime = offer.AdsProperty.ResetTime;
                 AdsProperty.DelayStop = offer.AdsProperty.DelayStop;
             }
-	        if (AdsProperty != null)
+	        if (AdsProperty != null && offer.AdsProperty != null)
 	        {
-                // Reads offer.AdsProperty without a null check, so an incoming offer lacking
-                // "period" while this one has it throws here.
+                // An incoming offer lacking "period" leaves the stored ad values as they are.
                 AdsProperty.Count = offer.AdsProperty.Count;
                 AdsProperty.Delay = offer.AdsProperty.Delay;
                 AdsProperty.Period = offer.AdsProperty.Period;
@@ -145,10 +144,10 @@ namespace Survival.Interface.Game.Offer
                 TimeParams = new OfferTimeParams();
                 TimeParams.ActualStartTime = offer.TimeParams.ActualStartTime;
             }
-	        if (TimeParams != null)
+	        if (TimeParams != null && offer.TimeParams != null)
 	        {
                 
-                // Same null-dereference risk as above when the incoming offer has no "times".
+                // Likewise an incoming offer with no "times" leaves the stored times.
                 TimeParams.AfterStart = offer.TimeParams.AfterStart;
                 TimeParams.EndTime = offer.TimeParams.EndTime;
                 TimeParams.StartTime = offer.TimeParams.StartTime;

@@ -190,8 +190,8 @@ namespace Survival.Interface.Game.Pet
 
         public void SetColor(NPCColorEnum color)
         {
-            // The model is swapped only when none is shown or the shown one has a different name;
-            // the color argument is not used here.
+            this.color = color;
+            // The model is swapped only when none is shown or the shown one has a different name.
             if (CurrentNpc == null || npc.name != CurrentNpc.name)
             {
                 var npc = GetNpcPrefab(this.npc.name);

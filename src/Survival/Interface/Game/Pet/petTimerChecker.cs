@@ -152,6 +152,7 @@ namespace Survival.Interface.Game.Pet
 
         private void OnDisable()
         {
+            Events.instance.RemoveListener<EventTamePetDie>(AddTimer);
         }
 
 

@@ -35,8 +35,8 @@ namespace Survival.Interface.Game.Roulette
 
 		private int maxCount;//максимально можно использовать GemsGacha раз в день
 		/// <summary>
-		/// Keyed per currency, so gold and crystal counts are stored separately, while rouletteTime
-		/// below is one shared key for both.
+		/// Keyed per currency, as is rouletteTime below, so gold and crystal counts are stored and
+		/// reset separately.
 		/// </summary>
 		private int count {// количество использования в этот день
 			get {
@@ -54,10 +54,10 @@ namespace Survival.Interface.Game.Roulette
 		/// </summary>
 		private long rouletteTime {
 			get {
-				return PlayerPrefsX.GetLong("NextRouletteTime", 0);
+				return PlayerPrefsX.GetLong("NextRouletteTime"+currency.ToString(), 0);
 			}
 			set {
-				PlayerPrefsX.SetLong("NextRouletteTime", value);
+				PlayerPrefsX.SetLong("NextRouletteTime"+currency.ToString(), value);
 				PlayerPrefs.Save();
 			}
 		}
@@ -223,7 +223,7 @@ namespace Survival.Interface.Game.Roulette
 			MenuSound.instance.BackgroundPlay();
 
 			//Analytics
-			MyAnalytics.SpinRoulette(currency, award.cost1, COUNT_2);
+			MyAnalytics.SpinRoulette(currency, award.cost10, COUNT_2);
 			MyAnalytics.RouletteAwards(currency, crashAwards);
 			MyAnalytics.AddCurrency(crashAwards.moneys, "Roulette_10");
 			MyAnalytics.SpendCurrency(currency, award.cost10, "Roulette_10", string.Empty);

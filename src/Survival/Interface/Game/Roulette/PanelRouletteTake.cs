@@ -40,6 +40,7 @@ namespace Survival.Interface.Game.Roulette
 	
 			gameObject.SetActive(true);
 			// The fanfare end is timed to the total reward count; 11 rewards give 11 s.
+			CancelInvoke("AnimationEnd");
 			Invoke("AnimationEnd", num);
 		}
 	
@@ -54,6 +55,7 @@ namespace Survival.Interface.Game.Roulette
 	
 			if(egg != null)
 				egg.Take();
+			CancelInvoke("AnimationEnd");
 			gameObject.SetActive(false);
 		}
 	

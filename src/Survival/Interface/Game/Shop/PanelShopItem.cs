@@ -206,7 +206,7 @@ namespace Survival.Interface.Game.Shop
                 curItems, template.money, template.pet, EssenceSourceEnum.shop);
 
             RewardPanel.Instance.Show(__bonusItem.items, __bonusItem.money,
-                __bonusItem.pet, Currency.SAPPHIRE,
+                __bonusItem.pet, Currency.ADS,
                 new Incendent.ActionEntityWhereFromShop());
             // Recording the purchase starts the cooldown checked by CheckIndicatorShopType.
             Save.SavePurchases.AddPurchase(template);

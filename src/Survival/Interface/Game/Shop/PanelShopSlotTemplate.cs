@@ -85,6 +85,7 @@ namespace Survival.Interface.Game.Shop
 
             gameObject.SetActive(true);
             BonusRibbon.SetActive(false);
+            itemIconTemplateButton.interactable = true;
             SetView(newTemplate);
             textCurrencyAdd.text = template.properties.name; //Надписи
             imgCurrency.gameObject.SetActive(true);
@@ -214,6 +215,12 @@ namespace Survival.Interface.Game.Shop
             _layoutElement = gameObject.AddComponent<LayoutElement>();
         }
 
+        void OnDestroy()
+        {
+            _timerDispose.Dispose();
+            _disposable.Dispose();
+        }
+
         public void StartPosition()
         {
             // A LayoutElement is added here as well as in Start. ignoreLayout detaches the slot
@@ -269,7 +276,7 @@ namespace Survival.Interface.Game.Shop
             else
             {
                 Debug.Log(newTemplate.properties.icon);
-                var npcShop = newTemplate.properties.icon + "Shop";
+                var npcShop = newTemplate.properties.icon + "Shop" + QualityManager.prefixScene;
                 var obj = Resources.Load("prefab/NPC_UI/" + npcShop) as GameObject;
                 if (QualityManager.isLow && obj == null)
                 {
@@ -633,6 +640,8 @@ namespace Survival.Interface.Game.Shop
                 _isInit = true;
             }
 
+            // Stops a switch slide still running, so its completion does not rebind and show the slot.
+            transform.DOKill();
             FadeSlot(0f, 0.1f, Ease.Linear);
             SetBtn(false, false);
             _disposable.Clear();
