@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Survival;
+using Survival.Interface.Game.Sales;
 using Survival.Interface.Menu;
 using Survival.Interface.RewardedChest;
 using Survival.Save;
@@ -22,6 +24,33 @@ public class SaveTests {
         Assert.Equal("second", SaveTemp.LoadFromPersistentData().bedRegion);
         File.WriteAllText(Application.persistentDataPath + "/data/temp.json", "damaged");
         Assert.Equal("first", SaveTemp.LoadFromPersistentData().bedRegion);
+    }
+
+    [Fact]
+    public void DeletedSavesDoNotComeBackFromTheOldCopyOrTheLowFolder () {
+        string folder = Game.NewDataFolder();
+        Game.NewRun(folder);
+        Application.persistentDataPath = folder;
+        QualityManager.isLow = true;
+        foreach (var dir in new[] { "/data", "/data-Low", "/user_data" })
+            Directory.CreateDirectory(folder + dir);
+        for (int i = 0; i < 2; i++) {
+            BalanceDataCollection.SaveCurrentBalance(new BalanceDataCollection { Golds = 5 });
+            SaveChest.SaveCurrentChest(new SaveChest { boxes = { [1] = new DropBox() } });
+            PetResurrectionTimersCollection.SaveTimers(new PetResurrectionTimersCollection { Timers = new List<PetRessurectionTimer>[0] });
+            CurrentUserSale.SaveCurrentUserSales(new CurrentUserSale { CurrentDownTime = 5 });
+            SaveUserData.SaveCurrentUserData(new SaveUserData { AbTest = ABTestVersion.IOS });
+        }
+        BalanceDataCollection.DeleteBalance();
+        SaveChest.DeletePetsData();
+        PetResurrectionTimersCollection.DeleteCurrentTimers();
+        CurrentUserSale.DeleteCurrentSales();
+        SaveUserData.DeleteUserData();
+        Assert.Equal(0, BalanceDataCollection.LoadFromPersistentData().Golds);
+        Assert.Empty(SaveChest.LoadFromPersistentData().boxes);
+        Assert.Null(PetResurrectionTimersCollection.LoadFromPersistentData().Timers);
+        Assert.Equal(0, CurrentUserSale.LoadFromPersistentData().CurrentDownTime);
+        Assert.NotEqual(ABTestVersion.IOS, SaveUserData.LoadFromPersistentData().AbTest);
     }
 
     [Fact]
@@ -219,6 +248,7 @@ public class SaveTests {
         Game.Boot(folder);
         var group = ParseObjects.instance.UserData.AbTest;
         Assert.Contains("PlayerEnter(" + group + ")", Game.Output.ToString());
+        Assert.Equal(group, SaveUserData.LoadFromPersistentData().AbTest);
         Game.Boot(folder);
         Assert.Equal(group, ParseObjects.instance.UserData.AbTest);
         Assert.DoesNotContain("PlayerEnter", Game.Output.ToString());

@@ -1,4 +1,5 @@
 using System;
+using System.Xml;
 using System.Xml.Serialization;
 using Newtonsoft.Json;
 
@@ -24,9 +25,21 @@ namespace Survival.Incendent
         [JsonProperty("coordinates")]
         public RectCoords Coords;
 
-        [XmlAttribute("max_amount")]
+        /// <summary>
+        /// XmlSerializer takes no nullable attribute, so MaxAmount, Weight and CurrencySkip are
+        /// read and written as XML through a string twin; an absent attribute leaves them null.
+        /// </summary>
+        [XmlIgnore]
         [JsonProperty("max_amount")]
         public float? MaxAmount;
+
+        [XmlAttribute("max_amount")]
+        [JsonIgnore]
+        public string MaxAmountXml
+        {
+            get { return MaxAmount.HasValue ? XmlConvert.ToString(MaxAmount.Value) : null; }
+            set { MaxAmount = XmlConvert.ToSingle(value); }
+        }
 
         [XmlAttribute("current_amount")]
         [JsonProperty("current_amount")]
@@ -48,13 +61,29 @@ namespace Survival.Incendent
         [JsonProperty("desc")]
         public string Text;
 
-        [XmlAttribute("weight")]
+        [XmlIgnore]
         [JsonProperty("weight")]
         public float? Weight;
 
-        [XmlAttribute("currency_skip")]
+        [XmlAttribute("weight")]
+        [JsonIgnore]
+        public string WeightXml
+        {
+            get { return Weight.HasValue ? XmlConvert.ToString(Weight.Value) : null; }
+            set { Weight = XmlConvert.ToSingle(value); }
+        }
+
+        [XmlIgnore]
         [JsonProperty("currency_skip")]
         public Currency? CurrencySkip;
+
+        [XmlAttribute("currency_skip")]
+        [JsonIgnore]
+        public string CurrencySkipXml
+        {
+            get { return CurrencySkip.HasValue ? CurrencySkip.Value.ToString() : null; }
+            set { CurrencySkip = (Currency)Enum.Parse(typeof(Currency), value); }
+        }
 
         [XmlAttribute("cost")]
         [JsonProperty("cost")]

@@ -66,6 +66,11 @@ namespace Survival.Incendent
             _disposables.Clear();
         }
         
+        void OnDestroy()
+        {
+            _disposables.Clear();
+        }
+
         void OnApplicationPause(bool pause)
         {
             // Mobile apps may be killed while paused, so the log is handed back on pause rather

@@ -1,6 +1,7 @@
 namespace Survival.Incendent
 {
 	using System.Collections.Generic;
+	using System.Xml;
 	using System.Xml.Serialization;
 
     using UnityEngine;
@@ -24,11 +25,20 @@ namespace Survival.Incendent
 		public IncendentProperties Properties;
 
         /// <summary>
-        /// Nullable so an absent weight stays null, distinct from an explicit zero.
+        /// Nullable so an absent weight stays null, distinct from an explicit zero; XmlSerializer
+        /// takes no nullable attribute, so XML reads and writes it through WeightXml.
         /// </summary>
-        [XmlAttribute("weight")]
+        [XmlIgnore]
         [JsonProperty("weight")]
         public float? Weight;
+
+        [XmlAttribute("weight")]
+        [JsonIgnore]
+        public string WeightXml
+        {
+            get { return Weight.HasValue ? XmlConvert.ToString(Weight.Value) : null; }
+            set { Weight = XmlConvert.ToSingle(value); }
+        }
 
         [XmlElement("quest")]
         [JsonProperty("quest")]

@@ -69,6 +69,7 @@ namespace Survival.Save
         public static void DeleteBalance()
         {
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/balance.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/balanceOld.json");
         }
     }
 }

@@ -45,9 +45,12 @@ namespace Survival.Save
 
         public static void DeleteCurrentTimers()
         {
-            // This deletes only the unprefixed data folder, so files saved under another prefix
-            // stay.
+            // Clears both the current and Old copies under data and data-Low, so a later load
+            // cannot bring back the deleted timers.
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/petResTimers.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/petResTimersOld.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/petResTimers.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/petResTimersOld.json");
         }
     }
 }

@@ -44,9 +44,11 @@ namespace Survival.Save
 
         public static void DeletePetsData()
         {
-            // Removes chests for both quality folders, but not the Old backup copies.
+            // Removes chests and their Old backup copies for both quality folders.
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/chests.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/chestsOld.json");
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/chests.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/chestsOld.json");
         }
     }
 }

@@ -13,10 +13,6 @@ namespace Survival.Save
     {
         [JsonProperty("ABVersion")] public ABTestVersion AbTest;
 
-        /// <summary>
-        /// The load call below reassigns this field through its out parameter, so later calls build
-        /// on the returned path.
-        /// </summary>
         private static string _path = Application.persistentDataPath + "/user_data/";
 
         public static void NewTestCollections(string path)
@@ -48,12 +44,13 @@ namespace Survival.Save
                 dirInfo.Create();
 
 
-            if (!JsonPersistentHelper.CheckCurrentAndOld("user_data/user_data", out _path))
+            string path;
+            if (!JsonPersistentHelper.CheckCurrentAndOld("user_data/user_data", out path))
             {
-                NewTestCollections(_path);
+                NewTestCollections(path);
             }
 
-            return JsonPersistentHelper.Load<SaveUserData>(_path);
+            return JsonPersistentHelper.Load<SaveUserData>(path);
         }
 
         public static void SaveCurrentUserData(SaveUserData userData)
@@ -64,8 +61,7 @@ namespace Survival.Save
         public static void DeleteUserData()
         {
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/user_data/user_data.json");
-            // The same file is deleted twice.
-            JsonPersistentHelper.Delete(Application.persistentDataPath + "/user_data/user_data.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/user_data/user_dataOld.json");
         }
     }
 }

@@ -76,12 +76,15 @@ namespace Survival.Interface.Game.Sales
         }
 
         /// <summary>
-        /// These paths leave out QualityManager.prefixScene, unlike load and save.
+        /// Clears the plain and "-Low" folders with their Old copies, whatever the current
+        /// QualityManager.prefixScene is.
         /// </summary>
         public static void DeleteCurrentSales()
         {
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/currentSales.json");
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/currentSalesOld.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/currentSales.json");
+            JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/currentSalesOld.json");
         }
     }
     
