@@ -98,7 +98,9 @@ public class SavePlayerStatistic
 
     public static void DeleteStatistic()
     {
-        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data" + QualityManager.prefixScene + "/statistics.json");
-        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data" + QualityManager.prefixScene + "/statisticsOld.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/statistics.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/statisticsOld.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/statistics.json");
+        JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/statisticsOld.json");
     }
 }

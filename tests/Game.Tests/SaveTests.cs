@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Survival;
+using Survival.Interface.Game.Sales;
 using Survival.Interface.Menu;
 using Survival.Interface.RewardedChest;
 using Survival.Save;
@@ -25,12 +27,35 @@ public class SaveTests {
         // A save by folder and name is read back by the same folder and name.
         JsonPersistentHelper.Save(Application.persistentDataPath + "/named", "file", new SaveTemp { bedRegion = "named" }, true);
         Assert.Equal("named", JsonPersistentHelper.Load<SaveTemp>(Application.persistentDataPath + "/named", "file").bedRegion);
-        // Deleting the statistics of the pixel game deletes its files and their old copies.
+    }
+
+    [Fact]
+    public void DeletedSavesDoNotComeBackFromTheOldCopyOrTheLowFolder () {
+        string folder = Game.NewDataFolder();
+        Game.NewRun(folder);
+        Application.persistentDataPath = folder;
         QualityManager.isLow = true;
-        SavePlayerStatistic.LoadFromPersistentData();
-        SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
-        SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
+        foreach (var dir in new[] { "/data", "/data-Low", "/user_data" })
+            Directory.CreateDirectory(folder + dir);
+        for (int i = 0; i < 2; i++) {
+            BalanceDataCollection.SaveCurrentBalance(new BalanceDataCollection { Golds = 5 });
+            SaveChest.SaveCurrentChest(new SaveChest { boxes = { [1] = new DropBox() } });
+            PetResurrectionTimersCollection.SaveTimers(new PetResurrectionTimersCollection { Timers = new List<PetRessurectionTimer>[0] });
+            CurrentUserSale.SaveCurrentUserSales(new CurrentUserSale { CurrentDownTime = 5 });
+            SaveUserData.SaveCurrentUserData(new SaveUserData { AbTest = ABTestVersion.IOS });
+            SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
+        }
+        BalanceDataCollection.DeleteBalance();
+        SaveChest.DeletePetsData();
+        PetResurrectionTimersCollection.DeleteCurrentTimers();
+        CurrentUserSale.DeleteCurrentSales();
+        SaveUserData.DeleteUserData();
         SavePlayerStatistic.DeleteStatistic();
+        Assert.Equal(0, BalanceDataCollection.LoadFromPersistentData().Golds);
+        Assert.Empty(SaveChest.LoadFromPersistentData().boxes);
+        Assert.Null(PetResurrectionTimersCollection.LoadFromPersistentData().Timers);
+        Assert.Equal(0, CurrentUserSale.LoadFromPersistentData().CurrentDownTime);
+        Assert.NotEqual(ABTestVersion.IOS, SaveUserData.LoadFromPersistentData().AbTest);
         Assert.Equal(0, SavePlayerStatistic.LoadFromPersistentData().Kills);
     }
 
@@ -229,6 +254,7 @@ public class SaveTests {
         Game.Boot(folder);
         var group = ParseObjects.instance.UserData.AbTest;
         Assert.Contains("PlayerEnter(" + group + ")", Game.Output.ToString());
+        Assert.Equal(group, SaveUserData.LoadFromPersistentData().AbTest);
         Game.Boot(folder);
         Assert.Equal(group, ParseObjects.instance.UserData.AbTest);
         Assert.DoesNotContain("PlayerEnter", Game.Output.ToString());
