@@ -30,13 +30,13 @@ public class JsonPersistentHelper
 
 	public static void Save<T>(string path, string name, T data, bool encrypt)
 	{
-		string text = path + "/" + name + ".json";
+		string filePath = path + "/" + name + ".json";
 		DirectoryInfo directoryInfo = new DirectoryInfo(path);
 		if (!directoryInfo.Exists)
 		{
 			directoryInfo.Create();
 		}
-		JsonPersistentHelper.Save(text, data, encrypt);
+		JsonPersistentHelper.Save(filePath, data, encrypt);
 	}
 
 	public static T Load<T>(string path, bool encrypt = true)
@@ -62,27 +62,27 @@ public class JsonPersistentHelper
 
 	public static T Load<T>(string path, string name, bool encrypt = true)
 	{
-		string str = path + "/" + name + ".json";
+		string filePath = path + "/" + name + ".json";
 		DirectoryInfo directoryInfo = new DirectoryInfo(path);
 		if (!directoryInfo.Exists)
 		{
 			directoryInfo.Create();
 		}
-		FileInfo fileInfo = new FileInfo(str);
+		FileInfo fileInfo = new FileInfo(filePath);
 		if (!fileInfo.Exists)
 		{
 			T val = Activator.CreateInstance<T>();
-			JsonPersistentHelper.Save<T>(str, val, encrypt);
+			JsonPersistentHelper.Save<T>(filePath, val, encrypt);
 			return val;
 		}
 		string contents = string.Empty;
 		if (encrypt)
 		{
-			contents = LoadSaveHelper.DecryptData(File.ReadAllText(str));
+			contents = LoadSaveHelper.DecryptData(File.ReadAllText(filePath));
 		}
 		else
 		{
-			contents = File.ReadAllText(str);
+			contents = File.ReadAllText(filePath);
 		}
 		return JsonConvert.DeserializeObject<T>(contents, jsonSerializerSettings);
 	}
@@ -123,8 +123,7 @@ public class JsonPersistentHelper
 
 	private static void MoveTempSave(string tempSavePath, string pathData, string pathOldData, bool encrypt)
 	{
-		object thislock = _lock;
-		lock (thislock)
+		lock (_lock)
 		{
 			if (JsonPersistentHelper.CheckData(tempSavePath, encrypt))
 			{
@@ -145,49 +144,48 @@ public class JsonPersistentHelper
 
 	public static bool CheckData(string path, bool encrypt)
 	{
-		bool flag = false;
 		try
 		{
 			if (encrypt)
 			{
-				string text = null;
-				text = LoadSaveHelper.DecryptData(File.ReadAllText(path));
-				object obj = null;
-				if (text != null && text != string.Empty)
+				string decryptedJson = null;
+				decryptedJson = LoadSaveHelper.DecryptData(File.ReadAllText(path));
+				object decryptedData = null;
+				if (decryptedJson != null && decryptedJson != string.Empty)
 				{
-					obj = JsonConvert.DeserializeObject(text, jsonSerializerSettings);
+					decryptedData = JsonConvert.DeserializeObject(decryptedJson, jsonSerializerSettings);
 				}
-				return obj != null;
+				return decryptedData != null;
 			}
-			string text2 = null;
-			text2 = File.ReadAllText(path);
-			object obj2 = null;
-			if (text2 != null && text2 != string.Empty)
+			string json = null;
+			json = File.ReadAllText(path);
+			object data = null;
+			if (json != null && json != string.Empty)
 			{
-				obj2 = JsonConvert.DeserializeObject(text2, jsonSerializerSettings);
+				data = JsonConvert.DeserializeObject(json, jsonSerializerSettings);
 			}
-			return obj2 != null;
+			return data != null;
 		}
 		catch
 		{
-			return flag;
+			return false;
 		}
 	}
 
 	public static bool CheckCurrentAndOld(string path, out string actualPath, bool encrypt = true)
 	{
-		string text = $"{Application.persistentDataPath}/{path}Old.json";
+		string oldPath = $"{Application.persistentDataPath}/{path}Old.json";
 		path = string.Format("{0}/{1}.json", Application.persistentDataPath, path, SaveController.CurrentSlot);
 		FileInfo fileInfo = new FileInfo(path);
 		actualPath = path;
 		if (!fileInfo.Exists || !JsonPersistentHelper.CheckData(path, encrypt))
 		{
-			fileInfo = new FileInfo(text);
-			if (!fileInfo.Exists || !JsonPersistentHelper.CheckData(text, encrypt))
+			fileInfo = new FileInfo(oldPath);
+			if (!fileInfo.Exists || !JsonPersistentHelper.CheckData(oldPath, encrypt))
 			{
 				return false;
 			}
-			actualPath = text;
+			actualPath = oldPath;
 		}
 		return true;
 	}
