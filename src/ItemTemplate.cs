@@ -163,8 +163,7 @@ public class ItemTemplate
                     {
                         if (modify_types.Length > 0)
                             modify_types += ", ";
-                        string templateName = ParseObjects.instance.items.GetTemplate(names[i]).GetNameLocalization();
-                        modify_types += templateName;
+                        modify_types += ParseObjects.instance.items.GetTemplate(names[i]).GetNameLocalization();
                     }
                 }
 
@@ -217,8 +216,7 @@ public class ItemTemplate
         // The icon is loaded once and cached. A null load is retried on the next call.
         if (_icon == null)
         {
-            string name = itemName;
-            _icon = MyLoad.GetIcon(name, false);
+            _icon = MyLoad.GetIcon(itemName, false);
         }
 
         return _icon;
