@@ -45,15 +45,15 @@ public class DailyAdsReward
 
 	private int GetValuableWeight()
 	{
-		int num = 0;
+		int total = 0;
 		if(money_valuable != null)
 		{
 			foreach(RouletteAwardsMoney item in money_valuable)
 			{
-				num += item.weight;
+				total += item.weight;
 			}
 		}
-		return num;
+		return total;
 	}
 
 	public RouletteAwardsMoney GetMoreValuableReward()
@@ -77,15 +77,15 @@ public class DailyAdsReward
 
 	private int GetMoreValuableWeight()
 	{
-		int num = 0;
+		int total = 0;
 		if(money_simple != null)
 		{
 			foreach(RouletteAwardsMoney item in money_simple)
 			{
-				num += item.weight;
+				total += item.weight;
 			}
 		}
-		return num;
+		return total;
 	}
 
 }
