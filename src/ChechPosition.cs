@@ -13,7 +13,7 @@ public class ChechPosition : MonoBehaviour {
 	/// </summary>
 	[ContextMenu("Check")]
 	public void Check () {
-		int num=0;
+		int destroyed=0;
 
 		for (int i = 0; i < transform.childCount; i++) {
 			var pos = transform.GetChild (i).position;
@@ -22,13 +22,13 @@ public class ChechPosition : MonoBehaviour {
 				var pos2 = obj.position;
 				float dist = Vector3.Distance (pos, pos2);
 				if (dist < 1f) {
-					num++;
+					destroyed++;
 					DestroyImmediate (obj.gameObject);
 					j--;
 				}
 			}
 		}
 
-		Debug.Log ("Check end. Destroy: " +num);
+		Debug.Log ("Check end. Destroy: " +destroyed);
 	}
 }
