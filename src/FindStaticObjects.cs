@@ -13,13 +13,12 @@ public class FindStaticObjects : MonoBehaviour
     {
         // A fresh list on each run, so results never pile up.
         objects = new List<GameObject>();
-        var all = Parent.GetComponentsInChildren<LODGroup>().ToList();
-        foreach(var a in all)
+        foreach(var lodGroup in Parent.GetComponentsInChildren<LODGroup>().ToList())
         {
             // NameToLayer returns -1 for an unknown layer name, so nothing would match.
-            if(a.gameObject.layer == LayerMask.NameToLayer("StaticBig"))
+            if(lodGroup.gameObject.layer == LayerMask.NameToLayer("StaticBig"))
             {
-                objects.Add(a.gameObject);
+                objects.Add(lodGroup.gameObject);
             }
         }
     }
