@@ -37,8 +37,7 @@ public class CollectingController : MonoBehaviour
 			NasatoceratopsEggs = new UniqueObject[NasatoceratopsEggParent.childCount];
 			for (int i = 0; i < NasatoceratopsEggParent.childCount; i++)
 			{
-				UniqueObject obj = NasatoceratopsEggParent.GetChild(i).GetComponent<UniqueObject>();
-				NasatoceratopsEggs[i] = obj;
+				NasatoceratopsEggs[i] = NasatoceratopsEggParent.GetChild(i).GetComponent<UniqueObject>();
 			}
 		}
 		else
