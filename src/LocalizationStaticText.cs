@@ -11,8 +11,7 @@ public class LocalizationStaticText : MonoBehaviour
 	{
 		thisText = GetComponent<Text>();
 		key = thisText.text;
-		string text = Localization.GetText(key);
-		thisText.text = text.Replace("<br>", "\n");
+		thisText.text = Localization.GetText(key).Replace("<br>", "\n");
 		Events.instance.AddListener<EventSetLang>(UpdateLang);
 	}
 
