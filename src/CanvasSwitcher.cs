@@ -26,7 +26,7 @@ public class CanvasSwitcher
         SwitchOn(canvas);
         // showPanel runs once, a few frames after the canvas is activated. First completes the
         // stream after one call.
-        var d = Observable.EveryUpdate()
+        Observable.EveryUpdate()
             .SampleFrame(3)
             .First()
             .Subscribe(x =>
@@ -39,7 +39,7 @@ public class CanvasSwitcher
     public static void SwitchOnCanvas(Canvas canvas, Action<Incendent> showPanel, Incendent parameterIncendent)
     {
         SwitchOn(canvas);
-        var d = Observable.EveryUpdate()
+        Observable.EveryUpdate()
             .SampleFrame(3)
             .First()
             .Subscribe(x =>
