@@ -8,8 +8,8 @@ public class CSVReader{
 		string[] lines = csvText.Split("\n"[0]);
 		int gridWidth = 0;
 		for(int i=0;i<lines.Length;++i){
-			string[] headers = SplitCsvLine(lines[i]);
-			gridWidth = Mathf.Max(gridWidth, headers.Length);
+			string[] fields = SplitCsvLine(lines[i]);
+			gridWidth = Mathf.Max(gridWidth, fields.Length);
 		}
 		// Grid is indexed [column,row] with one spare slot each way; cells past a row's last field
 		// stay null.
