@@ -28,14 +28,14 @@ public class Bullet : MonoBehaviour
         gameObject.SetActive(false);
     }
 
-    public void StartMove(Transform p, string itemName)
+    public void StartMove(Transform muzzle, string itemName)
     {
         this.isMove = true; //enable activity
         this.itemName = itemName;
         // Attack is read at fire time, so bullets already in flight keep the stat they were fired
         // with.
         power = MyPlayer.instance.GetShootingWeaponStat(StatEnum.ATTACK);
-        transform.position = p.position; //set to parent
+        transform.position = muzzle.position; //set to parent
         transform.rotation = Camera.main.transform.rotation; //move forward
         gameObject.SetActive(true); //activate gameobject
     }
