@@ -59,8 +59,7 @@ public class ItemStatModify
     public static List<WeaponType> PaseToWeaponTypeList(string str)
     {
         List<WeaponType> list = new List<WeaponType>();
-        string[] elString = str.Split(',');
-        foreach (var item in elString)
+        foreach (var item in str.Split(','))
         {
             // Unknown or empty tokens throw ArgumentException and are skipped.
             try
@@ -85,8 +84,7 @@ public class ItemStatModify
     public static List<string> PaseToStringList(string str)
     {
         List<string> list = new List<string>();
-        string[] elString = str.Split(',');
-        foreach (var item in elString)
+        foreach (var item in str.Split(','))
         {
             try
             {
