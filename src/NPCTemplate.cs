@@ -62,16 +62,15 @@ public class NPCTemplate {
     /// random 0.25 passes about a quarter of rolls, and random 1 or more always passes.
     /// </summary>
     public RouletteAwards GetReward() {
-        RouletteAwards ra = new RouletteAwards();
+        RouletteAwards awards = new RouletteAwards();
         if (drop_item != null) {
             foreach (NPCTemplateDropItem item in drop_item) {
-                float r = UnityEngine.Random.Range(0f, 100f);
-                float s = item.random * 100;
-                if (r <= s) {
-                    ra.AddItem(item.name, item.amount);
+                float roll = UnityEngine.Random.Range(0f, 100f);
+                if (roll <= item.random * 100) {
+                    awards.AddItem(item.name, item.amount);
                 }
             }
         }
-        return ra;
+        return awards;
     }
 }
