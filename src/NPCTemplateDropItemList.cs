@@ -13,8 +13,8 @@ public class NPCTemplateDropItemList
   public override string ToString()
   {
     string text = string.Empty;
-    foreach (NPCTemplateDropItem npctemplateDropItem in this.items)
-      text += npctemplateDropItem.ToString();
+    foreach (NPCTemplateDropItem item in this.items)
+      text += item.ToString();
     return text;
   }
 
@@ -23,18 +23,18 @@ public class NPCTemplateDropItemList
     int weight = this.GetWeight();
     // Int Range excludes its max, so the roll is 1..total. With weights 3 and 1 the total is 4:
     // rolls 1-3 pick the first item and 4 picks the second.
-    int num = UnityEngine.Random.Range(1, weight + 1);
+    int roll = UnityEngine.Random.Range(1, weight + 1);
     RouletteAwards rouletteAwards = new RouletteAwards();
     // With no items or a total weight of zero, the roll never drops to zero, so the award stays
     // empty.
     if (this.items != null)
     {
-      foreach (NPCTemplateDropItem npctemplateDropItem in this.items)
+      foreach (NPCTemplateDropItem item in this.items)
       {
-        num -= npctemplateDropItem.weight;
-        if (num <= 0)
+        roll -= item.weight;
+        if (roll <= 0)
         {
-          rouletteAwards.AddItem(npctemplateDropItem.name, npctemplateDropItem.amount);
+          rouletteAwards.AddItem(item.name, item.amount);
           break;
         }
       }
@@ -44,12 +44,12 @@ public class NPCTemplateDropItemList
 
   private int GetWeight()
   {
-    int num = 0;
+    int total = 0;
     if (this.items != null)
     {
-      foreach (NPCTemplateDropItem npctemplateDropItem in this.items)
-        num += npctemplateDropItem.weight;
+      foreach (NPCTemplateDropItem item in this.items)
+        total += item.weight;
     }
-    return num;
+    return total;
   }
 }
