@@ -82,7 +82,7 @@ public class PanelAnimalIndicators : MonoBehaviour
         _hpRectTransform = HpImage.transform.parent.GetComponent<RectTransform>();
     }
 
-    public void SetIndicatorState(float distance, AnimalController.AnimalState mode, NPCAIEnum state,
+    public void SetIndicatorState(float distance, AnimalController.AnimalState state, NPCAIEnum mode,
         AnimalObject animal, int maxHp)
     {
         // Once a negative health fill has finished tweening the panel is marked dead and stays
@@ -92,9 +92,9 @@ public class PanelAnimalIndicators : MonoBehaviour
             gameObject.SetActive(false);
             return;
         }
-        var newState = SetIndicatorState(distance);
-        SetStateIndicator(state);
-        SetModeIndicator(mode, state);
+        var newState = GetIndicatorState(distance);
+        SetModeIndicator(mode);
+        SetStateIndicator(state, mode);
         // t is 0 at distance 3 and 1 at 38, so at distance 20.5 it is 0.5, giving scale 1.25 and
         // height 1. Lerp clamps t, so anything nearer than 3 or farther than 38 stays at the end
         // values.
@@ -108,8 +108,8 @@ public class PanelAnimalIndicators : MonoBehaviour
         {
             // Health is read from the player's animal list by id; if the animal is not found there
             // the bar tweens to zero.
-            var a = MyPlayer.instance.animals.GetAnimal(animal.uniqueId, animal.typeId);
-            if (a != null) UpdateHp(a.hp / (float)maxHp);
+            var health = MyPlayer.instance.animals.GetAnimal(animal.uniqueId, animal.typeId);
+            if (health != null) UpdateHp(health.hp / (float)maxHp);
             else UpdateHp(0f);
         }
 
@@ -180,7 +180,7 @@ public class PanelAnimalIndicators : MonoBehaviour
     /// Maps a distance onto a band, checking the nearest band first; a distance exactly on a
     /// threshold falls into the next band out.
     /// </summary>
-    private AnimalIndicatorState SetIndicatorState(float distance)
+    private AnimalIndicatorState GetIndicatorState(float distance)
     {
         if (distance < _hptateDistance)
             return AnimalIndicatorState.Hp;
@@ -212,12 +212,12 @@ public class PanelAnimalIndicators : MonoBehaviour
     }
 
     /// <summary>
-    /// Takes the AI behaviour and sets the mode icon, even though the method name says state;
-    /// values not listed leave the last sprite in place.
+    /// Takes the AI behaviour and sets the mode icon; values not listed leave the last sprite in
+    /// place.
     /// </summary>
-    private void SetStateIndicator(NPCAIEnum state)
+    private void SetModeIndicator(NPCAIEnum mode)
     {
-        switch (state)
+        switch (mode)
         {
             case NPCAIEnum.AGGRESSIVE:
                 ModeImage.sprite = IconModeAgressive;
@@ -241,9 +241,9 @@ public class PanelAnimalIndicators : MonoBehaviour
     /// Takes the animation state and sets the state icon; walking shows the run-away icon only when
     /// the behaviour is RUNAWAY.
     /// </summary>
-    private void SetModeIndicator(AnimalController.AnimalState mode, NPCAIEnum state)
+    private void SetStateIndicator(AnimalController.AnimalState state, NPCAIEnum mode)
     {
-        switch (mode)
+        switch (state)
         {
             case AnimalController.AnimalState.IDLE:
             case AnimalController.AnimalState.EAT:
@@ -252,7 +252,7 @@ public class PanelAnimalIndicators : MonoBehaviour
                 StateImage.sprite = IconStateRoam;
                 break;
             case AnimalController.AnimalState.WALK:
-                if (state == NPCAIEnum.RUNAWAY)
+                if (mode == NPCAIEnum.RUNAWAY)
                     StateImage.sprite = IconStateRunAway;
                 else
                     StateImage.sprite = IconStateRoam;
