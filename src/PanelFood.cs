@@ -111,11 +111,11 @@ public class PanelFood : MonoBehaviour
     {
         if (CurrentFood == null)
             return;
-        var a = MyPlayer.instance.items.GetItemWithName(CurrentFood.FoodName);
-        if (a == null)
+        var item = MyPlayer.instance.items.GetItemWithName(CurrentFood.FoodName);
+        if (item == null)
             return;
 
-        MyPlayer.instance.UseItem(a);
+        MyPlayer.instance.UseItem(item);
 
         // UseItem can raise item events that clear CurrentFood through UpdateFood, so it is
         // checked again.
@@ -182,9 +182,9 @@ public class PanelFood : MonoBehaviour
 
     private void UpdateFood()
     {
-        var a = MyPlayer.instance.items.GetItemType(WeaponType.Food);
-        if (a != null)
-            SetCurrentFoodByName(a.itemInfo.itemName);
+        var food = MyPlayer.instance.items.GetItemType(WeaponType.Food);
+        if (food != null)
+            SetCurrentFoodByName(food.itemInfo.itemName);
         else
             CleanFood();
     }
