@@ -78,7 +78,7 @@ public class PanelLoot : MonoBehaviour
         // The content height is rows times cell height, with a part row rounded up. Example: 7
         // items with 3 columns give 3 rows.
         Content.sizeDelta = new Vector2(0,
-            ((RectTransform)Content.GetComponent<GridLayoutGroup>().transform).GetComponent<GridLayoutGroup>().cellSize.y 
+            Content.GetComponent<GridLayoutGroup>().transform.GetComponent<GridLayoutGroup>().cellSize.y 
             * ((CurrentLootItems.Count / grid.constraintCount) + (((CurrentLootItems.Count % grid.constraintCount) != 0) ? 1 : 0)));
 
         gameObject.SetActive(true);
