@@ -105,8 +105,8 @@ public class PanelMap : MonoBehaviour
 
     void UpdatePlayerPos()
     {
-        Transform mainCameraTransfrom = SceneIsland.instance.player;
-        Vector2 pos = realToMap(mainCameraTransfrom.position);
+        Transform playerTransform = SceneIsland.instance.player;
+        Vector2 pos = realToMap(playerTransform.position);
         // Inside this region the player's marker is pinned to the stump point.
         if (SceneIsland.instance.Region == "Cave_Island_1_Tree")
         {
@@ -115,7 +115,7 @@ public class PanelMap : MonoBehaviour
         MapPlayer.anchoredPosition = pos;
         // Turns the marker with the player's yaw. The 270 offset matches the world heading to the
         // map's rotation.
-        MapPlayer.localEulerAngles = new Vector3(0, 0, 270 - mainCameraTransfrom.eulerAngles.y);
+        MapPlayer.localEulerAngles = new Vector3(0, 0, 270 - playerTransform.eulerAngles.y);
     }
 
     void SetBedOn(Vector3 BedPosition)
@@ -225,7 +225,6 @@ public class PanelMap : MonoBehaviour
     
     Vector2 realToMap(Vector3 realPosition)
     {
-        var res = (new Vector2(realPosition.x, realPosition.z) + offset) * mapToReal;
-        return res;
+        return (new Vector2(realPosition.x, realPosition.z) + offset) * mapToReal;
     }
 }
