@@ -22,8 +22,7 @@ public class News {
     }
 
     public Sprite GetIcon() {
-        string path = ImagePath;
-        return MyLoad.sprite("UI/News/" + path);
+        return MyLoad.sprite("UI/News/" + ImagePath);
     }
 
 }
