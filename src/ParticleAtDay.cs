@@ -23,10 +23,10 @@ public class ParticleAtDay : MonoBehaviour
     // Update is called once per frame
     protected void Update()
     {
-        int k = sky.IsDay ? 1 : -1;
+        int sign = sky.IsDay ? 1 : -1;
         // lerpTime moves by deltaTime / fadeTime each frame, so a fadeTime of 2 makes the full
         // fade take 2 seconds. A fadeTime of 0 would divide by zero.
-        lerpTime = Mathf.Clamp01(lerpTime + k * Time.deltaTime / fadeTime);
+        lerpTime = Mathf.Clamp01(lerpTime + sign * Time.deltaTime / fadeTime);
         particleComponent.emissionRate = Mathf.Lerp(0f, particleEmission, lerpTime);
     }
 }

@@ -23,8 +23,8 @@ public class ParticleAtNight : MonoBehaviour
     {
         // This mirrors ParticleAtDay but uses IsNight. Emission starts at 0 and fades in over
         // fadeTime seconds while the sky reports night.
-        int k = sky.IsNight ? 1 : -1;
-        lerpTime = Mathf.Clamp01(lerpTime + k * Time.deltaTime / fadeTime);
+        int sign = sky.IsNight ? 1 : -1;
+        lerpTime = Mathf.Clamp01(lerpTime + sign * Time.deltaTime / fadeTime);
         particleComponent.emissionRate = Mathf.Lerp(0f, particleEmission, lerpTime);
     }
 }

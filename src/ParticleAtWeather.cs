@@ -24,8 +24,8 @@ public class ParticleAtWeather : MonoBehaviour
     {
         // Emission fades in only while the current weather matches the chosen type, and fades out
         // otherwise.
-        int k = sky.Components.Weather.Weather == type ? 1 : -1;
-        lerpTime = Mathf.Clamp01(lerpTime + k * Time.deltaTime / fadeTime);
+        int sign = sky.Components.Weather.Weather == type ? 1 : -1;
+        lerpTime = Mathf.Clamp01(lerpTime + sign * Time.deltaTime / fadeTime);
         particleComponent.emissionRate = Mathf.Lerp(0f, particleEmission, lerpTime);
     }
 }
