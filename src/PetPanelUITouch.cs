@@ -22,8 +22,8 @@ public class PetPanelUITouch : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 			if( lastPosition != Input.GetTouch( Input.touchCount - 1 ).position ) 
 			{
 				Debug.Log( $"{ lastPosition } { Input.GetTouch( Input.touchCount - 1 ).position }" );
-				Vector2 mouseDelta = GetTouchDelta();
-				this.rotationAngle.x = this.rotationAngle.x + mouseDelta.x * this.rotationSensitivity;
+				Vector2 touchDelta = GetTouchDelta();
+				this.rotationAngle.x = this.rotationAngle.x + touchDelta.x * this.rotationSensitivity;
 				// The angle accumulates without wrapping, and the negated up axis makes a
 				// rightward drag turn the pet the other way.
 				CurrentPet.rotation = Quaternion.AngleAxis( this.rotationAngle.x, -Vector3.up );
