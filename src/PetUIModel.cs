@@ -45,9 +45,9 @@ public class PetUIModel
 		PetGameObject.transform.localPosition = new Vector3( 0, 0, offset * 10 );
 		PetGameObject.name              =  template.name + "Model";
 
-		var robotCamera = Resources.Load( "prefab/NPC_UI/CameraUI" ) as GameObject;
-		if( robotCamera != null ) {
-			PetCamera               =  GameObject.Instantiate( robotCamera ).GetComponent<Camera>();
+		var cameraPrefab = Resources.Load( "prefab/NPC_UI/CameraUI" ) as GameObject;
+		if( cameraPrefab != null ) {
+			PetCamera               =  GameObject.Instantiate( cameraPrefab ).GetComponent<Camera>();
 			PetCamera.targetTexture =  Texture;
 			
 			PetCamera.transform.SetParent( SceneOption.instance.panelPet.panelPetTame.NpcParent );
