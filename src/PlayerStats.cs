@@ -40,29 +40,29 @@ public class PlayerStats
   /// </summary>
   public float GetStatValue(StatEnum stat)
   {
-    float num = 0.0f;
+    float value = 0.0f;
     switch (stat)
     {
       case StatEnum.HP:
-        return !playerStats.TryGetValue(stat, out num) ? GetStatValue(StatEnum.MAX_HP) : num;
+        return !playerStats.TryGetValue(stat, out value) ? GetStatValue(StatEnum.MAX_HP) : value;
       case StatEnum.FOOD:
-        return !playerStats.TryGetValue(stat, out num) ? GetStatValue(StatEnum.MAX_FOOD) : num;
+        return !playerStats.TryGetValue(stat, out value) ? GetStatValue(StatEnum.MAX_FOOD) : value;
       case StatEnum.MAX_HP:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_HP : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_HP : value;
       case StatEnum.MAX_FOOD:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_FOOD : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_FOOD : value;
       case StatEnum.ATTACK:
-        return !itemsStats.TryGetValue(stat, out num) ? 0.0f : num;
+        return !itemsStats.TryGetValue(stat, out value) ? 0.0f : value;
       case StatEnum.SPEED:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_ATTACK_SPEED : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_ATTACK_SPEED : value;
       case StatEnum.RANGE:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_ATTACK_RANGE : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_ATTACK_RANGE : value;
       case StatEnum.DEFENSE:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_DEFENSE : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_DEFENSE : value;
       case StatEnum.OXYGEN:
-        return !playerStats.TryGetValue(stat, out num) ? GetStatValue(StatEnum.MAX_OXYGEN) : num;
+        return !playerStats.TryGetValue(stat, out value) ? GetStatValue(StatEnum.MAX_OXYGEN) : value;
       case StatEnum.MAX_OXYGEN:
-        return !itemsStats.TryGetValue(stat, out num) ? ParseObjects.instance.defaultValue.DEFAULT_OXYGEN : num;
+        return !itemsStats.TryGetValue(stat, out value) ? ParseObjects.instance.defaultValue.DEFAULT_OXYGEN : value;
       default:
         return 0.0f;
     }
@@ -106,8 +106,7 @@ public class PlayerStats
     foreach (StatEnum key in newStats.Keys)
     {
       float statValue = this.GetStatValue(key);
-      float num = statValue + newStats[key];
-      this.SetStatValue(key, num);
+      this.SetStatValue(key, statValue + newStats[key]);
     }
     // The cast truncates: an ATTACK of 0.9 counts as 0 and is replaced by DEFAULT_ATTACK.
     if ((int) this.GetStatValue(StatEnum.ATTACK) > 0)
@@ -131,10 +130,10 @@ public class PlayerStats
 
   public float GetStatFromItem(List<PlayerItemsTemplate> eqipItems, PlayerItemsTemplate curItem, StatEnum stat)
   {
-    float num = 0.0f;
+    float value = 0.0f;
     Dictionary<StatEnum, float> fromItem = CalculateStatsFromItem(eqipItems, curItem);
-    // TryGetValue leaves num at 0 on a miss, so a stat the item lacks reads 0.
-    return fromItem.TryGetValue(stat, out num) ? num : num;
+    // TryGetValue leaves value at 0 on a miss, so a stat the item lacks reads 0.
+    return fromItem.TryGetValue(stat, out value) ? value : value;
   }
 
   public Dictionary<StatEnum, float> CalculateStatsFromItem(
@@ -180,9 +179,9 @@ public class PlayerStats
   {
     string text = "Player stats \n";
     foreach (StatEnum key in this.itemsStats.Keys)
-      text += string.Format("{0} {1} \n", (object) key, (object) this.itemsStats[key]);
+      text += string.Format("{0} {1} \n", key, this.itemsStats[key]);
     foreach (StatEnum key in this.playerStats.Keys)
-      text += string.Format("{0} {1} \n", (object) key, (object) this.playerStats[key]);
+      text += string.Format("{0} {1} \n", key, this.playerStats[key]);
     return text;
   }
 }
