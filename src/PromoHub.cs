@@ -13,10 +13,10 @@ public class PromoHub : MonoBehaviour
         // scene loads.
         if ((string.Compare(this.apiKey, string.Empty) == 0))
         {
-            UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+            Destroy(this.gameObject);
             return;
         }
-        UnityEngine.Object.DontDestroyOnLoad((UnityEngine.Object) this.gameObject);
+        DontDestroyOnLoad(this.gameObject);
         PromoHub.Initialize(new PromoHubInitSettings() { isDebug = this.isDebug, apiKey = this.apiKey });
         // Called by name, so renaming CheckToReloadCach stops the retry without a compile error.
         // Runs every 5 s, the first time after 5 s.
