@@ -21,8 +21,7 @@ public class QuestCollection
 	public static QuestCollection LoadFromTextAsset (string path)
 	{
 		TextAsset file = Resources.Load<TextAsset> (path);
-		QuestCollection questCollection = JsonConvert.DeserializeObject<QuestCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
-		return questCollection;
+		return JsonConvert.DeserializeObject<QuestCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
 	}
 
 	/// <summary>

@@ -13,8 +13,7 @@ public class RecipeCollection
 	public static RecipeCollection LoadFromTextAsset (string path)
 	{
 		TextAsset file = Resources.Load<TextAsset> (path);
-		RecipeCollection RecipeCollection = JsonConvert.DeserializeObject<RecipeCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
-		return RecipeCollection;
+		return JsonConvert.DeserializeObject<RecipeCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
 	}
 
 	/// <summary>

@@ -12,8 +12,7 @@ public class ResourcesCollection
 	public static ResourcesCollection LoadFromTextAsset (string path)
 	{
 		TextAsset file = UnityEngine.Resources.Load<TextAsset> (path);
-		ResourcesCollection questCollection = JsonConvert.DeserializeObject<ResourcesCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
-		return questCollection;
+		return JsonConvert.DeserializeObject<ResourcesCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
 	}
 
 	public ResourcesTemplate GetResource (string ResourcesName)
