@@ -69,10 +69,10 @@ public class RecipeCollection
 	/// </summary>
 	public RecipeTemplate FindItemIdInIngredients (string name)
 	{
-		foreach (var temp in Recipes) {
-			foreach (var ing in temp.ingredient) {
+		foreach (var recipe in Recipes) {
+			foreach (var ing in recipe.ingredient) {
 				if (ing.item_name.CompareTo (name) == 0) {
-					return temp;
+					return recipe;
 				}
 			}
 		}
