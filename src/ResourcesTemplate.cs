@@ -196,10 +196,10 @@ public class ResourcesAddItemList
 	/// </summary>
 	public RouletteAwards GetReward ()
 	{
-		var randValue = this.GetWeight ();
+		var totalWeight = this.GetWeight ();
 		// Unity's int Random.Range excludes its upper bound, hence the +1; a total of 0 yields 1
 		// and grants nothing.
-		float randItemWeight = UnityEngine.Random.Range (1, randValue + 1);
+		float randItemWeight = UnityEngine.Random.Range (1, totalWeight + 1);
 		RouletteAwards res = new RouletteAwards ();
 		if (randItemWeight > 0 && moneys != null) {
 			foreach (var m in moneys) {
