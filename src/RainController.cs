@@ -42,13 +42,13 @@ public class RainController : MonoBehaviour
 		// vertical axis.
 		transform.position = SceneIsland.instance.player.position + Vector3.up * 10 + SceneIsland.instance.player.forward * -5;
 		transform.rotation = Quaternion.Euler (0, SceneIsland.instance.player.eulerAngles.y, 0);
-		var e = ps.emission;
+		var emission = ps.emission;
 		// Below 10 the rain counts as stopped; volume scales with intensity, so 1000 of the 2000
 		// maximum gives half volume.
 		if (intensity > 10) {
 			sndRain.localVolume = 1 * (intensity / IntensityMax);
 			sndRain.audio.volume = MySound.volume * sndRain.localVolume;
-			e.rate = intensity;
+			emission.rate = intensity;
 			if (!rain && !roof) {
 				sndRain.play (0);
 				rain = true;
@@ -63,7 +63,7 @@ public class RainController : MonoBehaviour
 				// again.
 				StopAllCoroutines ();
 			}
-			e.rate = 0;
+			emission.rate = 0;
 		}
 	}
 
