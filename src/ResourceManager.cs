@@ -27,8 +27,8 @@ public class ResourceManager
 		if (isNotDespawned (objectUniqueId)) {
 			// Unity's int Random.Range excludes the maximum, so count_min 2 and count_max 5 yields
 			// 2, 3 or 4; equal bounds yield that value.
-			var action = UnityEngine.Random.Range (resourcesTemplate.count_min, resourcesTemplate.count_max);
-			var newResourceAction = new ResourcesTemplateAction (action);
+			var count = UnityEngine.Random.Range (resourcesTemplate.count_min, resourcesTemplate.count_max);
+			var newResourceAction = new ResourcesTemplateAction (count);
 			resourceAction.Add (objectUniqueId, newResourceAction);
 			return newResourceAction;
 		}
@@ -66,8 +66,7 @@ public class ResourceManager
 			if (resourcesTemplate.respawn != 0) {
 				despawnResource.Add (new ResourceDespawed (objectUniqueId, MyPlayer.instance.statistic.time + resourcesTemplate.respawn));
 			} else {
-				ResourceDespawed newResource = new ResourceDespawed (objectUniqueId, 0);
-				despawnResource.Add (newResource);
+				despawnResource.Add (new ResourceDespawed (objectUniqueId, 0));
 			}
 			return true;
 		}
@@ -93,10 +92,10 @@ public class ResourceManager
 				}
 			}
 		}
-		var response = resourcesTemplate.GetReward ();
-		if (response != null) {
-			response = CorrectAmount (response, baseValue, attack);
-			newAward.AddAward (response);
+		var templateReward = resourcesTemplate.GetReward ();
+		if (templateReward != null) {
+			templateReward = CorrectAmount (templateReward, baseValue, attack);
+			newAward.AddAward (templateReward);
 		}
 		return newAward;
 	}
@@ -118,19 +117,19 @@ public class ResourceManager
 	/// </summary>
 	static int GetItemCount (float baseValue, float attack)
 	{
-		var foo = Mathf.Floor (attack / baseValue);
-		var bar = Mathf.Max (0, (attack % baseValue) / baseValue * 100);
-		var bar_1 = GetCountWithChance (1, bar);
+		var baseCount = Mathf.Floor (attack / baseValue);
+		var remainderChance = Mathf.Max (0, (attack % baseValue) / baseValue * 100);
+		var remainderCount = GetCountWithChance (1, remainderChance);
 		
-		var foobar1 = (int)Mathf.Floor (attack / (100));
-		var foobar2 = Mathf.Max (0, (attack % 100) - (baseValue));
-		var foobar3 = GetCountWithChance (1, foobar2);
+		var hundredsCount = (int)Mathf.Floor (attack / (100));
+		var overBaseChance = Mathf.Max (0, (attack % 100) - (baseValue));
+		var overBaseCount = GetCountWithChance (1, overBaseChance);
 		
-		var foobar13 = Mathf.Max (0, (((baseValue / 10))) * ((attack / 10)));
-		var foobar23 = GetCountWithChance (1, foobar13);
+		var productChance = Mathf.Max (0, (((baseValue / 10))) * ((attack / 10)));
+		var productCount = GetCountWithChance (1, productChance);
 		
 		
-		return ((int)foo) + bar_1 + foobar1 + foobar3 + foobar23;
+		return ((int)baseCount) + remainderCount + hundredsCount + overBaseCount + productCount;
 	}
 
 	void GenEventResourceDespawn (int objectUniqueId)
@@ -195,8 +194,7 @@ public class ResourceManager
 	{
 		int minId = SurvivalClient.EditorHelper.SetUniqueIdResources.GetMinValue (type);
 		int maxId = SurvivalClient.EditorHelper.SetUniqueIdResources.GetMaxValue (type);
-		int count = despawed.Count;
-		for (int i = count; i > 0; i--) {
+		for (int i = despawed.Count; i > 0; i--) {
 			var resource = despawed [i - 1];
 			if (resource.id >= minId && resource.id <= maxId)
 				despawed.RemoveAt (i - 1);
