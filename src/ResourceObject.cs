@@ -18,7 +18,7 @@ public class ResourceObject : UniqueObject
 	public Material[] staticMat;
 	public Material[] outlineMat;
 	private List<Renderer> rendsList;
-	private ResourcesMaterial currentMat = 0;
+	private ResourcesMaterial currentMat = ResourcesMaterial.staticMat;
 	private bool InStateChange;
 
 
@@ -91,14 +91,14 @@ public class ResourceObject : UniqueObject
 	{
 		// The slice value falls from 3 toward 0 by TIME_DELTA every 0.05 seconds before the object
 		// turns off.
-		float timeMax = 3;
+		float sliceAmount = 3;
 		SetDissolvingMaterials ();
 		while (true) {
-			timeMax -= TIME_DELTA;
-			if (timeMax <= 0) {
+			sliceAmount -= TIME_DELTA;
+			if (sliceAmount <= 0) {
 				break;
 			}
-			SetSliceAmount (timeMax);
+			SetSliceAmount (sliceAmount);
 			yield return new WaitForSeconds (0.05f);
 		}
 		thisState = ResourceState.RESPAWN;
@@ -150,15 +150,15 @@ public class ResourceObject : UniqueObject
 	/// Each renderer material found in the first array is replaced by the second array's entry at
 	/// the same index; unmatched materials stay.
 	/// </summary>
-	void SetMaterials (Material[] arrayMats1, Material[] arrayMats2, bool isAll = false)
+	void SetMaterials (Material[] fromMats, Material[] toMats, bool isAll = false)
 	{
 		FindRenderers (isAll);
 		foreach (var rend in rendsList) {
 			Material[] mats = rend.sharedMaterials;
 			for (int i = 0; i < mats.Length; i++) {
-				var position = MaterialInArray (mats [i], arrayMats1);
+				var position = MaterialInArray (mats [i], fromMats);
 				if (position >= 0) {
-					mats [i] = arrayMats2 [position];
+					mats [i] = toMats [position];
 				}
 			}
 			// sharedMaterials must be assigned back as a whole for the change to take effect.
@@ -185,11 +185,9 @@ public class ResourceObject : UniqueObject
 			return;
 		rendsList = new List<Renderer> ();
 		if (transform.childCount == 0) {
-			Renderer[] curRend = GetComponents<Renderer> ();
-			rendsList.AddRange (curRend);
+			rendsList.AddRange (GetComponents<Renderer> ());
 		} else {
-			Renderer[] curRend = GetComponentsInChildren<Renderer> ();
-			rendsList.AddRange (curRend);
+			rendsList.AddRange (GetComponentsInChildren<Renderer> ());
 		}
 	}
 
