@@ -57,16 +57,16 @@ public class SaveLoad
     public void SetPlayerItems(List<PlayerItemsTemplate> Items)
     {
         PlayerItems = new List<SavePlayerItems>();
-        foreach (PlayerItemsTemplate a in Items)
+        foreach (PlayerItemsTemplate playerItem in Items)
         {
             SavePlayerItems item = new SavePlayerItems();
             // Stores the template id taken from itemInfo, not the live template, so loading has to
             // resolve it again.
-            item.itemTemplateId = a.itemInfo.itemId;
-            item.itemObjectId = a.itemObjectId;
-            item.itemCount = a.itemCount;
-            item.itemDurability = a.itemDurability;
-            item.isEquipped = a.isEquipped;
+            item.itemTemplateId = playerItem.itemInfo.itemId;
+            item.itemObjectId = playerItem.itemObjectId;
+            item.itemCount = playerItem.itemCount;
+            item.itemDurability = playerItem.itemDurability;
+            item.isEquipped = playerItem.isEquipped;
             PlayerItems.Add(item);
         }
     }
@@ -119,7 +119,6 @@ public class SaveLoad
 
     public Int64 GetStatisticTime()
     {
-        var statistic = GetStatistic();
-        return statistic.time;
+        return GetStatistic().time;
     }
 }
