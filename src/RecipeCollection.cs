@@ -13,8 +13,7 @@ public class RecipeCollection
 	public static RecipeCollection LoadFromTextAsset (string path)
 	{
 		TextAsset file = Resources.Load<TextAsset> (path);
-		RecipeCollection RecipeCollection = JsonConvert.DeserializeObject<RecipeCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
-		return RecipeCollection;
+		return JsonConvert.DeserializeObject<RecipeCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
 	}
 
 	/// <summary>
@@ -70,10 +69,10 @@ public class RecipeCollection
 	/// </summary>
 	public RecipeTemplate FindItemIdInIngredients (string name)
 	{
-		foreach (var temp in Recipes) {
-			foreach (var ing in temp.ingredient) {
+		foreach (var recipe in Recipes) {
+			foreach (var ing in recipe.ingredient) {
 				if (ing.item_name.CompareTo (name) == 0) {
-					return temp;
+					return recipe;
 				}
 			}
 		}

@@ -12,8 +12,7 @@ public class ResourcesCollection
 	public static ResourcesCollection LoadFromTextAsset (string path)
 	{
 		TextAsset file = UnityEngine.Resources.Load<TextAsset> (path);
-		ResourcesCollection questCollection = JsonConvert.DeserializeObject<ResourcesCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
-		return questCollection;
+		return JsonConvert.DeserializeObject<ResourcesCollection> (file.text, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.All });
 	}
 
 	public ResourcesTemplate GetResource (string ResourcesName)
@@ -197,10 +196,10 @@ public class ResourcesAddItemList
 	/// </summary>
 	public RouletteAwards GetReward ()
 	{
-		var randValue = this.GetWeight ();
+		var totalWeight = this.GetWeight ();
 		// Unity's int Random.Range excludes its upper bound, hence the +1; a total of 0 yields 1
 		// and grants nothing.
-		float randItemWeight = UnityEngine.Random.Range (1, randValue + 1);
+		float randItemWeight = UnityEngine.Random.Range (1, totalWeight + 1);
 		RouletteAwards res = new RouletteAwards ();
 		if (randItemWeight > 0 && moneys != null) {
 			foreach (var m in moneys) {
