@@ -28,7 +28,7 @@ public class SaveManager : MonoBehaviour
         SceneManager.sceneUnloaded += ClearDisposables;
 
         // SAVE_INTERVAL is read as minutes; a value of 5 saves every five minutes.
-        double autoSaveCooldown = (double)ParseObjects.instance.defaultValue.SAVE_INTERVAL;
+        double autoSaveCooldown = ParseObjects.instance.defaultValue.SAVE_INTERVAL;
 
         // Both timers run on the main thread because the saves touch Unity objects.
         Observable.Interval(TimeSpan.FromMinutes(autoSaveCooldown),Scheduler.MainThread)
@@ -238,11 +238,11 @@ public class SaveManager : MonoBehaviour
         // indexed by that slot.
         if (QualityManager.isLow)
         {
-            SaveController.CurrentSlot = 1;
+            SaveController.CurrentSlot = SaveController.PIXEL_SLOT;
         }
         else
         {
-            SaveController.CurrentSlot = 0;
+            SaveController.CurrentSlot = SaveController.NORMAL_SLOT;
         }
         MyPlayer.instance.Clear();
         MyPlayer.instance.UnEquipAll();
@@ -257,8 +257,7 @@ public class SaveManager : MonoBehaviour
         spawnResourceController.Load();
         spawnAnimalController.Load();
 
-        TOD_Weather weather = FindObjectOfType<TOD_Weather>();
-        weather.Init();
+        FindObjectOfType<TOD_Weather>().Init();
         // Saving right away writes the fresh state to the slot before autosave is loaded.
         SaveGame();
         autoSave.Load();
