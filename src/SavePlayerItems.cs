@@ -44,8 +44,7 @@ public class SavePlayerItems {
             }
             else
             {
-                ItemTemplate tem = ParseObjects.instance.items.GetTemplate( itemTemplateId );
-                return tem.itemName;
+                return ParseObjects.instance.items.GetTemplate( itemTemplateId ).itemName;
             }
         }
         set

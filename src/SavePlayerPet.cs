@@ -41,7 +41,7 @@ public class SavePlayerPet
 
     public PlayerPet GetPet()
     {
-        PlayerPet Pet = new PlayerPet()
+        return new PlayerPet()
         {
             position = position,
             rotation = rotation,
@@ -52,6 +52,5 @@ public class SavePlayerPet
             isRiding = isRiding,
             template = id == 0 ? null : ParseObjects.instance.npcs.GetTemplateById(id)
         };
-        return Pet;
     }
 }

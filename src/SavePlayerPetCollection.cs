@@ -25,11 +25,9 @@ public class SavePlayerPetCollection
 
     public PlayerPetCollection GetCollection()
     {
-        PlayerPetCollection Collection = new PlayerPetCollection()
+        return new PlayerPetCollection()
         {
             pets = pets
         };
-
-        return Collection;
     }
 }

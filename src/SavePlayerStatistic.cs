@@ -58,7 +58,7 @@ public class SavePlayerStatistic
 
     public PlayerStatistic GetStatistic()
     {
-        PlayerStatistic statistic = new PlayerStatistic()
+        return new PlayerStatistic()
         {
             time = time,
             daysCount = daysCount,
@@ -72,8 +72,6 @@ public class SavePlayerStatistic
             CreateDict = CreateDict,
             ResourcesDict = ResourcesDict
         };
-
-        return statistic;
     }
 
     public static SavePlayerStatistic LoadFromPersistentData()
