@@ -10,10 +10,9 @@ public class SceneCollection {
 
     public static SceneCollection LoadFromTextAsset(string path)
     {
-        UnityEngine.TextAsset TextAsset = UnityEngine.Resources.Load<UnityEngine.TextAsset>( path );
         // TypeNameHandling.All lets the JSON pick the concrete types, so the text asset must carry
         // $type names.
-        return JsonConvert.DeserializeObject<SceneCollection>( TextAsset.text, new JsonSerializerSettings
+        return JsonConvert.DeserializeObject<SceneCollection>( UnityEngine.Resources.Load<UnityEngine.TextAsset>( path ).text, new JsonSerializerSettings
         {
             TypeNameHandling = TypeNameHandling.All
         } );

@@ -48,8 +48,7 @@ public class SceneIsland : MonoBehaviour {
     private void LoadSceneSetting()
     {
         
-        SceneCollection sceneCol = ParseObjects.instance.scene;
-        CurrentScene = sceneCol.GetScene( Region );
+        CurrentScene = ParseObjects.instance.scene.GetScene( Region );
         
         // An empty Region leaves CurrentScene unresolved; it is logged but loading goes on.
         if (Region == string.Empty) Debug.LogError("Missing region name");

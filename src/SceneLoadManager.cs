@@ -58,8 +58,7 @@ public class SceneLoadManager : MonoBehaviour {
             else if(index + 1 < 0 || index + 1  < UiSceneList.Count )
             {
                _lastLoadedUi = UiSceneList[index + 1];
-                string sceneToLoad = UiSceneList[index + 1];
-                AsyncOperation op = SceneManager.LoadSceneAsync(sceneToLoad, LoadSceneMode.Additive);
+                AsyncOperation op = SceneManager.LoadSceneAsync(UiSceneList[index + 1], LoadSceneMode.Additive);
              }
         }
     }
