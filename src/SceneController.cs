@@ -55,12 +55,12 @@ public class SceneController : MonoBehaviour
         Events.instance.AddListener<EventUILoaded>(GetRef);
     }
 
-    public void EnableDinoButtons(bool b)
+    public void EnableDinoButtons(bool show)
     {
         // While building, buttons can only be hidden, never shown.
-        if (!panelInteraction.joystick.isBuild || !b)
+        if (!panelInteraction.joystick.isBuild || !show)
         {
-            DinoButtonTransform.SetActive(b);
+            DinoButtonTransform.SetActive(show);
         }
     }
 }
