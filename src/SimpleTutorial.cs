@@ -131,13 +131,13 @@ public class SimpleTutorial : MonoBehaviour
         /// </summary>
         bool ExpandCollapseOnClick.ISizeChangesHandler.HandleSizeChangeRequest(RectTransform rt, float newSize)
         {
-            var newOrRecycled = GetItemViewsHolderIfVisible(rt);
-            if (newOrRecycled != null)
+            var viewsHolder = GetItemViewsHolderIfVisible(rt);
+            if (viewsHolder != null)
             {
-                var realNewSize = RequestChangeItemSizeAndUpdateLayout(newOrRecycled, newSize, false);
+                var realNewSize = RequestChangeItemSizeAndUpdateLayout(viewsHolder, newSize, false);
                 if (realNewSize != -1f)//if -1f, no change was made
                 {
-                    sizes[newOrRecycled.itemIndex] = newSize;
+                    sizes[viewsHolder.itemIndex] = newSize;
 
                     return true;
                 }
@@ -151,9 +151,9 @@ public class SimpleTutorial : MonoBehaviour
         /// </summary>
         public void OnExpandedStateChanged(RectTransform rt, bool expanded)
         {
-            var newOrRecycled = GetItemViewsHolderIfVisible(rt);
-            if (newOrRecycled != null)
-                _Params.data[newOrRecycled.itemIndex].expanded = expanded;
+            var viewsHolder = GetItemViewsHolderIfVisible(rt);
+            if (viewsHolder != null)
+                _Params.data[viewsHolder.itemIndex].expanded = expanded;
         }
     }
 
