@@ -168,8 +168,7 @@ public class TutorialController : MonoBehaviour
                 // control.
                 SceneOption.instance.panelOption.DinoButton.interactable = true;
                 Transform button = SceneOption.instance.panelOption.DinoButton.transform;
-                Transform parentDino = SceneOption.instance.panelOption._dinoBackPosition;
-                TutorialBack.SetParent(parentDino);
+                TutorialBack.SetParent(SceneOption.instance.panelOption._dinoBackPosition);
                 TutorialBack.anchoredPosition = new Vector2(0, 0);
                 TutorialBack.gameObject.SetActive(true);
                 TutorialArrow.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 90f));

@@ -4,10 +4,9 @@ public class loading : MonoBehaviour
 {
     void Start()
     {
-        int result_consent = PlayerPrefs.GetInt("result_gdpr", 0);
         // Any nonzero result_gdpr counts as consent. A missing key reads 0, so the GDPR scene
         // opens.
-        bool consent = result_consent != 0;
+        bool consent = PlayerPrefs.GetInt("result_gdpr", 0) != 0;
 
         Debug.Log("Appodeal loading...");
         if (consent)
