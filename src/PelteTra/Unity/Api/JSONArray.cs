@@ -21,7 +21,7 @@ namespace PelteTra.Unity.Api
     {
       get
       {
-        return aIndex < 0 || aIndex >= this.m_List.Count ? (JSONNode) new JSONLazyCreator((JSONNode) this) : this.m_List[aIndex];
+        return aIndex < 0 || aIndex >= this.m_List.Count ? new JSONLazyCreator(this) : this.m_List[aIndex];
       }
       set
       {
@@ -39,7 +39,7 @@ namespace PelteTra.Unity.Api
     {
       get
       {
-        return (JSONNode) new JSONLazyCreator((JSONNode) this);
+        return new JSONLazyCreator(this);
       }
       set
       {
@@ -63,7 +63,7 @@ namespace PelteTra.Unity.Api
     public override JSONNode Remove(int aIndex)
     {
       if (aIndex < 0 || aIndex >= this.m_List.Count)
-        return (JSONNode) null;
+        return null;
       JSONNode node = this.m_List[aIndex];
       this.m_List.RemoveAt(aIndex);
       return node;
@@ -90,7 +90,7 @@ namespace PelteTra.Unity.Api
     public System.Collections.IEnumerator GetEnumerator()
     {
       foreach (JSONNode N in this.m_List)
-        yield return (object) N;
+        yield return N;
     }
 
     public override string ToString()

@@ -23,7 +23,7 @@ namespace PelteTra.Unity.Api
       get
       {
         // A missing key yields a lazy creator holding that key; the read itself adds nothing.
-        return this.m_Dict.ContainsKey(aKey) ? this.m_Dict[aKey] : (JSONNode) new JSONLazyCreator((JSONNode) this, aKey);
+        return this.m_Dict.ContainsKey(aKey) ? this.m_Dict[aKey] : new JSONLazyCreator(this, aKey);
       }
       set
       {
@@ -40,13 +40,13 @@ namespace PelteTra.Unity.Api
       {
         // Out of range gives null here, unlike the lazy creator JSONArray returns; the setter
         // ignores such indexes, so it never adds.
-        return aIndex < 0 || aIndex >= this.m_Dict.Count ? (JSONNode) null : Enumerable.ElementAt<KeyValuePair<string, JSONNode>>((IEnumerable<KeyValuePair<string, JSONNode>>) this.m_Dict, aIndex).Value;
+        return aIndex < 0 || aIndex >= this.m_Dict.Count ? null : this.m_Dict.ElementAt(aIndex).Value;
       }
       set
       {
         if (aIndex < 0 || aIndex >= this.m_Dict.Count)
           return;
-        string key = Enumerable.ElementAt<KeyValuePair<string, JSONNode>>((IEnumerable<KeyValuePair<string, JSONNode>>) this.m_Dict, aIndex).Key;
+        string key = this.m_Dict.ElementAt(aIndex).Key;
         this.m_Dict[key] = value;
       }
     }
@@ -77,7 +77,7 @@ namespace PelteTra.Unity.Api
     public override JSONNode Remove(string aKey)
     {
       if (!this.m_Dict.ContainsKey(aKey))
-        return (JSONNode) null;
+        return null;
       JSONNode node = this.m_Dict[aKey];
       this.m_Dict.Remove(aKey);
       return node;
@@ -86,8 +86,8 @@ namespace PelteTra.Unity.Api
     public override JSONNode Remove(int aIndex)
     {
       if (aIndex < 0 || aIndex >= this.m_Dict.Count)
-        return (JSONNode) null;
-      KeyValuePair<string, JSONNode> keyValuePair = Enumerable.ElementAt<KeyValuePair<string, JSONNode>>((IEnumerable<KeyValuePair<string, JSONNode>>) this.m_Dict, aIndex);
+        return null;
+      KeyValuePair<string, JSONNode> keyValuePair = this.m_Dict.ElementAt(aIndex);
       this.m_Dict.Remove(keyValuePair.Key);
       return keyValuePair.Value;
     }
@@ -98,13 +98,13 @@ namespace PelteTra.Unity.Api
       {
         // Matches by reference, not by value, and removes only the first hit. When nothing
         // matches, First throws and the catch returns null.
-        KeyValuePair<string, JSONNode> keyValuePair = Enumerable.First<KeyValuePair<string, JSONNode>>(Enumerable.Where<KeyValuePair<string, JSONNode>>((IEnumerable<KeyValuePair<string, JSONNode>>) this.m_Dict, (Func<KeyValuePair<string, JSONNode>, bool>) (k => (object) k.Value == (object) aNode)));
+        KeyValuePair<string, JSONNode> keyValuePair = this.m_Dict.Where(k => (object) k.Value == (object) aNode).First();
         this.m_Dict.Remove(keyValuePair.Key);
         return aNode;
       }
       catch
       {
-        return (JSONNode) null;
+        return null;
       }
     }
 
@@ -120,7 +120,7 @@ namespace PelteTra.Unity.Api
     public System.Collections.IEnumerator GetEnumerator()
     {
       foreach (KeyValuePair<string, JSONNode> N in this.m_Dict)
-        yield return (object) N;
+        yield return N;
     }
 
     public override string ToString()
@@ -157,7 +157,7 @@ namespace PelteTra.Unity.Api
         if (str.Length > 3)
           str += ", ";
         str = str + "\n" + indent;
-        str += string.Format("\"{0}\": {1}", (object) JSONNode.Escape(keyValuePair.Key), (object) keyValuePair.Value.ToJSON(prefix + 1));
+        str += string.Format("\"{0}\": {1}", JSONNode.Escape(keyValuePair.Key), keyValuePair.Value.ToJSON(prefix + 1));
       }
       // The closing brace uses the child indent, (prefix + 1) * 2 spaces.
       return str + "\n" + indent + "}";
