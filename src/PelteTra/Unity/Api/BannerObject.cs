@@ -34,7 +34,7 @@ namespace PelteTra.Unity.Api
       else
       {
         this.token = string.Empty;
-        this.sprite = (Sprite) null;
+        this.sprite = null;
       }
     }
 
@@ -48,7 +48,7 @@ namespace PelteTra.Unity.Api
 
     public void Click()
     {
-      string url = this.LinkToPlatfom();
+      this.LinkToPlatfom();
     }
 
     public void Close()
@@ -88,8 +88,8 @@ namespace PelteTra.Unity.Api
             return JsonPersistentHelper.Load<ImageCacheCollection>(ImageCacheCollection.PersistentPathWithFileName, false);
         }
 
-        public static void SaveToPersistentData(ImageCacheCollection offers) => 
-            JsonPersistentHelper.Save<ImageCacheCollection>(ImageCacheCollection.PersistentPathWithFileName, offers, false);
+        public static void SaveToPersistentData(ImageCacheCollection collection) => 
+            JsonPersistentHelper.Save<ImageCacheCollection>(ImageCacheCollection.PersistentPathWithFileName, collection, false);
 
         public static void DeleteCurrentCachedBanners() => 
             JsonPersistentHelper.Delete(ImageCacheCollection.PersistentPathWithFileName);
