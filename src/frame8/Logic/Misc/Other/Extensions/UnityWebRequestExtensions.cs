@@ -59,14 +59,13 @@ namespace frame8.Logic.Misc.Other.Extensions
             // GetResponseHeader gives null when the header is absent, and that case also ends in
             // -1 below.
             string contentLengthStr = www.GetResponseHeader("Content-Length");
-            string s = contentLengthStr;
             // resp holds a meaningful value only when TryParse returns true.
             long resp;
 
             // A header of "1048576" returns 1048576. Non-integer text such as "abc" or "12.5", or
             // a number too large for Int64, returns -1. So -1 stands for every failure, and
             // callers cannot tell a missing header from a bad one.
-            if (contentLengthStr != null && Int64.TryParse(s, out resp))
+            if (contentLengthStr != null && Int64.TryParse(contentLengthStr, out resp))
                 return resp;
             else
                 return -1;
