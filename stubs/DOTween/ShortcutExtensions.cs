@@ -26,22 +26,22 @@ namespace DG.Tweening
             return tween;
         }
 
-        private static TweenerCore<float> Float(object target, Func<float> g, Action<float> s, float end, float duration, bool snapping = false)
+        private static TweenerCore<float> Float(object target, Func<float> getter, Action<float> setter, float end, float duration, bool snapping = false)
         {
-            Action<float> set = snapping ? (v => s((float)Math.Round(v))) : s;
-            return Start(new TweenerCore<float>(g, set, end, duration, LerpF, AddF, SubF), target);
+            Action<float> set = snapping ? (v => setter((float)Math.Round(v))) : setter;
+            return Start(new TweenerCore<float>(getter, set, end, duration, LerpF, AddF, SubF), target);
         }
 
-        private static TweenerCore<Vector3> Vec3(object target, Func<Vector3> g, Action<Vector3> s, Vector3 end, float duration, bool snapping = false)
+        private static TweenerCore<Vector3> Vec3(object target, Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration, bool snapping = false)
         {
-            Action<Vector3> set = snapping ? (v => s(new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)))) : s;
-            return Start(new TweenerCore<Vector3>(g, set, end, duration, LerpV3, AddV3, SubV3), target);
+            Action<Vector3> set = snapping ? (v => setter(new Vector3((float)Math.Round(v.x), (float)Math.Round(v.y), (float)Math.Round(v.z)))) : setter;
+            return Start(new TweenerCore<Vector3>(getter, set, end, duration, LerpV3, AddV3, SubV3), target);
         }
 
-        private static TweenerCore<Vector2> Vec2(object target, Func<Vector2> g, Action<Vector2> s, Vector2 end, float duration, bool snapping = false)
+        private static TweenerCore<Vector2> Vec2(object target, Func<Vector2> getter, Action<Vector2> setter, Vector2 end, float duration, bool snapping = false)
         {
-            Action<Vector2> set = snapping ? (v => s(new Vector2((float)Math.Round(v.x), (float)Math.Round(v.y)))) : s;
-            return Start(new TweenerCore<Vector2>(g, set, end, duration, LerpV2, AddV2, SubV2), target);
+            Action<Vector2> set = snapping ? (v => setter(new Vector2((float)Math.Round(v.x), (float)Math.Round(v.y)))) : setter;
+            return Start(new TweenerCore<Vector2>(getter, set, end, duration, LerpV2, AddV2, SubV2), target);
         }
 
         // ---- Transform ----
@@ -162,8 +162,8 @@ namespace DG.Tweening
     {
         private readonly RotateMode _mode;
 
-        public RotateTween(Func<Vector3> g, Action<Vector3> s, Vector3 end, float duration, RotateMode mode)
-            : base(g, s, end, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b, (a, b) => a - b)
+        public RotateTween(Func<Vector3> getter, Action<Vector3> setter, Vector3 end, float duration, RotateMode mode)
+            : base(getter, setter, end, duration, (a, b, t) => a + (b - a) * t, (a, b) => a + b, (a, b) => a - b)
         {
             _mode = mode;
         }
@@ -190,8 +190,8 @@ namespace DG.Tweening
     {
         private Vector3[] _offsets;
 
-        public ShakeTween(Func<Vector3> g, Action<Vector3> s, float duration, Vector3 strength, int vibrato, bool fadeOut)
-            : base(g, s, Vector3.zero, duration, null, null, null)
+        public ShakeTween(Func<Vector3> getter, Action<Vector3> setter, float duration, Vector3 strength, int vibrato, bool fadeOut)
+            : base(getter, setter, Vector3.zero, duration, null, null, null)
         {
             ease = Ease.Linear;
             int count = Math.Max(1, (int)(vibrato * Math.Max(duration, 0.01f)));
@@ -224,8 +224,8 @@ namespace DG.Tweening
         private Vector3[] _points;
         private float[] _cumulative;
 
-        public PathTween(Func<Vector3> g, Action<Vector3> s, Vector3[] waypoints, float duration, PathType type)
-            : base(g, s, waypoints[waypoints.Length - 1], duration, null, (a, b) => a + b, (a, b) => a - b)
+        public PathTween(Func<Vector3> getter, Action<Vector3> setter, Vector3[] waypoints, float duration, PathType type)
+            : base(getter, setter, waypoints[waypoints.Length - 1], duration, null, (a, b) => a + b, (a, b) => a - b)
         {
             _waypoints = (Vector3[])waypoints.Clone();
             _type = type;

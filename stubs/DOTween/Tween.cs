@@ -174,16 +174,16 @@ namespace DG.Tweening
         {
             int loopIndex;
             float e = EasedAt(time, out loopIndex);
-            T s = startValue, en = endValue;
+            T start = startValue, end = endValue;
             if (loopType == LoopType.Incremental && loopIndex > 0 && add != null)
             {
                 for (int i = 0; i < loopIndex; i++)
                 {
-                    s = add(s, changeValue);
-                    en = add(en, changeValue);
+                    start = add(start, changeValue);
+                    end = add(end, changeValue);
                 }
             }
-            setter((lerpOverride ?? lerp)(s, en, e));
+            setter((lerpOverride ?? lerp)(start, end, e));
             if (afterApply != null) afterApply(e);
         }
     }
