@@ -5,23 +5,23 @@ using UnityEngine;
 /// </summary>
 public class Skeleton : MonoBehaviour {
 
-	private AnimalAnimator aa;
+	private AnimalAnimator animator;
 
 	public GameObject bones;
 
 	// Use this for initialization
 	void Start () {
 
-		aa = GetComponent<AnimalAnimator>();
+		animator = GetComponent<AnimalAnimator>();
 
 	}
 
 	/// <summary>
-	/// aa is cached in Start, so a skeleton disabled before Start drops nothing.
+	/// animator is cached in Start, so a skeleton disabled before Start drops nothing.
 	/// </summary>
 	void OnDisable()
 	{
-		if(aa != null && aa.animState == AnimalAnimator.AnimState.DIE)
+		if(animator != null && animator.animState == AnimalAnimator.AnimState.DIE)
 			{
 			GameObject skull=Instantiate(bones,transform.position,transform.rotation);
 			skull.SetActive (true);
