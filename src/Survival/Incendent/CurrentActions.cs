@@ -52,12 +52,12 @@ namespace Survival.Incendent
         /// <summary>
         /// Saves the current actions.
         /// </summary>
-        /// <param name="offers">Current actions.</param>
-        public static void SaveCurrentActions(CurrentActions<T> offers)
+        /// <param name="actions">Current actions.</param>
+        public static void SaveCurrentActions(CurrentActions<T> actions)
         {
             // Saves under persistentDataPath/data, so loads only meet this file when called with
             // that same folder as path.
-            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/current" + typeof(T).Name + "s.json", offers, false);
+            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/current" + typeof(T).Name + "s.json", actions, false);
         }
 
         /// <summary>

@@ -67,12 +67,12 @@ namespace Survival.Incendent
         /// <summary>
         /// Saves the current incendents.
         /// </summary>
-        /// <param name="offers">Current incendents.</param>
-        public static void SaveCurrentIncendents(CurrentIncendentsCollection offers)
+        /// <param name="incendents">Current incendents.</param>
+        public static void SaveCurrentIncendents(CurrentIncendentsCollection incendents)
         {
             // Writes to persistentDataPath/data, matching loads only when the loader is given that
             // folder.
-            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/currentIncendents.json", offers, false);
+            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/currentIncendents.json", incendents, false);
         }
 
         /// <summary>

@@ -38,9 +38,9 @@ namespace Survival.Save
             return JsonPersistentHelper.Load<PetResurrectionTimersCollection>(path);
         }
 
-        public static void SaveTimers(PetResurrectionTimersCollection offers)
+        public static void SaveTimers(PetResurrectionTimersCollection timers)
         {
-            JsonPersistentHelper.SaveWithBackup(offers, "data" + QualityManager.prefixScene + "/petResTimers");
+            JsonPersistentHelper.SaveWithBackup(timers, "data" + QualityManager.prefixScene + "/petResTimers");
         }
 
         public static void DeleteCurrentTimers()

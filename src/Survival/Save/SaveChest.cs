@@ -37,9 +37,9 @@ namespace Survival.Save
             return JsonPersistentHelper.Load<SaveChest>(path);
         }
 
-        public static void SaveCurrentChest(SaveChest buildings)
+        public static void SaveCurrentChest(SaveChest chests)
         {
-            JsonPersistentHelper.SaveWithBackup(buildings, "data" + QualityManager.prefixScene + "/chests");
+            JsonPersistentHelper.SaveWithBackup(chests, "data" + QualityManager.prefixScene + "/chests");
         }
 
         public static void DeletePetsData()

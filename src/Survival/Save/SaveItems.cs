@@ -44,9 +44,9 @@ namespace Survival.Save
             return JsonPersistentHelper.Load<SaveItems>(path);
         }
 
-        public static void SaveCurrentItems(SaveItems buildings)
+        public static void SaveCurrentItems(SaveItems items)
         {
-            JsonPersistentHelper.SaveWithBackup(buildings, "data" + QualityManager.prefixScene + "/items");
+            JsonPersistentHelper.SaveWithBackup(items, "data" + QualityManager.prefixScene + "/items");
         }
 
         public static void DeletePetsData()

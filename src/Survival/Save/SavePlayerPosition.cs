@@ -41,9 +41,9 @@ namespace Survival.Save
             return JsonPersistentHelper.Load<SavePlayerPosition>(path);
         }
 
-        public static void SaveCurrentPosition(SavePlayerPosition tutorial)
+        public static void SaveCurrentPosition(SavePlayerPosition position)
         {
-            JsonPersistentHelper.SaveWithBackup(tutorial, "data" + QualityManager.prefixScene + "/player_position");
+            JsonPersistentHelper.SaveWithBackup(position, "data" + QualityManager.prefixScene + "/player_position");
         }
     }
 }

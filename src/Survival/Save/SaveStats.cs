@@ -40,9 +40,9 @@ namespace Survival.Save
         /// <summary>
         /// Overwrites the whole stat file with the given dictionary.
         /// </summary>
-        public static void SaveCurrentStats(SaveStats resources)
+        public static void SaveCurrentStats(SaveStats stats)
         {
-            JsonPersistentHelper.SaveWithBackup(resources, "data" + QualityManager.prefixScene + "/stats");
+            JsonPersistentHelper.SaveWithBackup(stats, "data" + QualityManager.prefixScene + "/stats");
         }
 
     }

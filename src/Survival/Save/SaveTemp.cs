@@ -96,9 +96,9 @@ namespace Survival.Save
             return JsonPersistentHelper.Load<SaveTemp>(path);
         }
 
-        public static void SaveCurrentTemp(SaveTemp tutorial)
+        public static void SaveCurrentTemp(SaveTemp temp)
         {
-            JsonPersistentHelper.SaveWithBackup(tutorial, "data" + QualityManager.prefixScene + "/temp");
+            JsonPersistentHelper.SaveWithBackup(temp, "data" + QualityManager.prefixScene + "/temp");
         }
 
         /// <summary>

@@ -42,9 +42,9 @@ namespace Survival.Timer
         }
 
 
-        public static void SaveTimers(TimerCollection offers)
+        public static void SaveTimers(TimerCollection timers)
         {
-            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/timers.json", offers, false);
+            JsonPersistentHelper.Save(Application.persistentDataPath + "/data/timers.json", timers, false);
         }
 
         public static void DeleteCurrentOffers()
