@@ -46,10 +46,10 @@ namespace Survival.Incendent
             {
                 // Matches are collected first because removing items while enumerating the same
                 // list would throw.
-                List<AtomicAction> incendents = log.AtomicActionsSlot[i].Where(q => q is AtomicTime).ToList();
-                foreach (var inc in incendents)
+                List<AtomicAction> timeActions = log.AtomicActionsSlot[i].Where(q => q is AtomicTime).ToList();
+                foreach (var action in timeActions)
                 {
-                    log.AtomicActionsSlot[i].Remove(inc);
+                    log.AtomicActionsSlot[i].Remove(action);
                 }
             }
             JsonPersistentHelper.Save(UnityEngine.Application.persistentDataPath + "/data/atomicActionsLog.json", log, false);
