@@ -55,9 +55,9 @@ namespace Survival.Incendent
         /// Localizes the key, then fills the what, from and wherewith placeholders with names drawn
         /// from this box's action.
         /// </summary>
-        private void CheckPlacers(string x)
+        private void CheckPlacers(string key)
         {
-            string text = Localization.GetText(x);
+            string text = Localization.GetText(key);
             // Lines without placeholders are shown as localized, with no entity lookup.
             if (text.Contains(WHAT_PLACER) || text.Contains(FROM_PLACER) || text.Contains(WITH_PLACER))
             {
