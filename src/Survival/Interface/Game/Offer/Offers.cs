@@ -247,14 +247,14 @@ namespace Survival.Interface.Game.Offer
 
         protected static void NewTestCollections(string path)
         {
-            var newCrof = new CurrentUserOffers
+            var emptyOffers = new CurrentUserOffers
             {
                 BuyedOffers = new Offer[0],
                 LookedOffers = new Offer[0],
                 ActiveAutoOffers = new AutoOffer[0],
                 ExpiredOffers = new Offer[0]
             };
-            JsonPersistentHelper.Save(path, newCrof, false);
+            JsonPersistentHelper.Save(path, emptyOffers, false);
         }
 
         public static CurrentUserOffers LoadFromPersistentData(string path)
@@ -277,11 +277,11 @@ namespace Survival.Interface.Game.Offer
             
         }
 
-        public static bool CheckVersion(Survival.Interface.Game.Offer.CurrentUserOffers crof, Survival.Interface.Game.Offer.OffersCollections of)
+        public static bool CheckVersion(Survival.Interface.Game.Offer.CurrentUserOffers offers, Survival.Interface.Game.Offer.OffersCollections catalogue)
         {
             // True when the offer catalogue is newer than what the player's saved state was built
             // from.
-            return crof.Version < of.Version;
+            return offers.Version < catalogue.Version;
         }
 
         public static void SaveCurrentUserOffers(CurrentUserOffers offers)
@@ -318,11 +318,11 @@ namespace Survival.Interface.Game.Offer
             // Union removes duplicate references only; two distinct objects with the same Name
             // both stay, and Find returns the earlier one.
             offers = offers.Union(subscriptions).ToList();
-            foreach (var offersValue in CachedAutoOfferLists)
+            foreach (var autoOfferList in CachedAutoOfferLists)
             {
 
                 List<Offer> autoOffers = new List<Offer>();
-                foreach (var autoOffer in offersValue.IndividualAutoOffers)
+                foreach (var autoOffer in autoOfferList.IndividualAutoOffers)
                 {
                     autoOffers.Add(autoOffer);
                 }
