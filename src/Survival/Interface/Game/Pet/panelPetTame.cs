@@ -183,8 +183,7 @@ namespace Survival.Interface.Game.Pet
 		{
 			for(int i = 0, iMax = childObject.Count; i < iMax; i++)
 			{
-				PanelPetTameColor petColor = GetChild(i);
-				petColor.Hide();
+				GetChild(i).Hide();
 			}
 		}
 
@@ -241,7 +240,7 @@ namespace Survival.Interface.Game.Pet
 			}
 			if (prefab != null)
             {
-                npc = Instantiate(prefab) as GameObject;
+                npc = Instantiate(prefab);
                 npc.transform.SetParent(NpcParent);
                 // The clone is renamed to the requested name, minus Unity's "(Clone)" suffix, so
                 // the Contains lookup finds it next time.
@@ -379,14 +378,13 @@ namespace Survival.Interface.Game.Pet
 		{
 			while(i >= childObject.Count)
 			{
-				GameObject go = Instantiate(panelTemplateRectTransform.gameObject) as GameObject;
+				GameObject go = Instantiate(panelTemplateRectTransform.gameObject);
 				RectTransform rect = go.GetComponent<RectTransform>();
 				go.SetActive(true);
 				go.name = "Item_" + i;
 				rect.SetParent(panelContentRectTransform);
 				go.transform.localScale = Vector3.one;
-				PanelPetTameColor petPanel = go.GetComponent<PanelPetTameColor>();
-				childObject.Add(petPanel);
+				childObject.Add(go.GetComponent<PanelPetTameColor>());
 			}
 			return childObject[i];
 		}
