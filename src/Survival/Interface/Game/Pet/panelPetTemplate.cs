@@ -61,10 +61,10 @@ namespace Survival.Interface.Game.Pet
 		public void Click()
 		{
 			panelPet.SelectSlot(id);
-            int i = PlayerPrefs.GetInt("IsWatchPetADs", 0);
+            int watchedAds = PlayerPrefs.GetInt("IsWatchPetADs", 0);
             if (id == 2)
             {
-                if (i == 0)
+                if (watchedAds == 0)
                 {
                     selectButton.SetActive(false);
                     WyWatchAds.SetActive(true);
