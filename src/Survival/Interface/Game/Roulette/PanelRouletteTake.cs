@@ -17,23 +17,23 @@ namespace Survival.Interface.Game.Roulette
 		public void Show(PanelRouletteEgg egg, RouletteAwards awards){
 			this.egg = egg;
 	
-			int j = awards.moneys.Count;
-			int k = awards.items.Count;
-			int num = j+k;
+			int moneyCount = awards.moneys.Count;
+			int itemCount = awards.items.Count;
+			int total = moneyCount+itemCount;
 	
-			for(int i = 0;i < j; i++){
+			for(int i = 0;i < moneyCount; i++){
 				var child = GetChild(i);
 				// The index is used as the delay in seconds, so the rewards appear one per second,
 				// moneys before items.
 				child.Set(awards.moneys[i], i);
 			}
 	
-			for(int i = 0;i < k; i++)
+			for(int i = 0;i < itemCount; i++)
 			{
-				var child = GetChild(i+j);
-				child.Set(awards.items[i], (i+j));
+				var child = GetChild(i+moneyCount);
+				child.Set(awards.items[i], (i+moneyCount));
 			}
-			for(int i = num; i < childObject.Count; i ++){
+			for(int i = total; i < childObject.Count; i ++){
 				var child = GetChild(i);
 				child.Hide();
 			}
@@ -41,7 +41,7 @@ namespace Survival.Interface.Game.Roulette
 			gameObject.SetActive(true);
 			// The fanfare end is timed to the total reward count; 11 rewards give 11 s.
 			CancelInvoke("AnimationEnd");
-			Invoke("AnimationEnd", num);
+			Invoke("AnimationEnd", total);
 		}
 	
 		/// <summary>
@@ -66,7 +66,7 @@ namespace Survival.Interface.Game.Roulette
 		private PanelRouletteTakeTemplate GetChild(int i){
 			while(i >= childObject.Count)
 			{
-				var go = Instantiate(panelTemplateRectTransform.gameObject) as GameObject;
+				var go = Instantiate(panelTemplateRectTransform.gameObject);
 				var rect = go.GetComponent<RectTransform>();
 				go.SetActive(true);
 				go.name = "Item_"+i;
