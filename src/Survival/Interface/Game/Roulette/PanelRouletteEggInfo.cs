@@ -174,7 +174,7 @@ namespace Survival.Interface.Game.Roulette
 		/// </summary>
 		PanelRouletteEggInfoTemplate GetChild(int i){
 			while(i >= childObject.Count){
-				var go = Instantiate(panelTemplateRectTransform.gameObject) as GameObject;
+				var go = Instantiate(panelTemplateRectTransform.gameObject);
 				var rect = go.GetComponent<RectTransform>();
 				go.SetActive(true);
 				go.name = "Item_"+i;
