@@ -20,7 +20,7 @@ namespace Survival.Interface.Game.Roulette
 		/// <summary>
 		/// A ten-egg crack adds 10 to the daily count, so it uses ten of maxCount at once.
 		/// </summary>
-		private const int COUNT_2 = 10;
+		private const int COUNT_10 = 10;
 		private const float ANIM_TIME = 3;//время анимации треска яйца
 
 		public Currency currency;
@@ -204,10 +204,10 @@ namespace Survival.Interface.Game.Roulette
 					Amount = 10};
 			}
 
-			// Adds COUNT_2 (10), not 1, matching the number of eggs cracked.
-			count += COUNT_2;
+			// Adds COUNT_10, not 1, matching the number of eggs cracked.
+			count += COUNT_10;
 			Balance.Add(currency, -award.cost10);
-			crashAwards = award.GetAwards(COUNT_2);
+			crashAwards = award.GetAwards(COUNT_10);
 
 			EssenceSourceEnum essenceSource=EssenceSourceEnum.gold_gacha;
 			if(currency == Currency.SAPPHIRE)
@@ -223,7 +223,7 @@ namespace Survival.Interface.Game.Roulette
 			MenuSound.instance.BackgroundPlay();
 
 			//Analytics
-			MyAnalytics.SpinRoulette(currency, award.cost10, COUNT_2);
+			MyAnalytics.SpinRoulette(currency, award.cost10, COUNT_10);
 			MyAnalytics.RouletteAwards(currency, crashAwards);
 			MyAnalytics.AddCurrency(crashAwards.moneys, "Roulette_10");
 			MyAnalytics.SpendCurrency(currency, award.cost10, "Roulette_10", string.Empty);
