@@ -73,9 +73,9 @@ namespace Survival.Interface.Game.Roulette
 				mySelect(true);
 			}
 		}
-		public void mySelect(bool b){
+		public void mySelect(bool selected){
 			if(Select != null)
-				Select.SetActive(b);
+				Select.SetActive(selected);
 		}
 	}
 }
