@@ -112,7 +112,7 @@ namespace Survival.Interface.Game.Shop
         {
             // GetActiveToggle always returns 0 here, so this always selects ITEM.
             int active = GetActiveToggle();
-            var __oldType = selectType;
+            var oldType = selectType;
             switch (active)
             {
                 case 0:
@@ -132,7 +132,7 @@ namespace Survival.Interface.Game.Shop
             }
             // The rebuild runs only on the first selection after opening, or when the tab actually
             // changes.
-            if (!_tapShopOpened || (__oldType != selectType))
+            if (!_tapShopOpened || (oldType != selectType))
             {
                 SetChild();
                 _tapShopOpened = true;
@@ -150,9 +150,9 @@ namespace Survival.Interface.Game.Shop
             SceneOption.instance.panelOption.ShowGroup(OptionTabs.Shop);
             // The shop template is looked up by item name. The ITEM tab is set before selecting,
             // so the item panel is active when SelectItem runs.
-            var __shop = ParseObjects.instance.shop.GetTemplateWithItem(template.itemName);
+            var shopTemplate = ParseObjects.instance.shop.GetTemplateWithItem(template.itemName);
             SetSelectType(ShopItemType.ITEM);
-            shopItem.SelectItem(__shop);
+            shopItem.SelectItem(shopTemplate);
 
             MyAnalytics.ShopPageView(SceneOption.instance.panelShop.selectType, "OTHER_TAB",
                 SceneOption.instance.panelShop.shopGold.PageScroller._itemType.ToString());
@@ -189,8 +189,8 @@ namespace Survival.Interface.Game.Shop
         public void AddGold()
         {
             shopItem.AddCoin();
-            // Switches the options view to tab index 4.
-            SceneOption.instance.panelOption.ChangeToggle(4);
+            // Switches the options view to the shop tab.
+            SceneOption.instance.panelOption.ChangeToggle((int)OptionTabs.Shop);
             MyAnalytics.ShopPageView(SceneOption.instance.panelShop.selectType, "NEED_MONEY",
                 SceneOption.instance.panelShop.shopGold.PageScroller._itemType.ToString());
         }
