@@ -154,24 +154,24 @@ namespace Survival.Interface.Game.Shop
                     template.money = new ShopTemplateActionsMoney[] {};
                 }
                 // The entries are copied, so the amounts scaled below leave the template as it is.
-                var __modifiedMoney = template.money.Select(m => new ShopTemplateActionsMoney(m.name, m.currency, m.amount)).ToList();
-                foreach (var temptMoney in __modifiedMoney)
+                var modifiedMoney = template.money.Select(m => new ShopTemplateActionsMoney(m.name, m.currency, m.amount)).ToList();
+                foreach (var temptMoney in modifiedMoney)
                 {
-                    CategoryBonusSaleParams __categoryBonusSale;
-                    if (temptMoney.currency == Currency.GOLD && CheckBonus(ShopCategory.GOLD, out __categoryBonusSale))
+                    CategoryBonusSaleParams bonusParams;
+                    if (temptMoney.currency == Currency.GOLD && CheckBonus(ShopCategory.GOLD, out bonusParams))
                     {
                         // The amount is rounded down after the multiplier. With 150 gold and a
                         // coefficient of 1.5 this gives 225, and with 15 and 1.3 it gives 19.
                         temptMoney.amount =
-                            Mathf.FloorToInt((float)temptMoney.amount * __categoryBonusSale.SaleQuantityCoef);
+                            Mathf.FloorToInt((float)temptMoney.amount * bonusParams.SaleQuantityCoef);
                     }
-                    if (temptMoney.currency == Currency.SAPPHIRE && CheckBonus(ShopCategory.SAPPHIRE, out __categoryBonusSale))
+                    if (temptMoney.currency == Currency.SAPPHIRE && CheckBonus(ShopCategory.SAPPHIRE, out bonusParams))
                     {
                         temptMoney.amount =
-                            Mathf.FloorToInt((float)temptMoney.amount * __categoryBonusSale.SaleQuantityCoef);
+                            Mathf.FloorToInt((float)temptMoney.amount * bonusParams.SaleQuantityCoef);
                     }
                 }
-                var essenceBonus = EssencesBonusManager.Instance.CheckForBonus(template.items, __modifiedMoney.ToArray(), template.pet, EssenceSourceEnum.shop);
+                var essenceBonus = EssencesBonusManager.Instance.CheckForBonus(template.items, modifiedMoney.ToArray(), template.pet, EssenceSourceEnum.shop);
                 RewardPanel.Instance.Show(essenceBonus.items, essenceBonus.money, essenceBonus.pet, Currency.REAL,
                     new Incendent.ActionEntityWhereFromShop { Name = "Shop" });
             }
@@ -181,22 +181,22 @@ namespace Survival.Interface.Game.Shop
                 MyAnalytics.OfferStatistic("Inapp", offer.Name);
                 MyAnalytics.AppsFlyerLogPurchases(
                     MyIAP.instance.GetInfo(offer.Name), "Offer", offer.Name);
-                ShopTemplateActionsItems[] __items;
-                ShopTemplateActionsMoney[] __moneys;
-                ShopTemplateActionsPet[] __pets;
+                ShopTemplateActionsItems[] items;
+                ShopTemplateActionsMoney[] moneys;
+                ShopTemplateActionsPet[] pets;
                 if (offer.Card == null)
                 {
-                    __items = offer.ValuableRewards.Items;
-                    __moneys = offer.ValuableRewards.Money;
-                    __pets = offer.ValuableRewards.Pet;
+                    items = offer.ValuableRewards.Items;
+                    moneys = offer.ValuableRewards.Money;
+                    pets = offer.ValuableRewards.Pet;
                 }
                 else
                 {
                     // Card offers take their rewards from CheckCard with index 0 instead of the
                     // fixed reward set.
-                    OfferChecker.Instance.CheckCard(offer, 0, out __items, out __moneys, out __pets);
+                    OfferChecker.Instance.CheckCard(offer, 0, out items, out moneys, out pets);
                 }
-                var essenceBonus = EssencesBonusManager.Instance.CheckForBonus(__items, __moneys, __pets, EssenceSourceEnum.offers);
+                var essenceBonus = EssencesBonusManager.Instance.CheckForBonus(items, moneys, pets, EssenceSourceEnum.offers);
                 RewardPanel.Instance.Show(essenceBonus.items, essenceBonus.money, essenceBonus.pet, Currency.REAL, new Incendent.ActionEntityWhereFromShop { Name = "Shop" });
                 Debug.Log("BuyItemListener TryGetOffer OFFER " + offer.IsNoAds);
                 if (offer.IsNoAds)
