@@ -138,19 +138,19 @@ namespace Survival.Interface.Game.Shop
 
         public void Buy(ShopTemplate template, string place)
         {
-            int __costAmount;
-            int __additionalCostAmount;
+            int cost;
+            int extraAmount;
 
             // Cost and bonus quantity come from the current sale rather than from the template.
-            SalesChecker.Instance.GetCurrentCostAmount(template, out __costAmount, out __additionalCostAmount);
+            SalesChecker.Instance.GetCurrentCostAmount(template, out cost, out extraAmount);
             
-            if (!CheckAddItem(template, __additionalCostAmount))
+            if (!CheckAddItem(template, extraAmount))
             {
                 PanelInventoryIsFullShow();                
                 return;
             }
             // The sale's extra amount is granted on copies of the entries, so the template stays as it is.
-            var __items = template.items.Select(i => new ShopTemplateActionsItems(i.name) {amount = i.amount + __additionalCostAmount}).ToArray();
+            var items = template.items.Select(i => new ShopTemplateActionsItems(i.name) {amount = i.amount + extraAmount}).ToArray();
 
             MyAnalytics.ResourceSelect(template);
             panelShop.SelectedShopTemplate = template;
@@ -158,30 +158,30 @@ namespace Survival.Interface.Game.Shop
             {
                 case Currency.GOLD:
                         // Not enough currency returns silently, without analytics or a reward.
-                        if (Balance.golds < __costAmount)
+                        if (Balance.golds < cost)
                             return;
                         // The reward bonus is computed before the balance is deducted.
-                        var __bonusItem = EssencesBonusManager.Instance.CheckForBonus(__items, template.money, template.pet, EssenceSourceEnum.shop);
-                        Balance.golds -= __costAmount;
+                        var goldReward = EssencesBonusManager.Instance.CheckForBonus(items, template.money, template.pet, EssenceSourceEnum.shop);
+                        Balance.golds -= cost;
 
                         MyAnalytics.ResourceBuy(template, place);
-                        MyAnalytics.SpendCurrency(template.currency, __costAmount, "Shop",
+                        MyAnalytics.SpendCurrency(template.currency, cost, "Shop",
                             template.name);
 
-                        RewardPanel.Instance.Show(__bonusItem.items, __bonusItem.money, __bonusItem.pet,
+                        RewardPanel.Instance.Show(goldReward.items, goldReward.money, goldReward.pet,
                             Currency.GOLD, new Incendent.ActionEntityWhereFromShop());
                     break;
                 case Currency.SAPPHIRE:
-                        if (Balance.crystalEgg < __costAmount)
+                        if (Balance.crystalEgg < cost)
                             return;
-                        var __bonusItem2 = EssencesBonusManager.Instance.CheckForBonus(__items, template.money, template.pet, EssenceSourceEnum.shop);
-                        Balance.crystalEgg -= __costAmount;
+                        var sapphireReward = EssencesBonusManager.Instance.CheckForBonus(items, template.money, template.pet, EssenceSourceEnum.shop);
+                        Balance.crystalEgg -= cost;
 
                         MyAnalytics.ResourceBuy(template, place);
-                        MyAnalytics.SpendCurrency(template.currency, __costAmount, "Shop",
+                        MyAnalytics.SpendCurrency(template.currency, cost, "Shop",
                             template.name);
 
-                        RewardPanel.Instance.Show(__bonusItem2.items, __bonusItem2.money, __bonusItem2.pet,
+                        RewardPanel.Instance.Show(sapphireReward.items, sapphireReward.money, sapphireReward.pet,
                             Currency.SAPPHIRE, new Incendent.ActionEntityWhereFromShop());
                     break;
                 case Currency.REAL:
@@ -192,7 +192,7 @@ namespace Survival.Interface.Game.Shop
                         // The template is kept because the video callback gets no arguments.
                         // Starting another ad purchase before it ends replaces it.
                         curTemplate = template;
-                        curItems = __items;
+                        curItems = items;
                         CytarenSdk.PlayVideo(Panduanguanggao);
                     break;
             }
@@ -202,11 +202,11 @@ namespace Survival.Interface.Game.Shop
         public void Panduanguanggao()
         {
             ShopTemplate template = curTemplate;
-            var __bonusItem = EssencesBonusManager.Instance.CheckForBonus(
+            var reward = EssencesBonusManager.Instance.CheckForBonus(
                 curItems, template.money, template.pet, EssenceSourceEnum.shop);
 
-            RewardPanel.Instance.Show(__bonusItem.items, __bonusItem.money,
-                __bonusItem.pet, Currency.ADS,
+            RewardPanel.Instance.Show(reward.items, reward.money,
+                reward.pet, Currency.ADS,
                 new Incendent.ActionEntityWhereFromShop());
             // Recording the purchase starts the cooldown checked by CheckIndicatorShopType.
             Save.SavePurchases.AddPurchase(template);
