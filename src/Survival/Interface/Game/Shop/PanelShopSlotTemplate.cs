@@ -107,14 +107,14 @@ namespace Survival.Interface.Game.Shop
                 case ShopItemType.GOLD:
                     imgCurrency.sprite = MyLoad.GetIcon(global::Currency.GOLD);
                     SetTimerActive(false);
-                    if (CheckBonus(ShopCategory.GOLD, out var bonus))
+                    if (CheckBonus(ShopCategory.GOLD, out var goldBonus))
                     {
                         BonusRibbon.SetActive(true);
                         // Shows only the extra amount over the base, e.g. coef 1.5 with 1000 gold
                         // gives "+500"; the result is floored.
                         BonusText.text =
                             "+" +
-                            Mathf.FloorToInt((bonus.SaleQuantityCoef - 1f) * newTemplate.money[0].amount);
+                            Mathf.FloorToInt((goldBonus.SaleQuantityCoef - 1f) * newTemplate.money[0].amount);
                     }
 
                     break;
@@ -122,11 +122,11 @@ namespace Survival.Interface.Game.Shop
                 case ShopItemType.SAPPHIRE:
                     imgCurrency.sprite = MyLoad.GetIcon(global::Currency.SAPPHIRE);
                     SetTimerActive(false);
-                    if (CheckBonus(ShopCategory.SAPPHIRE, out var bonus1))
+                    if (CheckBonus(ShopCategory.SAPPHIRE, out var sapphireBonus))
                     {
                         BonusRibbon.SetActive(true);
                         BonusText.text =
-                            "+" + Mathf.FloorToInt((bonus1.SaleQuantityCoef - 1f) * newTemplate.money[0].amount);
+                            "+" + Mathf.FloorToInt((sapphireBonus.SaleQuantityCoef - 1f) * newTemplate.money[0].amount);
                     }
 
                     break;
@@ -486,9 +486,9 @@ namespace Survival.Interface.Game.Shop
                     }
 
                     // Rewards are computed before the balance is charged.
-                    var rewardItem = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
+                    var goldReward = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
                     Balance.golds -= template.cost;
-                    Survival.Interface.Game.Offer.RewardPanel.Instance.Show(rewardItem.items, rewardItem.money, rewardItem.pet, global::Currency.GOLD, new Incendent.ActionEntityWhereFromShop());
+                    Survival.Interface.Game.Offer.RewardPanel.Instance.Show(goldReward.items, goldReward.money, goldReward.pet, global::Currency.GOLD, new Incendent.ActionEntityWhereFromShop());
                     MyAnalytics.BuyInapp(template.name);
 
                     break;
@@ -498,10 +498,10 @@ namespace Survival.Interface.Game.Shop
                         SceneOption.instance.panelShop.SetSelectType(ShopItemType.SAPPHIRE);
                         return;
                     }
-                    var rewardItem1 = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
+                    var sapphireReward = EssencesBonusManager.Instance.CheckForBonus(template.items, template.money, template.pet, EssenceSourceEnum.shop);
                     Balance.crystalEgg -= template.cost;
                     MyAnalytics.BuyInapp(template.name);
-                    Survival.Interface.Game.Offer.RewardPanel.Instance.Show(rewardItem1.items, rewardItem1.money, rewardItem1.pet, global::Currency.SAPPHIRE, new Incendent.ActionEntityWhereFromShop());
+                    Survival.Interface.Game.Offer.RewardPanel.Instance.Show(sapphireReward.items, sapphireReward.money, sapphireReward.pet, global::Currency.SAPPHIRE, new Incendent.ActionEntityWhereFromShop());
 
                     break;
                 case global::Currency.REAL:
