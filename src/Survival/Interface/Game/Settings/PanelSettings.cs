@@ -266,18 +266,18 @@ namespace Survival.Interface.Game.Settings
 
 		public void SwitchLang ()
 		{
-			int num = FindLangWithName (imglang.sprite.name);	
-			Debug.Log ("this.imglang.sprite.name++++++++++++++0+" + imglang.sprite.name + "num+++++++++++" + num);
+			int langIndex = FindLangWithName (imglang.sprite.name);	
+			Debug.Log ("this.imglang.sprite.name++++++++++++++0+" + imglang.sprite.name + "num+++++++++++" + langIndex);
 			// The language is found from the current flag sprite's name and the next one is
 			// chosen, wrapping around. If the name is not found, -1 + 1 picks index 0.
-			num = (num + 1) % langLocaliz.Length;
-			Debug.Log ("num++++++++++1===============" + num);
+			langIndex = (langIndex + 1) % langLocaliz.Length;
+			Debug.Log ("num++++++++++1===============" + langIndex);
 			// These caches are cleared before switching the language, so text in the old language
 			// is not reused.
 			NewsLocalization.Clear ();
 			DinoBase.Clear ();
-			Localization.instance.SetLanguage (langLocaliz[num].name, true);
-			Debug.Log ("this.langLocaliz[num].name!!!!!!!!!!!!!!!!!!!!" + langLocaliz[num].name);
+			Localization.instance.SetLanguage (langLocaliz[langIndex].name, true);
+			Debug.Log ("this.langLocaliz[num].name!!!!!!!!!!!!!!!!!!!!" + langLocaliz[langIndex].name);
 			SwitchLangUpdate ();
 		}
 
@@ -285,9 +285,9 @@ namespace Survival.Interface.Game.Settings
 		{
 			// This relies on the sprite names matching the language names exactly, because
 			// CompareTo here is an ordinal-style equality check on the names.
-			int num = FindLangWithName (Localization.instance.Lang.ToString ());
-			if (num >= 0) {
-				imglang.sprite = langLocaliz [num];
+			int langIndex = FindLangWithName (Localization.instance.Lang.ToString ());
+			if (langIndex >= 0) {
+				imglang.sprite = langLocaliz [langIndex];
 			}
 		}
 
