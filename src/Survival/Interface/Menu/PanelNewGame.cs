@@ -91,7 +91,7 @@ namespace Survival.Interface.Menu
             {
                 // The cloud file name arrives later through the callback, and CurrentSlot must
                 // still be the chosen slot then.
-                SaveController.SelectSlotToSave(СallbackFileName);
+                SaveController.SelectSlotToSave(CallbackFileName);
             }
             else
             {
@@ -99,7 +99,7 @@ namespace Survival.Interface.Menu
             }
         }
 
-        private void СallbackFileName(string fileName)
+        private void CallbackFileName(string fileName)
         {
             // A null or empty file name leaves the slot without a cloud file.
             if (fileName != null && fileName.Length > 0)
