@@ -181,9 +181,9 @@ namespace Survival.Interface.Menu
         /// The data parameter is not read; the save is loaded from CurrentSlot, which must be set
         /// before LoadGame.
         /// </summary>
-        public void Load(int i, ref SaveLoad data)
+        public void Load(int id, ref SaveLoad data)
         {
-            SaveController.CurrentSlot = i;
+            SaveController.CurrentSlot = id;
             SceneIsland.instance.saveManager.LoadGame(false);
             StartGame();
         }
