@@ -42,8 +42,7 @@ namespace Survival.Interface.Game.Player
 				// GetChildObject adds them by index.
 				for (int i = 0; i < childDict.Keys.Count; i++)
 				{
-					PanelPlayerSlotTemplate panelInventorySlotTemplate = childDict[i];
-					panelInventorySlotTemplate.HideIcon();
+					childDict[i].HideIcon();
 				}
 			}
 			
@@ -107,16 +106,16 @@ namespace Survival.Interface.Game.Player
                 bool noSelectFirst = true;
 				for (int i = 0; i < itemCountAll; i++) 
 				{
-					PanelPlayerSlotTemplate panelInventorySlotTemplate = GetChildObject(i);
+					PanelPlayerSlotTemplate slot = GetChildObject(i);
 					
-					if(panelInventorySlotTemplate){
+					if(slot){
 						if(i < itemCountFill)
 						{
-							panelInventorySlotTemplate.SetTemplate(itemsSelect[i]);
+							slot.SetTemplate(itemsSelect[i]);
 						}
 						else
 						{
-							panelInventorySlotTemplate.HideIcon();
+							slot.HideIcon();
 						}
                         // If no listed item is equipped, the empty slot is turned on so "nothing"
                         // appears selected.
