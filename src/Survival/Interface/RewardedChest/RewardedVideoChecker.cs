@@ -207,8 +207,8 @@ namespace Survival.Interface.RewardedChest
         public void VideoHasShown()
         {
             // значения наград из файла
-            var item = new List<ShopTemplateActionsItems>();
-            var gold = new List<ShopTemplateActionsMoney>();
+            var items = new List<ShopTemplateActionsItems>();
+            var moneys = new List<ShopTemplateActionsMoney>();
             // Cumulative weights: weights 1, 3 give thresholds 1, 4; a roll of 2.5 picks the
             // second prize. Zero-total weights always pick the first.
             foreach (var reward in _award.Awards)
@@ -217,47 +217,47 @@ namespace Survival.Interface.RewardedChest
                 if (reward.RewardItems != null && reward.RewardItems.Count > 0)
                 {
                     float summ = 0;
-                    var rat = new List<float>();
+                    var thresholds = new List<float>();
                     var prize = new List<ShopTemplateActionsItems>();
                     foreach (var rw in reward.RewardItems)
                     {
                         prize.Add(new ShopTemplateActionsItems() { amount = rw.amount, name = rw.name, Weight = rw.weight });
                         summ += rw.weight;
-                        rat.Add(summ);
+                        thresholds.Add(summ);
                     }
-                    if (rat.Count > 0)
+                    if (thresholds.Count > 0)
                     {
                         var random = Random.Range(0, summ);
                         var i = 0;
-                        while (random > rat[i]) i++;
-                        item.Add(prize[i]);
+                        while (random > thresholds[i]) i++;
+                        items.Add(prize[i]);
                     }
                 }
                 // призы деньги
                 if (reward.RewardMoneys != null && reward.RewardMoneys.Count > 0)
                 {
                     float summ = 0;
-                    var rat = new List<float>();
+                    var thresholds = new List<float>();
                     var prize = new List<ShopTemplateActionsMoney>();
                     foreach (var rw in reward.RewardMoneys)
                     {
                         prize.Add(new ShopTemplateActionsMoney() { amount = rw.amount, currency = rw.currency, Weight = rw.weight });
                         summ += rw.weight;
-                        rat.Add(summ);
+                        thresholds.Add(summ);
                     }
-                    if (rat.Count > 0)
+                    if (thresholds.Count > 0)
                     {
                         var random = Random.Range(0, summ);
                         var i = 0;
-                        while (random > rat[i]) i++;
-                        gold.Add(prize[i]);
+                        while (random > thresholds[i]) i++;
+                        moneys.Add(prize[i]);
                     }
                 }
             }
             // Параметры награды для отправки в аналитику
-            MyAnalytics.AddCurrency(gold, "Parachute");
+            MyAnalytics.AddCurrency(moneys, "Parachute");
             // Отправляем награду на панель, для отображения.
-            RewardPanel.Instance.Show(item.ToArray(), gold.ToArray(), new ShopTemplateActionsPet[0], Currency.GOLD, new ActionEntityWhereFromGoldGacha());
+            RewardPanel.Instance.Show(items.ToArray(), moneys.ToArray(), new ShopTemplateActionsPet[0], Currency.GOLD, new ActionEntityWhereFromGoldGacha());
         }
 
         public void Show()
