@@ -45,11 +45,11 @@ namespace Survival.Interface.Game.Sales
 
         private static void NewTestCollections(string path)
         {
-            CurrentUserSale saleCollections = new CurrentUserSale();
-            saleCollections.CurrentDownTime = 0;
-            saleCollections.CurrentDownTimeStart = DateTime.MinValue;
+            CurrentUserSale userSale = new CurrentUserSale();
+            userSale.CurrentDownTime = 0;
+            userSale.CurrentDownTimeStart = DateTime.MinValue;
                         
-            JsonPersistentHelper.Save(path, saleCollections, true);
+            JsonPersistentHelper.Save(path, userSale, true);
         }
 
         /// <summary>
