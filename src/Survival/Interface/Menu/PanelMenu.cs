@@ -167,11 +167,11 @@ namespace Survival.Interface.Menu
             // overwrites the other mode's save.
             if (QualityManager.isLow)
             {
-                SaveController.CurrentSlot = 1;
+                SaveController.CurrentSlot = SaveController.PIXEL_SLOT;
             }
             else
             {
-                SaveController.CurrentSlot = 0;
+                SaveController.CurrentSlot = SaveController.NORMAL_SLOT;
             }
             ParseObjects.Clear();
             StartGame(true);
