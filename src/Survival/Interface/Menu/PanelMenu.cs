@@ -167,11 +167,11 @@ namespace Survival.Interface.Menu
             // overwrites the other mode's save.
             if (QualityManager.isLow)
             {
-                SaveController.CurrentSlot = 1;
+                SaveController.CurrentSlot = SaveController.PIXEL_SLOT;
             }
             else
             {
-                SaveController.CurrentSlot = 0;
+                SaveController.CurrentSlot = SaveController.NORMAL_SLOT;
             }
             ParseObjects.Clear();
             StartGame(true);
@@ -181,9 +181,9 @@ namespace Survival.Interface.Menu
         /// The data parameter is not read; the save is loaded from CurrentSlot, which must be set
         /// before LoadGame.
         /// </summary>
-        public void Load(int i, ref SaveLoad data)
+        public void Load(int id, ref SaveLoad data)
         {
-            SaveController.CurrentSlot = i;
+            SaveController.CurrentSlot = id;
             SceneIsland.instance.saveManager.LoadGame(false);
             StartGame();
         }
