@@ -448,7 +448,7 @@ public class ParseObjects
         set
         {
             _atomicActionsLog = value;
-            AtomicActionsLog.SaveCurrentIncendents(_atomicActionsLog);
+            AtomicActionsLog.SaveCurrentLog(_atomicActionsLog);
         }
     }
 

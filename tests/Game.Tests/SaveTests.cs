@@ -46,7 +46,7 @@ public class SaveTests {
             SavePlayerStatistic.SaveCurrentStatistic(new SavePlayerStatistic { Kills = 3 });
         }
         BalanceDataCollection.DeleteBalance();
-        SaveChest.DeletePetsData();
+        SaveChest.DeleteCurrentChest();
         PetResurrectionTimersCollection.DeleteCurrentTimers();
         CurrentUserSale.DeleteCurrentSales();
         SaveUserData.DeleteUserData();

@@ -38,7 +38,7 @@ namespace Survival.Incendent
             return JsonPersistentHelper.Load<AtomicActionsLog>(path + "/atomicActionsLog.json", false);
         }
 
-        public static void SaveCurrentIncendents(AtomicActionsLog log)
+        public static void SaveCurrentLog(AtomicActionsLog log)
         {
             // AtomicTime entries are removed before saving, so timer records are never written to
             // disk; this assumes exactly three slots.

@@ -42,7 +42,7 @@ namespace Survival.Save
             JsonPersistentHelper.SaveWithBackup(chests, "data" + QualityManager.prefixScene + "/chests");
         }
 
-        public static void DeletePetsData()
+        public static void DeleteCurrentChest()
         {
             // Removes chests and their Old backup copies for both quality folders.
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/chests.json");

@@ -49,7 +49,7 @@ namespace Survival.Save
             JsonPersistentHelper.SaveWithBackup(items, "data" + QualityManager.prefixScene + "/items");
         }
 
-        public static void DeletePetsData()
+        public static void DeleteCurrentItems()
         {
             // Deletes items for both quality folders; the Old copies are left in place.
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/items.json");

@@ -104,7 +104,7 @@ namespace Survival.Save
         /// <summary>
         /// Removes temp for both quality folders; Old copies are not touched.
         /// </summary>
-        public static void DeletePetsData()
+        public static void DeleteCurrentTemp()
         {
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/temp.json");
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data-Low/temp.json");

@@ -47,7 +47,7 @@ namespace Survival.Timer
             JsonPersistentHelper.Save(Application.persistentDataPath + "/data/timers.json", timers, false);
         }
 
-        public static void DeleteCurrentOffers()
+        public static void DeleteCurrentTimers()
         {
             JsonPersistentHelper.Delete(Application.persistentDataPath + "/data/timers.json");
         }
