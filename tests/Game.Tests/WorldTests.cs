@@ -275,7 +275,11 @@ public class WorldTests {
         Engine.Run(12);
         Assert.InRange(Vector3.Distance(Vector3.zero, fish.transform.position), 50f, 62f);
         Assert.True(fish.transform.position.z > 20);
-        Assert.NotEqual(20, force.Head.localEulerAngles.y, 3);
+        // The swing starts after a random delay, so the head may just be back at +20; half a
+        // second later it can't be there again.
+        float head = force.Head.localEulerAngles.y;
+        Engine.Run(0.5f);
+        Assert.True(Mathf.Abs(head - 20) > 0.001f || Mathf.Abs(force.Head.localEulerAngles.y - 20) > 0.001f);
 
         var camera = Camera.main.transform;
         camera.position = new Vector3(3, 8, -4);
