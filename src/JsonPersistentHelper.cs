@@ -148,8 +148,7 @@ public class JsonPersistentHelper
 		{
 			if (encrypt)
 			{
-				string decryptedJson = null;
-				decryptedJson = LoadSaveHelper.DecryptData(File.ReadAllText(path));
+				string decryptedJson = LoadSaveHelper.DecryptData(File.ReadAllText(path));
 				object decryptedData = null;
 				if (decryptedJson != null && decryptedJson != string.Empty)
 				{
@@ -157,8 +156,7 @@ public class JsonPersistentHelper
 				}
 				return decryptedData != null;
 			}
-			string json = null;
-			json = File.ReadAllText(path);
+			string json = File.ReadAllText(path);
 			object data = null;
 			if (json != null && json != string.Empty)
 			{
